@@ -1,0 +1,6 @@
+namespace SimpleMQ.recovery
+{
+    public class RecordedEntity
+    {        
+    }
+}

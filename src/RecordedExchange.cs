@@ -1,0 +1,14 @@
+namespace SimpleMQ.recovery
+{
+    public class RecordedExchange : RecordedEntity
+    {
+
+        public RecordedExchange(string name)
+        {
+            this.Name = name;
+        }
+
+
+        public string Name { get; set; }
+    }
+}

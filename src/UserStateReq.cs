@@ -1,0 +1,9 @@
+namespace SimpleMQ.protocols
+{
+	public class UserStateReq
+	{
+		public int From{ get; set; }
+
+		public int To{ get; set; }
+	}
+}
