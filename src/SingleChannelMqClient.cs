@@ -35,7 +35,7 @@ namespace SimpleMQ
 
 		public void Init (string uri)
 		{
-			this.Factory.Uri = uri;
+			this.Factory.Uri = new Uri(uri);
 			
 			this.ConsumerList.Clear ();
 			

@@ -1,0 +1,8 @@
+namespace SimpleMQ.protocols
+{
+	public enum AdminMessageType
+	{
+		USER_MUTE,
+		ADMIN_NOTICE,
+	}
+}

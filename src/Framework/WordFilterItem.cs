@@ -1,0 +1,5 @@
+public struct WordFilterItem
+{
+	public int DataID;
+	public bool bHasSeperator;
+}
