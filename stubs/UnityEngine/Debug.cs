@@ -1,0 +1,21 @@
+// Stand-in for the Unity 4 engine (assembly UnityEngine): Debug writes to the console.
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			System.Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			System.Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			System.Console.Error.WriteLine("Error: " + message);
+		}
+	}
+}
