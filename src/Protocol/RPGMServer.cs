@@ -26,7 +26,7 @@ namespace NetworkCore
 			Socket = new SynchronizedSocketClient();
 			Socket.OnSynchronizedComplete += new SocketClient.IOComplete(OnComplete);
 
-			Sender = new Client2RPGMPackets.Sender();
+			Sender = new Protocol.Client2RPGMPackets.Sender();
 			Sender.Send += (byte[] bytes) => {
 				lock (sendQueueLock)
 				{ SendQueue.Enqueue(bytes); }
@@ -55,7 +55,7 @@ namespace NetworkCore
 		}
 
 		public SynchronizedSocketClient Socket { get; private set; }
-		public Client2RPGMPackets.Sender Sender { get; private set; }
+		public Protocol.Client2RPGMPackets.Sender Sender { get; private set; }
 
 		public int SendBufferSize
 		{
