@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using NetworkCore;
+using Synchronization;
 using Xunit;
 
 namespace RPGM.Tests
@@ -59,6 +60,38 @@ namespace RPGM.Tests
 			Assert.False(connected);
 			Assert.Equal(SocketError.ConnectionRefused, error);
 			Assert.False(server.IsConnected);
+		}
+
+		[Fact]
+		public void AnswerReachesOnlyTheChannelOfItsRequestOnce()
+		{
+			var channels = new Channels();
+			var got = new List<int>();
+			channels.CreateChannel<int>(0).GetAsync((result) => { got.Add(result); return false; });
+			channels.CreateChannel<int>(1).GetAsync((result) => { got.Add(100 + result); return false; });
+
+			(channels.FindChannel(1) as Channel<int>).Push(7);
+			channels.Update();
+			channels.Update();
+
+			Assert.Equal(new[] { 107 }, got);
+			Assert.Null(channels.FindChannel(1));
+			Assert.NotNull(channels.FindChannel(0));
+		}
+
+		[Fact]
+		public void RegenTimeChecksEveryTurnAndWhenTheCountdownRunsOut()
+		{
+			var regen = new RegenTime(30, 1);
+			Assert.True(regen.Check(16));       // Reset(0) on connect: at once
+			regen.Set(45);
+			Assert.False(regen.Check(29000));
+			Assert.True(regen.Check(1000));     // the 30 s turn
+			Assert.Equal(15, regen.RemainSec);
+			Assert.True(regen.Check(15000));    // the countdown ran out
+			regen.Reset(0);
+			Assert.False(regen.Check(500));     // never twice within a second
+			Assert.True(regen.Check(500));
 		}
 
 		// The game server's end: decrypts with 0x0e and parses with the server half; answers a purchase-condition
