@@ -77,5 +77,6 @@ void swig_argument_null(const char *message, const char *param);
 const CardData *find_card(const char *code);
 PlayerCard *player_card_new(const NativeCardBrief *brief, const CardData *data);
 int player_card_max_health(const PlayerCard *c);
+float CSharp_PlayerCard_GetHealthRate(PlayerCard *c);
 
 #endif

@@ -285,7 +285,7 @@ static void fire(RecordDataTable *t, const RecordLine *line)
 				card->Health = 0;
 			if (card->Health > player_card_max_health(card))
 				card->Health = player_card_max_health(card);
-			f = (float)card->Health / player_card_max_health(card);
+			f = CSharp_PlayerCard_GetHealthRate(card);
 		}
 		if ((cb = on(line->Type == REC_HIT ? ON_PLAY_HIT : ON_PLAY_HEAL)))
 			((OnAmount)cb)(side, gid, a1, a2, a3, f, by_side, by_gid);
