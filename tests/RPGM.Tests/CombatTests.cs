@@ -39,9 +39,9 @@ namespace RPGM.Tests
 			string[] record = {
 				"0 1 1,40001,7,1500,0,Red,Red deck",
 				"0 1 2,40002,9,1400,1,Blue,Blue deck",
-				"0 2 1,101,C001,3,500",
-				"0 2 2,201,C002,1,300",
-				"0.5 3 1,101,SK_C001_1,1,0,0.4",
+				"0 2 1,101,HuWa0101,3,500",
+				"0 2 2,201,ImWz0101,1,300",
+				"0.5 3 1,101,SK_HuWa0101_1,1,0,0.4",
 				"1 4 2,201,120,1,1,1,101",
 				"1.2 4 1,101,500,2,1,2,201",
 				"1.2 15 1,101",
@@ -61,7 +61,7 @@ namespace RPGM.Tests
 			var observer = new Observer();
 			RPGMCombatSystem.SetEventObserver(observer);
 
-			Assert.Equal("C001", red.GetPlayerCardByGID(101).GetCode());
+			Assert.Equal("HuWa0101", red.GetPlayerCardByGID(101).GetCode());
 			Assert.Equal("Blue", blue.GetNickName());
 			for (int i = 0; i < 30; i++)
 				table.Update(0.1f);
@@ -77,8 +77,8 @@ namespace RPGM.Tests
 			var data = new CardData();
 
 			Assert.False(RPGMCombatSystem.FindCardData("C999", data));
-			Assert.True(RPGMCombatSystem.FindCardData("C005", data));
-			Assert.Equal("C005", data.GetCode());
+			Assert.True(RPGMCombatSystem.FindCardData("LfPr0103", data));
+			Assert.Equal("LfPr0103", data.GetCode());
 			Assert.Equal(4, data.Brief.JobGroup);
 		}
 	}

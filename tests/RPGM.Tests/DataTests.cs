@@ -103,7 +103,7 @@ namespace RPGM.Tests
 			DatabaseUIDHelper_CardRace races = new DatabaseUIDHelper_CardRace();
 			races.Init();
 			Assert.Equal(10u, races.GetByUniqueID(10).GetUniqueID());
-			Assert.Null(races.GetByUniqueID(11));
+			Assert.Null(races.GetByUniqueID(99));
 			Assert.Throws<ArgumentException>(() => races.Init());
 		}
 
@@ -155,6 +155,8 @@ namespace RPGM.Tests
 			}
 		}
 
+		static readonly HashSet<string> CardCodes = new HashSet<string>(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(File.ReadAllLines(AppContext.BaseDirectory + "Data/StreamingAssets/CardList.bytes"), l => !l.StartsWith("#")), l => l.Split('\t')[0]));
+
 		static void AssertCards(params IEnumerable<DataRandomMonster>[] slots)
 		{
 			int monsters = 0;
@@ -162,7 +164,7 @@ namespace RPGM.Tests
 			{
 				foreach (DataRandomMonster monster in slot)
 				{
-					Assert.Matches("^C0(0[1-9]|1[0-2])$", monster.GetCardCode());
+					Assert.Contains(monster.GetCardCode(), CardCodes);
 					monsters++;
 				}
 			}
