@@ -17,5 +17,10 @@ namespace UnityEngine
 		{
 			System.Console.Error.WriteLine("Error: " + message);
 		}
+
+		public static void LogException(System.Exception exception)
+		{
+			System.Console.Error.WriteLine("Exception: " + exception);
+		}
 	}
 }
