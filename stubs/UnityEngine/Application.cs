@@ -27,7 +27,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static bool sQuit;
-		internal static string sLoadedLevelName = "";
 
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
@@ -88,7 +87,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			sQuit = false;
-			sLoadedLevelName = "";
 			targetFrameRate = -1;
 			runInBackground = false;
 		}

@@ -10,7 +10,8 @@ namespace UnityEngine
 	// runs on the thread that calls Frame (WWW replies are observed there too).
 	public static class EngineHost
 	{
-		// Scene name -> builder that creates the scene's root objects (what the scene file would hold).
+		// Scene name -> builder that creates the scene's objects (what the scene file would hold). As after
+		// reading a scene file, Awake/OnEnable of what it creates run once the builder has returned.
 		public static void RegisterScene(string name, Action build)
 		{
 			World.sScenes[name] = build;
@@ -84,6 +85,7 @@ namespace UnityEngine
 		private static readonly List<KeyValuePair<string, bool>> sLoads = new List<KeyValuePair<string, bool>>();
 		private static int sFrame;
 		private static bool sQuitSent;
+		private static bool sBuilding;
 
 		internal static void AddRoot(GameObject go)
 		{
@@ -133,7 +135,7 @@ namespace UnityEngine
 		{
 			Behaviour b = c as Behaviour;
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (b == null || c.mDestroyed)
+			if (b == null || c.mDestroyed || sBuilding)
 				return;
 			bool live = c.gameObject.IsLive && !c.mDying;
 			if (live && mb != null && !mb.mAwoken)
@@ -330,7 +332,7 @@ namespace UnityEngine
 					foreach (GameObject root in sRoots.ToArray())
 						if (!root.mDontDestroy)
 							DestroyNow(root);
-				Application.sLoadedLevelName = load.Key;
+				sBuilding = true;
 				try
 				{
 					sScenes[load.Key]();
@@ -339,6 +341,9 @@ namespace UnityEngine
 				{
 					Debug.LogException(e);
 				}
+				sBuilding = false;
+				foreach (GameObject root in sRoots.ToArray())
+					Refresh(root);
 			}
 		}
 

@@ -207,8 +207,10 @@ namespace UnityEngine
 			}
 			if (!SceneFill.IsSerializableType(v.GetType()) || depth > 7)
 				return v;
-			object copy = Activator.CreateInstance(v.GetType(), true);
-			foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			Type type = v.GetType();
+			object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (SceneFill.IsSerialized(f))
 					f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
 			return copy;
