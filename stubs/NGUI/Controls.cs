@@ -1,0 +1,118 @@
+// Stand-in for NGUI 2 (assembly NGUI): controls (input, checkbox, slider, buttons), animations played at once, UICamera.
+using UnityEngine;
+
+namespace AnimationOrTween
+{
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay,
+		IgnoreDisabledState,
+	}
+
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+}
+
+// A text field: the host types into it by setting text; its label shows what was typed.
+public class UIInput : MonoBehaviour
+{
+	public UILabel label;
+
+	[SerializeField] string mText = "";
+
+	public string text
+	{
+		get { return mText; }
+		set
+		{
+			mText = value ?? "";
+			if (label != null)
+				label.text = mText;
+		}
+	}
+}
+
+// A click (OnClick) turns it on or off.
+public class UICheckbox : MonoBehaviour
+{
+	[SerializeField] bool mChecked;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set { mChecked = value; }
+	}
+
+	void OnClick()
+	{
+		if (enabled)
+			isChecked = !isChecked;
+	}
+}
+
+public class UISlider : MonoBehaviour
+{
+	[SerializeField] float mValue = 1f;
+
+	// 0..1
+	public float sliderValue
+	{
+		get { return mValue; }
+		set { mValue = Mathf.Clamp01(value); }
+	}
+}
+
+public class UIButton : MonoBehaviour
+{
+}
+
+// Plays the tweens of its object; tweens end at once here, so playing applies their end state: the object is
+// turned on first if asked (ifDisabledOnPlay) and off after the direction asked (disableWhenFinished).
+public class UIButtonTween : MonoBehaviour
+{
+	public AnimationOrTween.EnableCondition ifDisabledOnPlay = AnimationOrTween.EnableCondition.DoNothing;
+	public AnimationOrTween.DisableCondition disableWhenFinished = AnimationOrTween.DisableCondition.DoNotDisable;
+
+	public void Play(bool forward)
+	{
+		if (!gameObject.activeSelf && ifDisabledOnPlay == AnimationOrTween.EnableCondition.EnableThenPlay)
+			NGUITools.SetActive(gameObject, true);
+		if ((int)disableWhenFinished == (forward ? 1 : -1))
+			NGUITools.SetActive(gameObject, false);
+	}
+}
+
+// Plays an animation to its end at once: the stand-in's animations have no clips, so nothing changes.
+public class ActiveAnimation : MonoBehaviour
+{
+	static public ActiveAnimation Play(Animation anim, AnimationOrTween.Direction playDirection)
+	{
+		ActiveAnimation aa = NGUITools.Own<ActiveAnimation>(anim.gameObject);
+		return aa != null ? aa : anim.gameObject.AddComponent<ActiveAnimation>();
+	}
+}
+
+// The touch/mouse state; the host drives objects by their messages (OnClick ...) and may set hoveredObject.
+public class UICamera : MonoBehaviour
+{
+	// -1 = left mouse button (or the touch being handled, 0 and up).
+	static public int currentTouchID = -1;
+	static public GameObject hoveredObject;
+
+	static public bool IsHighlighted(GameObject go)
+	{
+		return hoveredObject != null && hoveredObject == go;
+	}
+}

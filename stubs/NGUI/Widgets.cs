@@ -1,0 +1,116 @@
+// Stand-in for NGUI 2 (assembly NGUI): widgets (labels, sprites), atlases and fonts; nothing is drawn.
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	[SerializeField] Color mColor = Color.white;
+	[SerializeField] int mDepth;
+
+	public Color color
+	{
+		get { return mColor; }
+		set { mColor = value; }
+	}
+
+	public float alpha
+	{
+		get { return mColor.a; }
+		set { mColor.a = value; }
+	}
+
+	public int depth
+	{
+		get { return mDepth; }
+		set { mDepth = value; }
+	}
+
+	// Would scale the widget to its image's pixel size; the placeholder images have none.
+	public virtual void MakePixelPerfect()
+	{
+	}
+}
+
+public class UILabel : UIWidget
+{
+	[SerializeField] string mText = "";
+	UIFont mFont;
+
+	// The text as set, colour codes ([rrggbb], [-]) included.
+	public string text
+	{
+		get { return mText; }
+		set { mText = value ?? ""; }
+	}
+
+	// Labels share one default font unless given another (fonts are assets, not scene objects).
+	public UIFont font
+	{
+		get
+		{
+			if (mFont == null)
+				mFont = (UIFont)Resources.Load("NGUI/DefaultFont", typeof(UIFont));
+			return mFont;
+		}
+		set { mFont = value; }
+	}
+
+	// Whether a text longer than the label's line width goes on onto new lines (this stand-in prints no lines).
+	public bool IsLineFeed = true;
+}
+
+public class UIFont : MonoBehaviour
+{
+	// Line height in pixels; every printed character is half of it wide.
+	public int size = 20;
+
+	static readonly Regex sCodes = new Regex(@"\[([0-9a-fA-F]{6}|-)\]");
+
+	// The width in pixels of the text printed in this font (colour codes are not printed).
+	public int PrintedSize(string text)
+	{
+		return string.IsNullOrEmpty(text) ? 0 : sCodes.Replace(text, "").Length * size / 2;
+	}
+}
+
+public class UIAtlas : MonoBehaviour
+{
+}
+
+public class UISprite : UIWidget
+{
+	[SerializeField] string mSpriteName = "";
+	UIAtlas mAtlas;
+
+	public UIAtlas atlas
+	{
+		get { return mAtlas; }
+		set { mAtlas = value; }
+	}
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value ?? ""; }
+	}
+}
+
+public class UISlicedSprite : UISprite
+{
+}
+
+public class UITiledSprite : UISprite
+{
+}
+
+public class UIFilledSprite : UISprite
+{
+	[SerializeField] float mFillAmount = 1f;
+
+	// The shown part of the sprite, 0..1.
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
+}
