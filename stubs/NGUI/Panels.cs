@@ -62,8 +62,8 @@ public class UIDraggablePanel : MonoBehaviour
 	// The move (in the panel's parent space) that brings the view centre to the given point of the content.
 	internal Vector3 MoveTo(Vector3 contentPoint)
 	{
-		Vector3 view = transform.InverseTransformPoint(ViewCenter);
-		return Vector3.Scale(view - contentPoint, transform.localScale);
+		Vector3 d = transform.InverseTransformPoint(ViewCenter) - contentPoint;
+		return Vector3.Scale(new Vector3(d.x, d.y, 0f), transform.localScale);
 	}
 
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
@@ -131,9 +131,7 @@ public class SpringPanel : MonoBehaviour
 	{
 		SpringPanel sp = NGUITools.Own<SpringPanel>(go);
 		if (sp == null)
-		{
 			sp = go.AddComponent<SpringPanel>();
-		}
 		sp.mBegun = true;
 		sp.target = pos;
 		sp.strength = strength;
