@@ -67,7 +67,7 @@ public class DungeonScene2 : MonoBehaviour
 				{
 					EDUNGEON_DIFFICULTY curDiff = (EDUNGEON_DIFFICULTY)j;
 
-					int nFloorIndex = PlayerPawn.Instance.GetSavedData().DungeonClearData[i].GetLastClearFloor(curDiff);
+					int nFloorIndex = PlayerPawn.Instance.GetSavedData().DungeonClearData[i].GetLastClearFloor((int)curDiff);
 					if (nFloorIndex == -1)
 					{
 						nFloorIndex = 0;
@@ -389,7 +389,7 @@ public class DungeonScene2 : MonoBehaviour
 		SetLocalizedUILabel(transform.Find(GO_NAME_LARGE_DUNGEON), PVEManager.Instance.GetDungeonDifficultyTag((EDUNGEON_DIFFICULTY)CurDungeonDifficulty));
 
 		DataDungeon dDungeon = DataDungeon.GetByID((uint) CurDungeonIndex);
-		DataDungeonLevel dDungeonLevel = DatabaseManager.Instance.GetDungeonLevel((uint) CurDungeonIndex, (EDUNGEON_DIFFICULTY)CurDungeonDifficulty);
+		DataDungeonLevel dDungeonLevel = DatabaseManager.Instance.GetDungeonLevel((int) CurDungeonIndex, (int)(EDUNGEON_DIFFICULTY)CurDungeonDifficulty);
 
 		for (int i=0;i<dDungeonLevel.GetFloorsCount();++i)
 		{
@@ -407,12 +407,12 @@ public class DungeonScene2 : MonoBehaviour
 			}
 
 			bool bClear = true;
-			bool bOpen = PlayerPawn.Instance.IsUnlockedDungeonFloor(CurDungeonIndex, (EDUNGEON_DIFFICULTY)CurDungeonDifficulty, i);
+			bool bOpen = PlayerPawn.Instance.IsUnlockedDungeonFloor(CurDungeonIndex, (int)(EDUNGEON_DIFFICULTY)CurDungeonDifficulty, i);
 
 			if((EDUNGEON_DIFFICULTY)CurDungeonDifficulty == EDUNGEON_DIFFICULTY.BOSSRUSH)
 				AddBossPanelToGrid(i, cardCodes, dDungeonFloor.GetTicket(), bClear, bOpen);
 			else
-				AddPanelToGrid(i, (DatabaseManager.Instance.IsDifficultyLimit((EDUNGEON_DIFFICULTY)CurDungeonDifficulty)) ? dDungeon.GetLimitBG2() : dDungeon.GetFloorBG(), monsterNames, jobIcons, dDungeonFloor.GetTicket(), bClear, bOpen);
+				AddPanelToGrid(i, (DatabaseManager.Instance.IsDifficultyLimit((int)(EDUNGEON_DIFFICULTY)CurDungeonDifficulty)) ? dDungeon.GetLimitBG2() : dDungeon.GetFloorBG(), monsterNames, jobIcons, dDungeonFloor.GetTicket(), bClear, bOpen);
 		}
 
 		SlotListTable.Reposition();
@@ -422,7 +422,7 @@ public class DungeonScene2 : MonoBehaviour
 		// 클리어 표시.
 		for (int i=0;i<dDungeonLevel.GetFloorsCount();++i)
 		{
-			bool bClear = PlayerPawn.Instance.IsClearDungeonFloor(CurDungeonIndex, (EDUNGEON_DIFFICULTY)CurDungeonDifficulty, i);
+			bool bClear = PlayerPawn.Instance.IsClearDungeonFloor(CurDungeonIndex, (int)(EDUNGEON_DIFFICULTY)CurDungeonDifficulty, i);
 			SetClearDungeon(i, bClear);
 			if((EDUNGEON_DIFFICULTY)CurDungeonDifficulty == EDUNGEON_DIFFICULTY.BOSSRUSH)
 				SetSelectFloor(i, false);
@@ -532,7 +532,7 @@ public class DungeonScene2 : MonoBehaviour
 		newObj.name = SlotPrefab.name + index.ToString();
 
 		// 던전 배경
-		bool bDungeonLimit = DatabaseManager.Instance.IsDifficultyLimit((EDUNGEON_DIFFICULTY)CurDungeonDifficulty);
+		bool bDungeonLimit = DatabaseManager.Instance.IsDifficultyLimit((int)(EDUNGEON_DIFFICULTY)CurDungeonDifficulty);
 		if(bDungeonLimit)
 		{
 			DataDungeon data = DataDungeon.GetByID((uint) CurDungeonIndex);
@@ -780,7 +780,7 @@ public class DungeonScene2 : MonoBehaviour
 		}
 			
 		
-		DataDungeonLevel dDungeonLevel = DatabaseManager.Instance.GetDungeonLevel((uint) CurDungeonIndex, CurDungeonDifficulty);
+		DataDungeonLevel dDungeonLevel = DatabaseManager.Instance.GetDungeonLevel((int) CurDungeonIndex, CurDungeonDifficulty);
 		DataDungeonFloor   dDungeonFloor = dDungeonLevel.GetFloors(CurFloorIndex);
 		
 		// 티켓 소비가 있는 경우에 팝업 보이기

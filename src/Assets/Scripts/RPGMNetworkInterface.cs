@@ -62,7 +62,7 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
         return true;
     }
 
-    public void SendPktBuyItem(int shopId, string orderId)
+    public void SendPktBuyItem(int shopId, string orderId = "")
     {
         if (RPGMServer.Sender.SendPktBuyItem(AccessToken, shopId, orderId))
         {
@@ -821,7 +821,7 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
     {
         PlayerPawn.Instance.MyRating = nRating;
         PlayerPawn.Instance.MyLeagueNumber = 0;
-        PlayerPawn.Instance.MyLeagueGrade = (LEAGUE_GRADE)nLeagueType;
+        PlayerPawn.Instance.MyLeagueGrade = (int)(LEAGUE_GRADE)nLeagueType;
         SceneManager.Instance.SetLeagueInfo();
         return true;
     }

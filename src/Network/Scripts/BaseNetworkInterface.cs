@@ -67,7 +67,7 @@ public class BaseNetworkInterface
         mTimeOutDelegates.Remove(func);
     }
     
-    protected void PostSendPacket(bool bWaitForRespond)
+    protected void PostSendPacket(bool bWaitForRespond = true)
     {
         if (bWaitForRespond)
         {

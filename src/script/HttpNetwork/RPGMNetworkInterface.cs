@@ -111,7 +111,7 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
 
     public bool OnPktCardTradeSystem(Protocol.CardPackBrief Created, List<long> DeleteCards)
     {
-        PlayerPawn.Instance.AddCardPack(Created.nShopId);
+        PlayerPawn.Instance.AddCardPack(Created.nShopId, Created.nCount);
         for (int i = 0; i < DeleteCards.Count; i++)
         {
             Global.DeleteItem(DeckEditScene.EDeckEditorItemType.Card, DeleteCards[i]);
@@ -132,7 +132,7 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
             GameObject sceneObj = SceneManager.Instance.GetSceneInstance().CardTradeObj;
             GameObject popup = sceneObj.transform.Find("BlackPanel/Obj_TradePopUp").gameObject;
             UISprite item = popup.transform.Find("Dialog/Unique/Sprite (Battle_RedCard1)").GetComponent<UISprite>();
-            stShop_ItemData shopItem = ShopManager.Instance.GetCardDataByShopId((uint)Created.nShopId);
+            stShop_ItemData shopItem = ShopManager.Instance.GetCardDataByShopId((int)Created.nShopId);
             item.atlas = UITextureManager.Instance.GetShopItemAtlas(shopItem.SpriteName);
             item.spriteName = shopItem.SpriteName;
             UILabel resultLabel = popup.transform.Find("Dialog/Label_Message").GetComponent<UILabel>();

@@ -1039,11 +1039,11 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
 			if(PopupScene.Instance != null )
 			{
 				if(nGold > 0 )
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Gold, nGold );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Gold, nGold, 0 );
 				if(nRune > 0 )
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Rune, nRune );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Rune, nRune, 0 );
 				if( nPremiumTicket > 0)
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.PremiumTicket, nPremiumTicket );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.PremiumTicket, nPremiumTicket, 0 );
 				foreach( CardPackBrief cardPack in CardPacks )
 				{
 					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.CardPack, cardPack.nCount, cardPack.nShopId );
