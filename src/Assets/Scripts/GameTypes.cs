@@ -141,7 +141,6 @@ public enum EPOPUP_TYPE
 	EPPTYPE_LIMITEDPVE_RESET,
 }
 
-// PopupManager.PushPopupDialog 버튼 스타일 값 (2 = 확인, 6 = 확인/취소)
 public enum ECARDBACK_TYPE
 {
 	ECBTYPE_CARD,
