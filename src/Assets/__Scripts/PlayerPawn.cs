@@ -1039,9 +1039,9 @@ public class PlayerPawn : MonoBehaviour
 
     public PlayerCard CreateSpecialCard(string inCode, long inGID)
     {
-        foreach (PlayerCard pCard in OwnedCardList)
+        foreach (PlayerCard oCard in OwnedCardList)
         {
-            if (pCard.GetUniqueID() == inGID)
+            if (oCard.GetUniqueID() == inGID)
             {
                 return null;
             }

@@ -74,12 +74,12 @@ public class AuthNetworkInterface : BaseNetworkInterface
             int retCode = packet.Result;
             if (packet.IsSucceed(packet.Result))
             {
-                PlayerPawn.Instance.MyAccountBindType = (PlayerPawn.SocialType)packet.Bindtype;
-                if (PlayerPawn.Instance.MyAccountBindType == PlayerPawn.SocialType.Guest)
+                PlayerPawn.Instance.MyAccountBindType = packet.Bindtype;
+                if (PlayerPawn.Instance.MyAccountBindType == (int)AccountBindInfo.EBindAccountType.Type_Guest)
                 {
                     PopupScene.Instance.OpenSelectAuthTypePopup();
                 }
-                else if (PlayerPawn.Instance.MyAccountBindType == PlayerPawn.SocialType.Google)
+                else if (PlayerPawn.Instance.MyAccountBindType == (int)AccountBindInfo.EBindAccountType.Type_Google)
                 {
                     OpenSession();
                 }

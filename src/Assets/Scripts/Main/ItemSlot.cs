@@ -35,7 +35,7 @@ public class ItemSlot : MonoBehaviour
             return;
         }
 
-        if(CardBack.GetCardData().GetTeamSide() == ETEAM_SIDE.ETEAMSIDE_TARGET )
+        if(CardBack.GetCardData().GetTeamSide() == (int)ETEAM_SIDE.ETEAMSIDE_TARGET )
         {
             return;
         }

@@ -470,6 +470,8 @@ public class DataDungeonFloor
     DUNGEONFLOOR_DUNGEON06_FLOOR74 = 459,
     DUNGEONFLOOR_DUNGEON06_FLOOR75 = 460,
     DUNGEONFLOOR_MAX = 461,
+    EDF_RequestDungeon = DUNGEONFLOOR_MAX,
+    MAX = DUNGEONFLOOR_MAX,
   }
 
   public static List<DataDungeonFloor> m_DungeonFloorObjects = new List<DataDungeonFloor>();
