@@ -1,0 +1,24 @@
+// Stand-in game server for RPGM: `dotnet run --project stubs/RPGMServer [httpPort gamePort]`; stops on Enter (without a console, when killed).
+using System;
+using System.Threading;
+
+namespace StandIn
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			int httpPort = args.Length > 0 ? int.Parse(args[0]) : StandInServer.DefaultHttpPort;
+			int gamePort = args.Length > 1 ? int.Parse(args[1]) : StandInServer.DefaultGamePort;
+			StandInServer server = new StandInServer(StandInServer.DefaultDataPath);
+			server.Start(httpPort, gamePort);
+			Console.WriteLine("RPGM stand-in server: http://127.0.0.1:{0}/ (cdn/, auth/, web/), game 127.0.0.1:{1}; {2} cards in the card list",
+				server.HttpPort, server.GamePort, server.World.CardList.Entries.Count);
+			if (Console.ReadLine() == null)
+			{
+				Thread.Sleep(Timeout.Infinite);
+			}
+			server.Stop();
+		}
+	}
+}

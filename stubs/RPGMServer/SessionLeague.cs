@@ -1,0 +1,258 @@
+// Stand-in game server: the PvP league: rating, league members, auto matching against a server-side rival, best-of-3 battles.
+using System;
+using System.Collections.Generic;
+using Protocol;
+using Protocol.Define;
+using BattleState = Protocol.Define.Battle.State;
+
+namespace StandIn
+{
+	public class Match
+	{
+		public long Id;
+		public GameUser Rival;
+		public CardDeckBrief Deck;
+		public int BattleIdx;
+		public int State;
+		public int[] Winners = new int[3];
+		public BattleRecord[] Records = new BattleRecord[3];
+		public bool Rated;
+
+		public int Wins(GameUser user)
+		{
+			return Array.FindAll(Winners, (w) => w == user.GameId).Length;
+		}
+	}
+
+	public partial class GameSession
+	{
+		const int RatingWin = 20;
+		const int RatingDefeat = 15;
+		static long sNextMatchId = 1;
+
+		static int LeagueType(GameUser user)
+		{
+			return Math.Min(Protocol.Define.League.Type.Legend, (user.Rating - Protocol.Define.League.User.MinRating) / 300);
+		}
+
+		bool OnPktInitLeagueUser(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 5);
+			return user == null || mSender.SendPktInitLeagueUser(user.Rating, user.Match == null ? 0 : user.Match.Id, LeagueType(user));
+		}
+
+		bool OnPktRequestGameUserLeague(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 90);
+			return user == null || mSender.SendPktRequestGameUserLeague(new GameUserLeagueBrief { nLeagueId = 1, nLeagueType = LeagueType(user), nRating = user.Rating, nWin = user.Win, nDefeat = user.Defeat });
+		}
+
+		// The members of the user's league, best rating first.
+		bool OnPktRequestLeagueUsers(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 91);
+			if (user == null)
+			{
+				return true;
+			}
+			List<GameUser> members = new List<GameUser>(mWorld.Users.Values).FindAll((u) => LeagueType(u) == LeagueType(user) || u.Account == null);
+			members.Sort((a, b) => b.Rating.CompareTo(a.Rating));
+			members = members.GetRange(0, Math.Min(Protocol.Define.League.Member.Max, members.Count));
+			return mSender.SendPktRequestLeagueUsers(members.ConvertAll((u) => new LeagueUserBrief { nGameId = u.GameId, nRating = u.Rating, szNickName = u.NickName, nWin = u.Win, nDefeat = u.Defeat }));
+		}
+
+		// Matched at once with the server-side rival nearest in rating; battle 0 is prepared.
+		bool OnPktAutoMatching(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 200);
+			if (user == null)
+			{
+				return true;
+			}
+			if (user.Match != null)
+			{
+				return Error(200, Protocol.Define.Error.AutoMatchingPending);
+			}
+			GameUser rival = null;
+			foreach (GameUser u in mWorld.Users.Values)
+			{
+				if (u.Account == null && (rival == null || Math.Abs(u.Rating - user.Rating) < Math.Abs(rival.Rating - user.Rating)))
+				{
+					rival = u;
+				}
+			}
+			if (rival == null)
+			{
+				return Error(200, Protocol.Define.Error.NotFoundMatchServer);
+			}
+			user.Match = new Match { Id = sNextMatchId++, Rival = rival, Deck = user.CurrentDeck, State = BattleState.BattlePrepared };
+			mSender.SendPktAutoMatching();
+			mSender.SendPktUpdateMatchingState(Protocol.Define.Match.State.Bot, 0);
+			mSender.SendPktAutoMatchingComplete(user.Match.Id);
+			return mSender.SendPktBroadCastBattleState(0, BattleState.BattlePrepared, 0);
+		}
+
+		// Only a match whose first battle has not started can be left.
+		bool OnPktCancelMatching(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 201);
+			if (user == null)
+			{
+				return true;
+			}
+			if (user.Match == null || user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared)
+			{
+				return Error(201, Protocol.Define.Error.NoAutoMatchingPending);
+			}
+			user.Match = null;
+			return mSender.SendPktCancelMatching();
+		}
+
+		// The prepared battle is fought (battle deck against the rival's deck) and started.
+		bool OnPktBattleReady(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 300);
+			Match match = user == null ? null : user.Match;
+			if (user == null)
+			{
+				return true;
+			}
+			if (match == null)
+			{
+				return Error(300, Protocol.Define.Error.NotFoundBattle);
+			}
+			if (match.State == BattleState.BattlePrepared)
+			{
+				BattleRecord record = Battle.Fight(mWorld.CardList, DeckCards(user, match.Deck), DeckCards(match.Rival, match.Rival.CurrentDeck),
+					new string[] { user.NickName, match.Deck.szDeckName, match.Rival.NickName, match.Rival.CurrentDeck.szDeckName });
+				match.Records[match.BattleIdx] = record;
+				match.Winners[match.BattleIdx] = record.Winner == BattleRecord.Red ? user.GameId : match.Rival.GameId;
+				match.State = BattleState.BattleStart;
+			}
+			mSender.SendPktNotifyBattleReady(user.GameId);
+			return mSender.SendPktBroadCastBattleState(match.BattleIdx, match.State, 0);
+		}
+
+		// The battle's record; then the match goes on to its next battle, or ends when a side has two wins.
+		bool OnPktGetRecordData(int nAccessToken, int nBattleIdx)
+		{
+			GameUser user = User(nAccessToken, 310);
+			Match match = user == null ? null : user.Match;
+			if (user == null)
+			{
+				return true;
+			}
+			if (match == null || nBattleIdx < 0 || nBattleIdx > 2 || match.Records[nBattleIdx] == null)
+			{
+				return Error(310, Protocol.Define.Error.NotFoundRecordData);
+			}
+			SendRecord(310, match.Records[nBattleIdx].Lines);
+			if (nBattleIdx != match.BattleIdx || match.State != BattleState.BattleStart)
+			{
+				return true;
+			}
+			if (match.Wins(user) == 2 || match.Wins(match.Rival) == 2 || match.BattleIdx == 2)
+			{
+				match.State = BattleState.BattleResult;
+			}
+			else
+			{
+				match.BattleIdx++;
+				match.State = BattleState.BattlePrepared;
+			}
+			return mSender.SendPktBroadCastBattleState(match.BattleIdx, match.State, 0);
+		}
+
+		bool OnPktGetBattleCardDeck(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 313);
+			return user == null || mSender.SendPktGetBattleCardDeck(user.Match == null ? user.CurrentDeck : user.Match.Deck);
+		}
+
+		bool OnPktGetBattleBrief(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 311);
+			Match match = user == null ? null : user.Match;
+			if (user == null)
+			{
+				return true;
+			}
+			if (match == null)
+			{
+				return Error(311, Protocol.Define.Error.NotFoundBattle);
+			}
+			return mSender.SendPktGetBattleBrief(match.BattleIdx, match.State, 0, user.GameId, match.Rival.GameId, match.Winners[0], match.Winners[1], match.Winners[2]);
+		}
+
+		// The match's winner; the rating moves once, the reward is told.
+		bool OnPktGetBattleResult(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 312);
+			Match match = user == null ? null : user.Match;
+			if (user == null)
+			{
+				return true;
+			}
+			if (match == null || match.State != BattleState.BattleResult)
+			{
+				return Error(312, Protocol.Define.Error.NotFoundBattleResult);
+			}
+			bool won = match.Wins(user) > match.Wins(match.Rival);
+			int exp = 10 * match.Wins(user);
+			if (!match.Rated)
+			{
+				match.Rated = true;
+				user.Rating = Math.Max(Protocol.Define.League.User.MinRating, Math.Min(Protocol.Define.League.User.MaxRating, user.Rating + (won ? RatingWin : -RatingDefeat)));
+				if (won)
+				{
+					user.Win++;
+					user.TotalWin++;
+					Progress(user, QuestPvPWin, 0);
+				}
+				else
+				{
+					user.Defeat++;
+				}
+				foreach (CardBrief brief in DeckCards(user, match.Deck))
+				{
+					AddExp(user.FindCard(brief.nGid), exp);
+				}
+			}
+			mSender.SendPktGetBattleResult(won ? user.GameId : match.Rival.GameId);
+			return mSender.SendPktUpdateBattleReward(LeagueType(user), user.Rating, exp);
+		}
+
+		bool OnPktBattleOut(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 314);
+			if (user == null)
+			{
+				return true;
+			}
+			if (user.Match != null && user.Match.State == BattleState.BattleResult)
+			{
+				user.Match = null;
+			}
+			return mSender.SendPktBattleOut();
+		}
+
+		bool OnPktUpdateBattleCardDeck(int nAccessToken, CardDeckBrief CardDeck)
+		{
+			GameUser user = User(nAccessToken, 301);
+			int error = user == null ? 0 : CheckDeck(user, CardDeck);
+			if (user == null)
+			{
+				return true;
+			}
+			if (error != 0)
+			{
+				return Error(301, error);
+			}
+			if (user.Match != null)
+			{
+				user.Match.Deck = CardDeck;
+			}
+			return mSender.SendPktUpdateBattleCardDeck();
+		}
+	}
+}

@@ -1,0 +1,287 @@
+// Stand-in game server: the shop (DataShopItem, DataShopCard, DataPackage rows), paid in rune or gold; in-app goods stay unpaid.
+using System;
+using System.Collections.Generic;
+using Protocol;
+using Protocol.Define;
+
+namespace StandIn
+{
+	public partial class GameSession
+	{
+		// The shop row of the id if it is on sale and of the item type.
+		static DataShopItem ShopRow(int shopId, int itemType)
+		{
+			DataShopItem item = DataShopItem.GetByID(shopId);
+			return item != null && item.GetOnSale() && item.GetItemType() == itemType ? item : null;
+		}
+
+		// The item type of a shop row (kinds the protocol's Protocol.Define.Shop.ItemType does not number as the tables do).
+		static int KindOf(DataShopItem.eShopItemIds row)
+		{
+			DataShopItem item = DataShopItem.GetByID((int)row);
+			return item == null ? -1 : (int)item.GetItemType();
+		}
+
+		// Takes the row's rune price (its discount off), or answers the command with the refusal.
+		bool PayRune(GameUser user, DataShopItem item, int command)
+		{
+			int count;
+			user.ItemBuys.TryGetValue((int)item.GetID(), out count);
+			if (item.GetLimit() > 0 && count >= item.GetLimit())
+			{
+				Error(command, Protocol.Define.Error.NotSellingItem);
+				return false;
+			}
+			if (item.GetCash() > 0 || user.Rune < World.Price(item))
+			{
+				Error(command, item.GetCash() > 0 ? Protocol.Define.Error.Invalid_State : Protocol.Define.Error.NotEnough_Rune);
+				return false;
+			}
+			user.Rune -= World.Price(item);
+			user.ItemBuys[(int)item.GetID()] = count + 1;
+			Progress(user, QuestShopBuy, 0);
+			return true;
+		}
+
+		// A card shop row bought: rune and gold prices, its purchase limit and the room in the inventory.
+		DataShopCard BuyShopCard(GameUser user, int shopId, int itemType, int command)
+		{
+			DataShopCard pack = DataShopCard.GetByID(shopId);
+			int count;
+			user.CardBuys.TryGetValue(shopId, out count);
+			int rune = pack == null ? 0 : pack.GetRune() * (100 - pack.GetDiscount()) / 100;
+			if (pack == null || !pack.GetOnSale() || pack.GetItemType() != itemType || (pack.GetLimit() > 0 && count >= pack.GetLimit()))
+			{
+				Error(command, Protocol.Define.Error.NotSellingItem);
+				return null;
+			}
+			if (user.Rune < rune || user.Gold < pack.GetGold())
+			{
+				Error(command, user.Rune < rune ? Protocol.Define.Error.NotEnough_Rune : Protocol.Define.Error.NotEnough_Gold);
+				return null;
+			}
+			if (user.Cards.Count + pack.GetNormalCard() > user.InventoryMax)
+			{
+				Error(command, Protocol.Define.Error.NotEnough_Inventory);
+				return null;
+			}
+			user.Rune -= rune;
+			user.Gold -= pack.GetGold();
+			user.CardBuys[shopId] = count + 1;
+			Progress(user, QuestShopBuy, 0);
+			return pack;
+		}
+
+		bool OnPktBuyCardPack(int nAccessToken, int nShopId)
+		{
+			GameUser user = User(nAccessToken, 50);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, Protocol.Define.Shop.ItemType.CardPack, 50);
+			if (pack == null)
+			{
+				return true;
+			}
+			int rune = pack.GetRune() * (100 - pack.GetDiscount()) / 100;
+			return mSender.SendPktBuyCardPack(nShopId, rune, pack.GetGold(), DrawPack(user, pack, null));
+		}
+
+		bool OnPktBuyJoker(int nAccessToken, int nShopId)
+		{
+			GameUser user = User(nAccessToken, 56);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, Protocol.Define.Shop.ItemType.JokerPack, 56);
+			if (pack == null)
+			{
+				return true;
+			}
+			List<JokerBrief> jokers = new List<JokerBrief>();
+			DrawPack(user, pack, jokers);
+			return mSender.SendPktBuyJoker(nShopId, pack.GetRune() * (100 - pack.GetDiscount()) / 100, pack.GetGold(), jokers);
+		}
+
+		// Tickets, x2 boosts and gold for rune; rune itself is an in-app good and is never paid here.
+		bool OnPktBuyItem(int nAccessToken, int nShopId, string szOrderId)
+		{
+			GameUser user = User(nAccessToken, 60);
+			DataShopItem item = DataShopItem.GetByID(nShopId);
+			if (user == null)
+			{
+				return true;
+			}
+			int type = item == null || !item.GetOnSale() ? 0 : (int)item.GetItemType();
+			if (type != Protocol.Define.Shop.ItemType.NormalTicket && type != Protocol.Define.Shop.ItemType.PremiumTicket && type != Protocol.Define.Shop.ItemType.Gold && type != Protocol.Define.Shop.ItemType.Rune && (type < Protocol.Define.Shop.ItemType.Battle2x || type > Protocol.Define.Shop.ItemType.Full2x))
+			{
+				return Error(60, Protocol.Define.Error.NotSellingItem);
+			}
+			if (!PayRune(user, item, 60))
+			{
+				return true;
+			}
+			GrantItem(user, item);
+			return mSender.SendPktBuyItem(nShopId, World.Price(item));
+		}
+
+		void GrantItem(GameUser user, DataShopItem item)
+		{
+			int value = item.GetValue();
+			switch ((int)item.GetItemType())
+			{
+				case Protocol.Define.Shop.ItemType.NormalTicket: user.NormalTicket += value; break;
+				case Protocol.Define.Shop.ItemType.PremiumTicket: user.PremiumTicket += value; break;
+				case Protocol.Define.Shop.ItemType.Gold: user.Gold += value; break;
+				case Protocol.Define.Shop.ItemType.Rune: user.Rune += value; break;
+				case Protocol.Define.Shop.ItemType.Battle2x: user.Speed2xTick = Extend(user.Speed2xTick, value); break;
+				case Protocol.Define.Shop.ItemType.Gold2x: user.Gold2xTick = Extend(user.Gold2xTick, value); break;
+				case Protocol.Define.Shop.ItemType.Exp2x: user.Exp2xTick = Extend(user.Exp2xTick, value); break;
+				case Protocol.Define.Shop.ItemType.Full2x:
+					user.Speed2xTick = Extend(user.Speed2xTick, value);
+					user.Gold2xTick = Extend(user.Gold2xTick, value);
+					user.Exp2xTick = Extend(user.Exp2xTick, value);
+					break;
+			}
+		}
+
+		bool OnPktBuyDeckCase(int nAccessToken, int nShopId)
+		{
+			GameUser user = User(nAccessToken, 61);
+			DataShopItem item = ShopRow(nShopId, Protocol.Define.Shop.ItemType.DeckCase);
+			if (user == null)
+			{
+				return true;
+			}
+			if (item == null)
+			{
+				return Error(61, Protocol.Define.Error.NotSellingItem);
+			}
+			return !PayRune(user, item, 61) || mSender.SendPktBuyDeckCase(mWorld.NewDeck(user, nShopId), World.Price(item));
+		}
+
+		// 25 more cards, priced by the shop rows 31.. in the order of the expansions.
+		bool OnPktExtendInventory(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 62);
+			if (user == null)
+			{
+				return true;
+			}
+			int expansion = (user.InventoryMax - World.StartInventory) / World.InventoryStep;
+			DataShopItem item = DataShopItem.GetByID((int)DataShopItem.eShopItemIds.SHOPITEM_EXPANSION_1 + expansion);
+			if (user.InventoryMax >= Protocol.Define.Inventory.Max.Expansion11 || item == null)
+			{
+				return Error(62, Protocol.Define.Error.Already_InventoryMax);
+			}
+			if (!PayRune(user, item, 62))
+			{
+				return true;
+			}
+			user.InventoryMax += World.InventoryStep;
+			return mSender.SendPktExtendInventory(World.Price(item), user.InventoryMax);
+		}
+
+		// Packages with an in-app order: the order is never paid.
+		bool OnPktBuyPackage(int nAccessToken, int nShopId, string szOrderId)
+		{
+			return User(nAccessToken, 70) == null || Error(70, Protocol.Define.Error.Invalid_State);
+		}
+
+		// A package for rune: each of its DataPackage items granted and told (a deck case with its new deck id).
+		bool OnPktBuyPackageRune(int nAccessToken, int nShopId)
+		{
+			GameUser user = User(nAccessToken, 77);
+			DataShopItem item = ShopRow(nShopId, Protocol.Define.Shop.ItemType.Package);
+			DataPackage package = item == null ? null : DataPackage.GetByID(item.GetValue());
+			if (user == null)
+			{
+				return true;
+			}
+			if (package == null || item.GetRune() == 0)
+			{
+				return Error(77, Protocol.Define.Error.NotSellingItem);
+			}
+			if (!PayRune(user, item, 77))
+			{
+				return true;
+			}
+			List<PackageBrief> briefs = new List<PackageBrief>();
+			for (int i = 0; i < package.GetItemTypeCount(); ++i)
+			{
+				int type = package.GetItemType(i);
+				int id = package.GetItemId(i);
+				int value = package.GetItemValue(i);
+				if (type == Protocol.Define.Shop.ItemType.CardPack || type == Protocol.Define.Shop.ItemType.JokerPack)
+				{
+					GameUser.Add(user.CardPacks, id, value);
+					briefs.Add(new PackageBrief { nType = type, nShopId = id, nValue = value });
+					continue;
+				}
+				for (int n = 0; n < value; ++n)
+				{
+					PackageBrief brief = new PackageBrief { nType = type, nShopId = id, nValue = 1 };
+					if (type == Protocol.Define.Shop.ItemType.DeckCase)
+					{
+						brief.nData = mWorld.NewDeck(user, id).nDeckId;
+					}
+					else if (DataShopItem.GetByID(id) != null)
+					{
+						GrantItem(user, DataShopItem.GetByID(id));
+					}
+					briefs.Add(brief);
+				}
+			}
+			return mSender.SendPktBuyPackageRune(nShopId, World.Price(item), briefs);
+		}
+
+		bool OnPktGetShopBuyBriefs(int nAccessToken)
+		{
+			GameUser user = User(nAccessToken, 71);
+			if (user == null)
+			{
+				return true;
+			}
+			List<ShopBuyBrief> items = new List<ShopBuyBrief>();
+			List<ShopBuyBrief> cards = new List<ShopBuyBrief>();
+			foreach (KeyValuePair<int, int> buy in user.ItemBuys)
+			{
+				items.Add(new ShopBuyBrief { nShopId = buy.Key, nCount = buy.Value });
+			}
+			foreach (KeyValuePair<int, int> buy in user.CardBuys)
+			{
+				cards.Add(new ShopBuyBrief { nShopId = buy.Key, nCount = buy.Value });
+			}
+			return mSender.SendPktGetShopBuyBriefs(items, cards);
+		}
+
+		// The tutorial's packs for gold: one common card, or eight cards (TutorialCardPack).
+		bool OnPktTutorialBuyPack(int nAccessToken, int nType)
+		{
+			GameUser user = User(nAccessToken, 402);
+			if (user == null)
+			{
+				return true;
+			}
+			int gold = nType == Protocol.Define.TutorialCardPack.Type.Single ? Protocol.Define.TutorialCardPack.SinglePack.Gold : Protocol.Define.TutorialCardPack.SilverPack.Gold;
+			int count = nType == Protocol.Define.TutorialCardPack.Type.Single ? 1 : 8;
+			if (nType != Protocol.Define.TutorialCardPack.Type.Single && nType != Protocol.Define.TutorialCardPack.Type.Silver)
+			{
+				return Error(402, Protocol.Define.Error.Invalid_Parameter);
+			}
+			if (user.Gold < gold)
+			{
+				return Error(402, Protocol.Define.Error.NotEnough_Gold);
+			}
+			if (user.Cards.Count + count > user.InventoryMax)
+			{
+				return Error(402, Protocol.Define.Error.NotEnough_Inventory);
+			}
+			user.Gold -= gold;
+			List<CardBrief> cards = new List<CardBrief>();
+			for (int i = 0; i < count; ++i)
+			{
+				CardList.Entry entry = mWorld.DrawCard(i == 0 ? 0 : i % 3);
+				if (entry != null)
+				{
+					cards.Add(mWorld.NewCard(user, entry.Code).B);
+				}
+			}
+			return mSender.SendPktTutorialBuyPack(nType, gold, cards);
+		}
+	}
+}
