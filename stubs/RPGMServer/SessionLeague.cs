@@ -61,7 +61,7 @@ namespace StandIn
 			return mSender.SendPktRequestLeagueUsers(members.ConvertAll((u) => new LeagueUserBrief { nGameId = u.GameId, nRating = u.Rating, szNickName = u.NickName, nWin = u.Win, nDefeat = u.Defeat }));
 		}
 
-		// Matched at once with the server-side rival nearest in rating; battle 0 is prepared.
+		// Matched at once with the server-side rival nearest in rating (a match not yet started is replaced); battle 0 is prepared.
 		bool OnPktAutoMatching(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken, 200);
@@ -69,7 +69,7 @@ namespace StandIn
 			{
 				return true;
 			}
-			if (user.Match != null)
+			if (user.Match != null && (user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared))
 			{
 				return Error(200, Protocol.Define.Error.AutoMatchingPending);
 			}
@@ -108,7 +108,7 @@ namespace StandIn
 			return mSender.SendPktCancelMatching();
 		}
 
-		// The prepared battle is fought (battle deck against the rival's deck) and started.
+		// The prepared battle is fought (the current deck, later the battle deck, against the rival's deck) and started.
 		bool OnPktBattleReady(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken, 300);
@@ -123,6 +123,7 @@ namespace StandIn
 			}
 			if (match.State == BattleState.BattlePrepared)
 			{
+				match.Deck = match.BattleIdx == 0 ? user.CurrentDeck : match.Deck;
 				BattleRecord record = Battle.Fight(mWorld.CardList, DeckCards(user, match.Deck), DeckCards(match.Rival, match.Rival.CurrentDeck),
 					new string[] { user.NickName, match.Deck.szDeckName, match.Rival.NickName, match.Rival.CurrentDeck.szDeckName });
 				match.Records[match.BattleIdx] = record;
