@@ -35,51 +35,70 @@ namespace StandIn
 		}
 	}
 
-	public class Fighter
+	// One side of a battle: its avatar (deck case), who plays it and its cards in slot order.
+	public class BattleSide
 	{
-		public int Side;
-		public long Gid;
-		public string Code;
-		public int Level;
-		public int HP;
-		public int Atk;
-		public int Def;
+		public int Avatar;
+		public int GameId;
+		public int Rating;
+		public bool Bot;
+		public string Name;
+		public string Deck;
+		public List<CardBrief> Cards;
 	}
 
 	public static class Battle
 	{
 		const float Turn = 1.5f;
+		const float CastSeconds = 0.5f;
 		const int MaxTurns = 60;
 
-		// The side's fighters from its cards: the card list's figures grown 10% a level and by the added stats.
-		public static List<Fighter> Fighters(CardList list, int side, List<CardBrief> cards)
+		class Fighter
+		{
+			public int Side;
+			public long Gid;
+			public CardList.Entry Data;
+			public int Level;
+			public int HP;
+			public int Atk;
+			public int Def;
+		}
+
+		// The card list's level 1 figures grown 10% a level; health as the combat stand-in counts it, plus added stats.
+		static List<Fighter> Fighters(CardList list, int side, List<CardBrief> cards)
 		{
 			List<Fighter> fighters = new List<Fighter>();
 			foreach (CardBrief card in cards)
 			{
-				CardList.Entry entry = list.Find(card.szCode);
-				float grow = 1f + 0.1f * (card.nLevel - 1);
-				Fighter fighter = new Fighter { Side = side, Gid = card.nGid, Code = card.szCode, Level = card.nLevel };
-				fighter.HP = (int)((entry == null ? 100 : entry.HP) * grow) + card.nCon * 5;
-				fighter.Atk = (int)((entry == null ? 10 : entry.Atk) * grow) + card.nStr + card.nInt;
-				fighter.Def = (int)((entry == null ? 5 : entry.Def) * grow) + card.nDex;
+				CardList.Entry data = list.Find(card.szCode);
+				if (data == null)
+				{
+					continue;
+				}
+				int level = card.nLevel - 1;
+				Fighter fighter = new Fighter { Side = side, Gid = card.nGid, Data = data, Level = card.nLevel };
+				fighter.HP = data.HP + data.HP * level / 10 + 10 * (data.Base[5] + card.nCon);
+				fighter.Atk = data.Atk + data.Atk * level / 10 + card.nStr + card.nInt;
+				fighter.Def = data.Def + data.Def * level / 10 + card.nDex;
 				fighters.Add(fighter);
 			}
 			return fighters;
 		}
 
-		// Turn by turn every standing card hits the first standing enemy card; the side left standing wins,
-		// or after the last turn the side with more health left (RED on a tie).
-		public static BattleRecord Fight(CardList list, List<CardBrief> red, List<CardBrief> blue, string[] names)
+		// Turn by turn every standing card strikes the first standing enemy card with its basic skill; the side left
+		// standing wins, or after the last turn the side with more health left (RED on a tie).
+		public static BattleRecord Fight(CardList list, BattleSide red, BattleSide blue)
 		{
 			BattleRecord record = new BattleRecord();
-			List<Fighter>[] sides = { Fighters(list, BattleRecord.Red, red), Fighters(list, BattleRecord.Blue, blue) };
+			BattleSide[] players = { red, blue };
+			List<Fighter>[] sides = { Fighters(list, BattleRecord.Red, red.Cards), Fighters(list, BattleRecord.Blue, blue.Cards) };
 			for (int s = 0; s < 2; ++s)
 			{
-				record.Add(0f, BattleRecord.Avatar, s + 1, 0, 0, 0, 0, names[s * 2], names[s * 2 + 1]);
+				BattleSide p = players[s];
+				record.Add(0f, BattleRecord.Avatar, s + 1, p.Avatar, p.GameId, p.Rating, p.Bot ? 1 : 0, Text(p.Name), Text(p.Deck));
 				foreach (Fighter f in sides[s])
 				{
-					record.Add(0f, BattleRecord.CardLine, f.Side, f.Gid, f.Code, f.Level, f.HP);
+					record.Add(0f, BattleRecord.CardLine, f.Side, f.Gid, f.Data.Code, f.Level, f.HP);
 				}
 			}
 			float time = 0f;
@@ -97,11 +116,11 @@ namespace StandIn
 						}
 						int damage = Math.Max(1, f.Atk - target.Def / 2);
 						target.HP = Math.Max(0, target.HP - damage);
-						record.Add(time, BattleRecord.Cast, f.Side, f.Gid, "ATTACK", 0, 0, 0.5f);
-						record.Add(time + 0.5f, BattleRecord.Hit, target.Side, target.Gid, damage, 0, 0, f.Side, f.Gid);
+						record.Add(time, BattleRecord.Cast, f.Side, f.Gid, f.Data.Skill, 0, 0, CastSeconds);
+						record.Add(time + CastSeconds, BattleRecord.Hit, target.Side, target.Gid, damage, f.Data.Attr, 0, f.Side, f.Gid);
 						if (target.HP == 0)
 						{
-							record.Add(time + 0.5f, BattleRecord.Dead, target.Side, target.Gid);
+							record.Add(time + CastSeconds, BattleRecord.Dead, target.Side, target.Gid);
 						}
 					}
 				}
@@ -110,6 +129,12 @@ namespace StandIn
 			record.Winner = redWins ? BattleRecord.Red : BattleRecord.Blue;
 			record.Add(time + 1f, BattleRecord.End, record.Winner);
 			return record;
+		}
+
+		// A text field holds no comma.
+		static string Text(string text)
+		{
+			return (text ?? string.Empty).Replace(",", " ");
 		}
 
 		static int Standing(List<Fighter> side)

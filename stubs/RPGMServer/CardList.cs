@@ -18,12 +18,20 @@ namespace StandIn
 			public int HP;
 			public int Atk;
 			public int Def;
+			public string Skill;
+			public int Attr;
+
+			// A card a player may own: not a joker, card pack, ticket, boss or summon.
+			public bool Playable
+			{
+				get { return Race < 21 && Race != 8 && Category != 91; }
+			}
 		}
 
 		public List<Entry> Entries = new List<Entry>();
 
-		// One card a line, tab separated: code, name, race, job group, job code, category, rarity, base stats,
-		// "HP,Atk,MAtk,Def,...", skills; '#' lines are comments.
+		// README "Card list": one card a line, tab separated: code, name, race, job group, job code, category, rarity,
+		// "str,...,con", "hp,atk,matk,def,...", skills "CODE/attr/balance" (the basic one first); '#' lines are comments.
 		public CardList(string path)
 		{
 			if (!File.Exists(path))
@@ -48,6 +56,9 @@ namespace StandIn
 				entry.HP = int.Parse(fight[0]);
 				entry.Atk = Math.Max(int.Parse(fight[1]), int.Parse(fight[2]));
 				entry.Def = int.Parse(fight[3]);
+				string[] basic = col[9].Split(',')[0].Split('/');
+				entry.Skill = basic[0];
+				entry.Attr = basic.Length > 1 ? int.Parse(basic[1]) : 1;
 				Entries.Add(entry);
 			}
 		}
@@ -57,9 +68,5 @@ namespace StandIn
 			return Entries.Find((e) => e.Code == code);
 		}
 
-		public List<Entry> OfRarity(int rarity)
-		{
-			return Entries.FindAll((e) => e.Rarity == rarity);
-		}
 	}
 }

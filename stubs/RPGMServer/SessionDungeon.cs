@@ -91,9 +91,22 @@ namespace StandIn
 				(slot, i) => slot == 0 ? f.GetMonsterSlot1(i) : slot == 1 ? f.GetMonsterSlot2(i) : slot == 2 ? f.GetMonsterSlot3(i) : slot == 3 ? f.GetMonsterSlot4(i) : f.GetMonsterSlot5(i));
 		}
 
-		BattleRecord Fight(GameUser user, List<CardBrief> red, List<CardBrief> blue, string enemy)
+		// A player's side: the deck's cards under its deck case's avatar.
+		static BattleSide Side(GameUser user, CardDeckBrief deck)
 		{
-			return Battle.Fight(mWorld.CardList, red, blue, new string[] { user.NickName, user.CurrentDeck.szDeckName, enemy, enemy });
+			return new BattleSide { Avatar = Avatar(deck.nDeckType), GameId = user.GameId, Rating = user.Rating, Bot = user.Account == null, Name = user.NickName, Deck = deck.szDeckName, Cards = DeckCards(user, deck) };
+		}
+
+		static BattleSide Monsters(string name, int deckType, List<CardBrief> cards)
+		{
+			return new BattleSide { Avatar = Avatar(deckType), Bot = true, Name = name, Deck = name, Cards = cards };
+		}
+
+		// The avatar code of a deck case (its shop row's UniqueID).
+		static int Avatar(int deckType)
+		{
+			DataShopItem item = DataShopItem.GetByID(deckType);
+			return item == null ? 1 : Math.Max(1, item.GetUniqueID());
 		}
 
 		// The tickets of a floor: its normal ticket cost, or one premium ticket instead.
@@ -182,7 +195,7 @@ namespace StandIn
 				return Error(32, Protocol.Define.Error.Invalid_State);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
-			BattleRecord record = Fight(user, DeckCards(user, user.CurrentDeck), Lineup(floor), floor.GetFloorName());
+			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), Monsters(floor.GetFloorName(), floor.GetDeckType(), Lineup(floor)));
 			run.Fought = true;
 			run.Won = record.Winner == BattleRecord.Red;
 			SendRecord(32, record.Lines);
@@ -409,7 +422,8 @@ namespace StandIn
 			{
 				return Error(353, Protocol.Define.Error.Invalid_State);
 			}
-			BattleRecord record = Fight(user, DeckCards(user, user.CurrentDeck), WantedLineup(user, run.DungeonId, run.Floor), "Wanted");
+			BattleSide wanted = Monsters("Wanted " + (run.DungeonId + 1), (int)DataShopItem.eShopItemIds.SHOPITEM_BASIC_DECK, WantedLineup(user, run.DungeonId, run.Floor));
+			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), wanted);
 			run.Fought = true;
 			run.Won = record.Winner == BattleRecord.Red;
 			if (run.Won)

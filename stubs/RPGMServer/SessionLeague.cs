@@ -124,8 +124,7 @@ namespace StandIn
 			if (match.State == BattleState.BattlePrepared)
 			{
 				match.Deck = match.BattleIdx == 0 ? user.CurrentDeck : match.Deck;
-				BattleRecord record = Battle.Fight(mWorld.CardList, DeckCards(user, match.Deck), DeckCards(match.Rival, match.Rival.CurrentDeck),
-					new string[] { user.NickName, match.Deck.szDeckName, match.Rival.NickName, match.Rival.CurrentDeck.szDeckName });
+				BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, match.Deck), Side(match.Rival, match.Rival.CurrentDeck));
 				match.Records[match.BattleIdx] = record;
 				match.Winners[match.BattleIdx] = record.Winner == BattleRecord.Red ? user.GameId : match.Rival.GameId;
 				match.State = BattleState.BattleStart;

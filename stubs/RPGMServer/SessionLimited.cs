@@ -205,7 +205,7 @@ namespace StandIn
 			foreach (CardList.Entry entry in mWorld.CardList.Entries)
 			{
 				int value = nType == Protocol.Define.LimitedPvE.CardFilterType.Job ? entry.Job : entry.Race;
-				if (!filters.Contains(value) && entry.Category != 91 && entry.Race != 8)
+				if (!filters.Contains(value) && entry.Playable)
 				{
 					filters.Add(value);
 				}
@@ -294,7 +294,9 @@ namespace StandIn
 					cards.Add(card.B);
 				}
 			}
-			BattleRecord record = Battle.Fight(mWorld.CardList, cards, mode.Enemies, new string[] { user.NickName, "Challenge", "Challenge", "Challenge" });
+			BattleSide red = new BattleSide { Avatar = Avatar(mode.Deck.nDeckType), GameId = user.GameId, Rating = user.Rating, Name = user.NickName, Deck = "Challenge", Cards = cards };
+			DataChallengeMode floor = ChallengeFloor(mode);
+			BattleRecord record = Battle.Fight(mWorld.CardList, red, Monsters(floor.GetFloorName(), floor.GetDeckType(), mode.Enemies));
 			mode.Fought = true;
 			if (record.Winner == BattleRecord.Red)
 			{

@@ -249,7 +249,7 @@ namespace StandIn
 			return mSender.SendPktGetShopBuyBriefs(items, cards);
 		}
 
-		// The tutorial's packs for gold: one common card, or eight cards (TutorialCardPack).
+		// The tutorial's packs for gold: its one card, or its eight (TutorialCardPack).
 		bool OnPktTutorialBuyPack(int nAccessToken, int nType)
 		{
 			GameUser user = User(nAccessToken, 402);
@@ -257,29 +257,30 @@ namespace StandIn
 			{
 				return true;
 			}
-			int gold = nType == Protocol.Define.TutorialCardPack.Type.Single ? Protocol.Define.TutorialCardPack.SinglePack.Gold : Protocol.Define.TutorialCardPack.SilverPack.Gold;
-			int count = nType == Protocol.Define.TutorialCardPack.Type.Single ? 1 : 8;
 			if (nType != Protocol.Define.TutorialCardPack.Type.Single && nType != Protocol.Define.TutorialCardPack.Type.Silver)
 			{
 				return Error(402, Protocol.Define.Error.Invalid_Parameter);
 			}
+			bool single = nType == Protocol.Define.TutorialCardPack.Type.Single;
+			int gold = single ? Protocol.Define.TutorialCardPack.SinglePack.Gold : Protocol.Define.TutorialCardPack.SilverPack.Gold;
+			string[] codes = single ? new string[] { Protocol.Define.TutorialCardPack.SinglePack.CardCode } : new string[] {
+				Protocol.Define.TutorialCardPack.SilverPack.CardCode1, Protocol.Define.TutorialCardPack.SilverPack.CardCode2,
+				Protocol.Define.TutorialCardPack.SilverPack.CardCode3, Protocol.Define.TutorialCardPack.SilverPack.CardCode4,
+				Protocol.Define.TutorialCardPack.SilverPack.CardCode5, Protocol.Define.TutorialCardPack.SilverPack.CardCode6,
+				Protocol.Define.TutorialCardPack.SilverPack.CardCode7, Protocol.Define.TutorialCardPack.SilverPack.CardCode8 };
 			if (user.Gold < gold)
 			{
 				return Error(402, Protocol.Define.Error.NotEnough_Gold);
 			}
-			if (user.Cards.Count + count > user.InventoryMax)
+			if (user.Cards.Count + codes.Length > user.InventoryMax)
 			{
 				return Error(402, Protocol.Define.Error.NotEnough_Inventory);
 			}
 			user.Gold -= gold;
 			List<CardBrief> cards = new List<CardBrief>();
-			for (int i = 0; i < count; ++i)
+			foreach (string code in codes)
 			{
-				CardList.Entry entry = mWorld.DrawCard(i == 0 ? 0 : i % 3);
-				if (entry != null)
-				{
-					cards.Add(mWorld.NewCard(user, entry.Code).B);
-				}
+				cards.Add(mWorld.NewCard(user, code).B);
 			}
 			return mSender.SendPktTutorialBuyPack(nType, gold, cards);
 		}

@@ -81,6 +81,9 @@ namespace StandIn
 			catch (ObjectDisposedException)
 			{
 			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 
 		void ServeGame()

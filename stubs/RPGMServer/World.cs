@@ -157,7 +157,6 @@ namespace StandIn
 
 			// coupon -> type, gold, rune, premium tickets, card pack shop id (-1 none)
 			CouponBook["RPGM-WELCOME"] = new int[] { Protocol.Define.Coupon.Type.A, 1000, 10, 1, 0 };
-			CouponBook["RPGM-RUNE"] = new int[] { Protocol.Define.Coupon.Type.A, 0, 30, 0, -1 };
 			CouponBook["RPGM-PACK"] = new int[] { Protocol.Define.Coupon.Type.B, 0, 0, 0, 2 };
 
 			for (int i = 0; i < Protocol.Define.League.Member.Min; ++i)
@@ -276,10 +275,9 @@ namespace StandIn
 			return brief;
 		}
 
-		// The cards a player may own: not summons, not bosses.
 		public List<CardList.Entry> PlayerCards(int rarity)
 		{
-			return CardList.Entries.FindAll((e) => e.Rarity == rarity && e.Category != 91 && e.Race != 8);
+			return CardList.Entries.FindAll((e) => e.Rarity == rarity && e.Playable);
 		}
 
 		// A card of the rarity, or of the nearest lower rarity the card list has.

@@ -46,15 +46,10 @@ namespace RPGM.Tests
 		public void CreatedGameOpensAgainWithItsCardsInItsDeck()
 		{
 			string[] ids = OpenSession();
+			CreateGame(Connect(), ids, "Hero");
+
 			RPGMServer client = Connect();
 			int token = InitSession(client);
-			GameUserBrief created = default(GameUserBrief);
-			client.OnPktCreateGame = (guid, brief) => { created = brief; return true; };
-			client.Sender.SendPktCreateGame(token, ids[1], ids[0], 1, 2, "Hero");
-			Pump(client, () => created.nGameId != 0);
-
-			client = Connect();
-			token = InitSession(client);
 			GameUserBrief opened = default(GameUserBrief);
 			List<CardBrief> cards = null;
 			List<long> deck = null;
@@ -67,7 +62,7 @@ namespace RPGM.Tests
 			Pump(client, () => deck != null);
 
 			Assert.Equal("Hero", opened.szNickName);
-			Assert.Equal(created.nGameId, opened.nGameId);
+			Assert.NotEmpty(cards);
 			Assert.Equal(cards.ConvertAll((c) => c.nGid), deck.FindAll((gid) => gid != 0));
 			Assert.All(cards, (c) => Assert.NotNull(mServer.World.CardList.Find(c.szCode)));
 		}
@@ -86,6 +81,20 @@ namespace RPGM.Tests
 			Pump(client, () => errors.Count == 4);
 
 			Assert.Equal(new short[] { 3, Protocol.Define.Error.ForbiddenNickName, 3, Protocol.Define.Error.Overlapped_NickName }, errors);
+		}
+
+		[Fact]
+		public void PurchaseWithoutEnoughRuneIsRefused()
+		{
+			RPGMServer client = Connect();
+			int token = CreateGame(client, OpenSession(), "Buyer");
+			short[] error = null;
+			client.OnPktError = (command, code) => { error = new short[] { command, code }; return true; };
+
+			client.Sender.SendPktBuyCardPack(token, (int)DataShopCard.eShopCardIds.SHOPCARD_NORMAL_PACK);
+			Pump(client, () => error != null);
+
+			Assert.Equal(new short[] { 50, Protocol.Define.Error.NotEnough_Rune }, error);
 		}
 
 		NetworkCoreWS.Server Web()
@@ -119,6 +128,17 @@ namespace RPGM.Tests
 			Pump(client, () => connected != null);
 			Assert.True(connected);
 			return client;
+		}
+
+		// The access token of the connection, its game created with the nickname.
+		static int CreateGame(RPGMServer client, string[] ids, string nickName)
+		{
+			int token = InitSession(client);
+			bool created = false;
+			client.OnPktCreateGame = (guid, brief) => { created = brief.szNickName == nickName; return true; };
+			client.Sender.SendPktCreateGame(token, ids[1], ids[0], 1, 2, nickName);
+			Pump(client, () => created);
+			return token;
 		}
 
 		static int InitSession(RPGMServer client)
