@@ -26,6 +26,11 @@ namespace StandIn
 		int mToken;
 		GameUser mUser;
 
+		public Protocol.RPGM2ClientPackets.Sender Sender
+		{
+			get { return mSender; }
+		}
+
 		public GameSession(World world, TcpClient client)
 		{
 			mWorld = world;

@@ -1,4 +1,4 @@
-// Stand-in game server for RPGM: `dotnet run --project stubs/RPGMServer [httpPort gamePort]`; stops on Enter (without a console, when killed).
+// Stand-in game server for RPGM: `dotnet run --project stubs/RPGMServer [httpPort gamePort]`; operator lines on standard input (README); an empty line stops it.
 using System;
 using System.Threading;
 
@@ -14,7 +14,12 @@ namespace StandIn
 			server.Start(httpPort, gamePort);
 			Console.WriteLine("RPGM stand-in server: http://127.0.0.1:{0}/ (cdn/, auth/, web/), game 127.0.0.1:{1}; {2} cards in the card list",
 				server.HttpPort, server.GamePort, server.World.CardList.Entries.Count);
-			if (Console.ReadLine() == null)
+			string line;
+			while ((line = Console.ReadLine()) != null && line.Trim().Length > 0)
+			{
+				Console.WriteLine(server.Admin(line.Trim()));
+			}
+			if (line == null)
 			{
 				Thread.Sleep(Timeout.Infinite);
 			}

@@ -66,6 +66,10 @@ namespace StandIn
 			{
 				return Error(2, Protocol.Define.Error.CreateFailed_GameUser);
 			}
+			if (account.User.BanTick > World.Now)
+			{
+				return mSender.SendPktNoticeBan(account.User.BanTick);
+			}
 			Bind(account.User);
 			mSender.SendPktOpenGame(mUser.Brief);
 			ExpireLevel11(null);

@@ -48,11 +48,63 @@ namespace StandIn
 
 		public void Stop()
 		{
+			lock (World)
+			{
+				foreach (GameUser user in World.Users.Values)
+				{
+					if (user.Session != null)
+					{
+						user.Session.Sender.SendPktNoticeExit(Protocol.Define.Exit.Type.ShutDown, "The stand-in server stops.");
+					}
+				}
+			}
 			mHttp.Close();
 			mGame.Stop();
 			lock (mSessions)
 			{
 				mSessions.ForEach((s) => s.Close());
+			}
+		}
+
+		// An operator's line: "notice TEXT" to everyone online, "ban NICK MINUTES", "update NICK TYPE" (UpdateNotice 1..3).
+		public string Admin(string line)
+		{
+			string[] words = line.Split(new char[] { ' ' }, 3);
+			int value = 0;
+			lock (World)
+			{
+				GameUser user = words.Length == 3 ? World.FindNickName(words[1]) : null;
+				if (words[0] == "notice" && words.Length > 1)
+				{
+					foreach (GameUser online in World.Users.Values)
+					{
+						if (online.Session != null)
+						{
+							online.Session.Sender.SendPktSystemMessage(line.Substring(7));
+						}
+					}
+					return "notice sent";
+				}
+				if (user == null || !int.TryParse(words[2], out value) || (words[0] != "ban" && words[0] != "update"))
+				{
+					return "commands: notice TEXT | ban NICK MINUTES | update NICK 1|2|3 | (empty line) stop";
+				}
+				if (words[0] == "ban")
+				{
+					user.BanTick = World.Now + value * 60L;
+				}
+				if (user.Session != null)
+				{
+					if (words[0] == "ban")
+					{
+						user.Session.Sender.SendPktNoticeBan(user.BanTick);
+					}
+					else
+					{
+						user.Session.Sender.SendPktUpdateNotice(value);
+					}
+				}
+				return words[0] + " " + user.NickName;
 			}
 		}
 

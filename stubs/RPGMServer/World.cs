@@ -70,6 +70,7 @@ namespace StandIn
 		public int AttendanceCount;
 		public DateTime AttendanceDay;
 		public bool Reviewed;
+		public long BanTick;
 		public DungeonRun Run;
 		public Match Match;
 		public LimitedMode Limited;
