@@ -41,7 +41,8 @@ namespace StandIn
 			return user.Limited;
 		}
 
-		// Entry costs the rune of shop row 60; the mode starts with its card packs to open.
+		// Entry costs the rune of shop row 60 (a mode still climbing cannot be opened again; one waiting for its reward
+		// is given up); the mode starts with its card packs to open.
 		bool OnPktLimitedPvEOpenMode(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken, 3000);
@@ -54,7 +55,7 @@ namespace StandIn
 			{
 				return Error(3000, Protocol.Define.Error.LimitedPvE_Closed);
 			}
-			if (user.Limited != null)
+			if (user.Limited != null && user.Limited.Brief.nStage < Stage.Reward)
 			{
 				return Error(3000, Protocol.Define.Error.LimitedPvE_OpenFailed);
 			}
@@ -123,7 +124,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvERequestCardDeck(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3040), 3040, Stage.DeckEditor, Stage.Play, Stage.Reward);
+			LimitedMode mode = Mode(User(nAccessToken, 3040), 3040, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward);
 			return mode == null || mSender.SendPktLimitedPvERequestCardDeck(mode.Deck);
 		}
 
@@ -313,14 +314,15 @@ namespace StandIn
 			return true;
 		}
 
+		// Giving up ends the mode without its reward.
 		bool OnPktLimitedPvEGiveUp(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3005), 3005, Stage.CardDraw, Stage.DeckEditor, Stage.Play);
-			if (mode == null)
+			GameUser user = User(nAccessToken, 3005);
+			if (Mode(user, 3005, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward) == null)
 			{
 				return true;
 			}
-			mode.Brief.nStage = Stage.Reward;
+			user.Limited = null;
 			return mSender.SendPktLimitedPvEGiveUp();
 		}
 
