@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using NetworkCore;
 using Protocol;
 using Protocol.Define;
+using ErrorCode = Protocol.Define.Error;
 
 namespace StandIn
 {
@@ -107,7 +108,7 @@ namespace StandIn
 
 		bool Error(int command, int errorCode)
 		{
-			Console.WriteLine("[game] {0} refused command {1}: {2}", mUser == null ? "-" : mUser.NickName, command, Protocol.Define.Error.ToString(errorCode));
+			Console.WriteLine("[game] {0} refused command {1}: {2}", mUser == null ? "-" : mUser.NickName, command, ErrorCode.ToString(errorCode));
 			return mSender.SendPktError((short)command, (short)errorCode);
 		}
 
@@ -116,7 +117,7 @@ namespace StandIn
 		{
 			if (token == 0 || token != mToken || mUser == null)
 			{
-				Error(command, Protocol.Define.Error.Invalid_AccessToken);
+				Error(command, ErrorCode.Invalid_AccessToken);
 				return null;
 			}
 			return mUser;

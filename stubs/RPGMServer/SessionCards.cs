@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Text;
 using Protocol;
 using Protocol.Define;
+using ErrorCode = Protocol.Define.Error;
+using ExpBoostRune = Protocol.Define.Shop.ExpBoostRune;
 
 namespace StandIn
 {
@@ -83,19 +85,19 @@ namespace StandIn
 			int index = user.DeckIndex(deck.nDeckId);
 			if (index < 0)
 			{
-				return Protocol.Define.Error.NotFound_CardDeck;
+				return ErrorCode.NotFound_CardDeck;
 			}
 			for (int i = 0; i < deck.nGid.Count; ++i)
 			{
 				if (deck.nGid[i] != 0 && (user.FindCard(deck.nGid[i]) == null || deck.nGid.IndexOf(deck.nGid[i]) != i))
 				{
-					return Protocol.Define.Error.Invalid_Cards;
+					return ErrorCode.Invalid_Cards;
 				}
 			}
 			deck.nDeckType = user.Decks[index].nDeckType;
 			deck.szDeckName = string.IsNullOrEmpty(deck.szDeckName) ? user.Decks[index].szDeckName : deck.szDeckName;
 			user.Decks[index] = deck;
-			return Protocol.Define.Error.NotError;
+			return ErrorCode.NotError;
 		}
 
 		bool OnPktUpdateCardDeck(int nAccessToken, CardDeckBrief CardDeck)
@@ -118,7 +120,7 @@ namespace StandIn
 			}
 			if (user.DeckIndex(nCurrentCardDeckId) < 0)
 			{
-				return Error(43, Protocol.Define.Error.SetCurrentDeckId_Failed);
+				return Error(43, ErrorCode.SetCurrentDeckId_Failed);
 			}
 			user.CurrentDeckId = nCurrentCardDeckId;
 			return mSender.SendPktSetCurrentCardDeck(nCurrentCardDeckId);
@@ -135,7 +137,7 @@ namespace StandIn
 			}
 			if (index < 0 || name.Length == 0 || Encoding.UTF8.GetByteCount(name) > CardDeckBrief.szDeckNameLen || HasBadWord(name))
 			{
-				return Error(44, Protocol.Define.Error.Invalid_Parameter);
+				return Error(44, ErrorCode.Invalid_Parameter);
 			}
 			CardDeckBrief deck = user.Decks[index];
 			deck.szDeckName = name;
@@ -185,7 +187,7 @@ namespace StandIn
 			{
 				return true;
 			}
-			return SkillLevelUp(user.FindCard(nGid), nSkillKind) ? mSender.SendPktCardSkillLevelUp(nGid, nSkillKind) : Error(41, Protocol.Define.Error.InvestSkillPoint_Failed);
+			return SkillLevelUp(user.FindCard(nGid), nSkillKind) ? mSender.SendPktCardSkillLevelUp(nGid, nSkillKind) : Error(41, ErrorCode.InvestSkillPoint_Failed);
 		}
 
 		// Free while the card is at level 11, else 8 gold for each point spent past the first.
@@ -199,12 +201,12 @@ namespace StandIn
 			}
 			if (card == null || card.B.nSkillPoint == card.B.nLevel)
 			{
-				return Error(42, Protocol.Define.Error.ResetSkillPoint_Failed);
+				return Error(42, ErrorCode.ResetSkillPoint_Failed);
 			}
 			int cost = card.B.nLevel == Protocol.Define.Card.Level11 ? 0 : (card.B.nLevel - card.B.nSkillPoint - 1) * 8;
 			if (user.Gold < cost)
 			{
-				return Error(42, Protocol.Define.Error.NotEnough_Gold);
+				return Error(42, ErrorCode.NotEnough_Gold);
 			}
 			user.Gold -= cost;
 			ResetSkills(card);
@@ -222,7 +224,7 @@ namespace StandIn
 			}
 			if (card == null || item == null || card.B.nLevel < Protocol.Define.Card.MaxLevel)
 			{
-				return Error(65, Protocol.Define.Error.Invalid_Card);
+				return Error(65, ErrorCode.Invalid_Card);
 			}
 			if (!PayRune(user, item, 65))
 			{
@@ -275,12 +277,12 @@ namespace StandIn
 			}
 			if (card == null || card.B.bExpBoost)
 			{
-				return Error(64, Protocol.Define.Error.Invalid_Card);
+				return Error(64, ErrorCode.Invalid_Card);
 			}
-			int rune = new int[] { Protocol.Define.Shop.ExpBoostRune.Rarity0, Protocol.Define.Shop.ExpBoostRune.Rarity1, Protocol.Define.Shop.ExpBoostRune.Rarity2, Protocol.Define.Shop.ExpBoostRune.Rarity3, Protocol.Define.Shop.ExpBoostRune.Rarity4 }[Rarity(card)];
+			int rune = new int[] { ExpBoostRune.Rarity0, ExpBoostRune.Rarity1, ExpBoostRune.Rarity2, ExpBoostRune.Rarity3, ExpBoostRune.Rarity4 }[Rarity(card)];
 			if (user.Rune < rune)
 			{
-				return Error(64, Protocol.Define.Error.NotEnough_Rune);
+				return Error(64, ErrorCode.NotEnough_Rune);
 			}
 			user.Rune -= rune;
 			card.B.bExpBoost = true;
@@ -298,7 +300,7 @@ namespace StandIn
 			}
 			if (card == null || item == null || card.B.nItemSlotExpansionCount + item.GetValue() >= Protocol.Define.Card.ItemSlot.MaxItemSlot)
 			{
-				return Error(66, Protocol.Define.Error.Invalid_Card);
+				return Error(66, ErrorCode.Invalid_Card);
 			}
 			if (!PayRune(user, item, 66))
 			{
@@ -318,7 +320,7 @@ namespace StandIn
 			}
 			if (card == null || nItemSlotNumber < 0 || nItemSlotNumber > card.B.nItemSlotExpansionCount)
 			{
-				return Error(67, Protocol.Define.Error.Invalid_Card);
+				return Error(67, ErrorCode.Invalid_Card);
 			}
 			card.B.nItemSlotNumber = nItemSlotNumber;
 			return mSender.SendPktChangeEquipItem(nCardId, nItemSlotNumber);
@@ -355,7 +357,7 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count == 0)
 			{
-				return Error(63, Protocol.Define.Error.NotFound_Card);
+				return Error(63, ErrorCode.NotFound_Card);
 			}
 			int gold = 0;
 			foreach (Card card in cards)
@@ -378,11 +380,11 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count != 6)
 			{
-				return Error(69, Protocol.Define.Error.Invalid_Cards);
+				return Error(69, ErrorCode.Invalid_Cards);
 			}
 			if (cards.Exists((c) => Rarity(c) != Rarity(cards[0])))
 			{
-				return Error(69, Protocol.Define.Error.CompareFailed_Rarity);
+				return Error(69, ErrorCode.CompareFailed_Rarity);
 			}
 			user.RemoveCards(Victims);
 			int pack = (int)DataShopCard.eShopCardIds.SHOPCARD_PREMIUM_SINGLE;
@@ -416,19 +418,19 @@ namespace StandIn
 			}
 			if (target == null || Rarity(target) >= 4)
 			{
-				return Error(73, Protocol.Define.Error.NotFound_TargetCard);
+				return Error(73, ErrorCode.NotFound_TargetCard);
 			}
 			if (victims == null || victims.Count + nGradeJokerCount == 0)
 			{
-				return Error(73, Protocol.Define.Error.NotFound_VictimCard);
+				return Error(73, ErrorCode.NotFound_VictimCard);
 			}
 			if (victims.Exists((c) => Rarity(c) != Rarity(target)) || (nGradeJokerCount > 0 && nGradeJokerType != Protocol.Define.JokerCard.Type.GradeCommon + Rarity(target)))
 			{
-				return Error(73, Protocol.Define.Error.CompareFailed_Rarity);
+				return Error(73, ErrorCode.CompareFailed_Rarity);
 			}
 			if (!UseJokers(user, nGradeJokerType, nGradeJokerCount))
 			{
-				return Error(73, Protocol.Define.Error.NotEnough_Joker);
+				return Error(73, ErrorCode.NotEnough_Joker);
 			}
 			List<CardList.Entry> next = mWorld.PlayerCards(Rarity(target) + 1);
 			List<CardList.Entry> sameRace = next.FindAll((e) => e.Race == target.Data.Race);
@@ -472,7 +474,7 @@ namespace StandIn
 			}
 			if (target == null || !UseVictim(user, nVictim, nTarget, nJokerType))
 			{
-				return Error(74, Protocol.Define.Error.NotFound_VictimCard);
+				return Error(74, ErrorCode.NotFound_VictimCard);
 			}
 			target.B.nRandomSkillIndex = (target.B.nRandomSkillIndex + 1 + mWorld.Random.Next(7)) % 8;
 			ResetSkills(target);
@@ -490,7 +492,7 @@ namespace StandIn
 			}
 			if (target == null)
 			{
-				return Error(75, Protocol.Define.Error.NotFound_TargetCard);
+				return Error(75, ErrorCode.NotFound_TargetCard);
 			}
 			int stat = nVictim >= Protocol.Define.JokerCard.Type.StatStr && nVictim <= Protocol.Define.JokerCard.Type.StatCon ? (int)nVictim - Protocol.Define.JokerCard.Type.StatStr : mWorld.Random.Next(6);
 			int[] stats = { target.B.nStr, target.B.nDex, target.B.nAgi, target.B.nInt, target.B.nWis, target.B.nCon };
@@ -498,11 +500,11 @@ namespace StandIn
 			int plus = Math.Min(cap - stats[stat], 1 + mWorld.Random.Next(5));
 			if (plus <= 0)
 			{
-				return Error(75, Protocol.Define.Error.Invalid_State);
+				return Error(75, ErrorCode.Invalid_State);
 			}
 			if (!UseVictim(user, nVictim, nTarget, nJokerType))
 			{
-				return Error(75, Protocol.Define.Error.NotFound_VictimCard);
+				return Error(75, ErrorCode.NotFound_VictimCard);
 			}
 			stats[stat] += plus;
 			target.B.nStr = stats[0];
@@ -538,7 +540,7 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count + Jokers.Count == 0 || target.B.nLevel >= Protocol.Define.Card.MaxLevel)
 			{
-				return Error(76, Protocol.Define.Error.NotFound_VictimCard);
+				return Error(76, ErrorCode.NotFound_VictimCard);
 			}
 			Dictionary<int, int> jokers = new Dictionary<int, int>();
 			int exp = 0;
@@ -551,7 +553,7 @@ namespace StandIn
 			{
 				if (user.JokerCount(joker.Key) < joker.Value)
 				{
-					return Error(76, Protocol.Define.Error.NotEnough_Joker);
+					return Error(76, ErrorCode.NotEnough_Joker);
 				}
 			}
 			foreach (KeyValuePair<int, int> joker in jokers)
@@ -613,11 +615,11 @@ namespace StandIn
 			}
 			if (pack == null || !user.CardPacks.TryGetValue(nShopId, out count) || count <= 0)
 			{
-				return Error(68, Protocol.Define.Error.Invalid_Parameter);
+				return Error(68, ErrorCode.Invalid_Parameter);
 			}
 			if (user.Cards.Count + pack.GetNormalCard() > user.InventoryMax)
 			{
-				return Error(68, Protocol.Define.Error.NotEnough_Inventory);
+				return Error(68, ErrorCode.NotEnough_Inventory);
 			}
 			user.CardPacks[nShopId] = count - 1;
 			List<JokerBrief> jokers = new List<JokerBrief>();

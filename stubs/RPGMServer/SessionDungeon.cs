@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Protocol;
 using Protocol.Define;
+using ErrorCode = Protocol.Define.Error;
 
 namespace StandIn
 {
@@ -94,7 +95,11 @@ namespace StandIn
 		// A player's side: the deck's cards under its deck case's avatar.
 		static BattleSide Side(GameUser user, CardDeckBrief deck)
 		{
-			return new BattleSide { Avatar = Avatar(deck.nDeckType), GameId = user.GameId, Rating = user.Rating, Bot = user.Account == null, Name = user.NickName, Deck = deck.szDeckName, Cards = DeckCards(user, deck) };
+			BattleSide side = new BattleSide { Avatar = Avatar(deck.nDeckType), GameId = user.GameId, Rating = user.Rating, Bot = user.Account == null };
+			side.Name = user.NickName;
+			side.Deck = deck.szDeckName;
+			side.Cards = DeckCards(user, deck);
+			return side;
 		}
 
 		static BattleSide Monsters(string name, int deckType, List<CardBrief> cards)
@@ -116,7 +121,7 @@ namespace StandIn
 			paidPremium = premium > 0 ? 1 : 0;
 			if (user.NormalTicket < paidNormal || user.PremiumTicket < paidPremium)
 			{
-				Error(command, Protocol.Define.Error.NotEnough_Ticket);
+				Error(command, ErrorCode.NotEnough_Ticket);
 				return false;
 			}
 			user.NormalTicket -= paidNormal;
@@ -138,11 +143,11 @@ namespace StandIn
 			}
 			if (floor == null)
 			{
-				return Error(30, Protocol.Define.Error.NotFound_DungeonFloor);
+				return Error(30, ErrorCode.NotFound_DungeonFloor);
 			}
 			if (nFloor > Clears(user, nDungeonId)[nDifficulty])
 			{
-				return Error(30, Protocol.Define.Error.Invalid_DungeonFloor);
+				return Error(30, ErrorCode.Invalid_DungeonFloor);
 			}
 			DungeonRun run = new DungeonRun { DungeonId = nDungeonId, Difficulty = nDifficulty, Floor = nFloor };
 			if (!PayTickets(user, floor, nPremiumTicket, run, 30, out normal, out premium))
@@ -164,7 +169,7 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || !run.Fought)
 			{
-				return Error(35, Protocol.Define.Error.Invalid_State);
+				return Error(35, ErrorCode.Invalid_State);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			return !PayTickets(user, floor, nPremiumTicket, run, 35, out normal, out premium) || mSender.SendPktRetryDungeonFloor(run.DungeonId, run.Floor, normal, premium);
@@ -192,7 +197,7 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || run.Fought)
 			{
-				return Error(32, Protocol.Define.Error.Invalid_State);
+				return Error(32, ErrorCode.Invalid_State);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), Monsters(floor.GetFloorName(), floor.GetDeckType(), Lineup(floor)));
@@ -241,7 +246,7 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || !run.Won || run.Rewarded)
 			{
-				return Error(33, Protocol.Define.Error.Invalid_Dungeon);
+				return Error(33, ErrorCode.Invalid_Dungeon);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			run.Rewarded = true;
@@ -295,7 +300,7 @@ namespace StandIn
 			}
 			if (run == null || run.ItemId == Protocol.Define.Card.ItemEmpty || card == null || nItemSlotNumber < 0 || nItemSlotNumber > card.B.nItemSlotExpansionCount)
 			{
-				return Error(34, Protocol.Define.Error.Invalid_State);
+				return Error(34, ErrorCode.Invalid_State);
 			}
 			card.B.nItemId[nItemSlotNumber] = run.ItemId;
 			card.B.nItemParameter[nItemSlotNumber] = run.ItemParameter;
@@ -380,7 +385,7 @@ namespace StandIn
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons)
 			{
-				return Error(350, Protocol.Define.Error.NotFound_WantedFloor);
+				return Error(350, ErrorCode.NotFound_WantedFloor);
 			}
 			List<CardSimpleBrief>[] floors = new List<CardSimpleBrief>[WantedFloors];
 			for (int f = 0; f < WantedFloors; ++f)
@@ -399,11 +404,11 @@ namespace StandIn
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons || nFloorIdx < 0 || nFloorIdx >= WantedFloors)
 			{
-				return Error(351, Protocol.Define.Error.NotFound_WantedFloor);
+				return Error(351, ErrorCode.NotFound_WantedFloor);
 			}
 			if (nFloorIdx > 0 && user.WantedFloors[nDungeonIdx, nFloorIdx - 1] == 0)
 			{
-				return Error(351, Protocol.Define.Error.Invalid_DungeonFloor);
+				return Error(351, ErrorCode.Invalid_DungeonFloor);
 			}
 			user.Run = new DungeonRun { DungeonId = nDungeonIdx, Floor = nFloorIdx, Wanted = true };
 			return mSender.SendPktOpenWantedDungeonFloor(nDungeonIdx, nFloorIdx);
@@ -420,7 +425,7 @@ namespace StandIn
 			}
 			if (run == null || !run.Wanted || run.Fought)
 			{
-				return Error(353, Protocol.Define.Error.Invalid_State);
+				return Error(353, ErrorCode.Invalid_State);
 			}
 			BattleSide wanted = Monsters("Wanted " + (run.DungeonId + 1), (int)DataShopItem.eShopItemIds.SHOPITEM_BASIC_DECK, WantedLineup(user, run.DungeonId, run.Floor));
 			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), wanted);
@@ -449,7 +454,7 @@ namespace StandIn
 			{
 				return true;
 			}
-			return run == null || !run.Wanted || !run.Fought ? Error(354, Protocol.Define.Error.Invalid_State) : mSender.SendPktWantedDungeonBattleEnd(run.QuestClear);
+			return run == null || !run.Wanted || !run.Fought ? Error(354, ErrorCode.Invalid_State) : mSender.SendPktWantedDungeonBattleEnd(run.QuestClear);
 		}
 
 		bool OnPktCloseWantedDungeonFloor(int nAccessToken)
@@ -472,7 +477,7 @@ namespace StandIn
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons || user.WantedClears[nDungeonIdx] != Protocol.Define.Wanted.DungeonClearState.Clear)
 			{
-				return Error(355, Protocol.Define.Error.Invalid_State);
+				return Error(355, ErrorCode.Invalid_State);
 			}
 			user.WantedClears[nDungeonIdx] = Protocol.Define.Wanted.DungeonClearState.Reward;
 			int gold = (user.Rating + nDungeonIdx * 50) / 25;
@@ -490,7 +495,7 @@ namespace StandIn
 			}
 			if (quest == null || user.WantedQuests[nDungeonIdx] != Protocol.Define.Wanted.QuestClearState.Clear)
 			{
-				return Error(356, Protocol.Define.Error.QuestCondition_Reward_Failed);
+				return Error(356, ErrorCode.QuestCondition_Reward_Failed);
 			}
 			user.WantedQuests[nDungeonIdx] = Protocol.Define.Wanted.QuestClearState.Reward;
 			user.Gold += quest.GetREWARD_GOLD();
@@ -582,7 +587,7 @@ namespace StandIn
 			}
 			if (book == null)
 			{
-				return Error(24, Protocol.Define.Error.NotFound_QuestBook);
+				return Error(24, ErrorCode.NotFound_QuestBook);
 			}
 			List<QuestBrief> briefs = new List<QuestBrief>();
 			for (int i = 0; i < book.GetQuestsCount(); ++i)
@@ -604,7 +609,7 @@ namespace StandIn
 			QuestState state = quest == null ? null : Quest(user, nQuestId);
 			if (state == null || !state.Done || state.Rewarded)
 			{
-				return Error(110, Protocol.Define.Error.QuestCondition_Reward_Failed);
+				return Error(110, ErrorCode.QuestCondition_Reward_Failed);
 			}
 			state.Rewarded = true;
 			user.Gold += quest.GetREWARD_GOLD();
@@ -622,7 +627,7 @@ namespace StandIn
 			}
 			if (book == null || BookState(user, book) != Protocol.Define.QuestBook.State.AllClear)
 			{
-				return Error(111, Protocol.Define.Error.QuestCondition_AllClear_Failed);
+				return Error(111, ErrorCode.QuestCondition_AllClear_Failed);
 			}
 			user.BookRewards.Add(nBookId);
 			user.Rune += book.GetRewardRune();

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Protocol;
 using Protocol.Define;
 using BattleState = Protocol.Define.Battle.State;
+using ErrorCode = Protocol.Define.Error;
 
 namespace StandIn
 {
@@ -44,7 +45,12 @@ namespace StandIn
 		bool OnPktRequestGameUserLeague(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken, 90);
-			return user == null || mSender.SendPktRequestGameUserLeague(new GameUserLeagueBrief { nLeagueId = 1, nLeagueType = LeagueType(user), nRating = user.Rating, nWin = user.Win, nDefeat = user.Defeat });
+			if (user == null)
+			{
+				return true;
+			}
+			GameUserLeagueBrief brief = new GameUserLeagueBrief { nLeagueId = 1, nLeagueType = LeagueType(user), nRating = user.Rating, nWin = user.Win, nDefeat = user.Defeat };
+			return mSender.SendPktRequestGameUserLeague(brief);
 		}
 
 		// The members of the user's league, best rating first.
@@ -71,7 +77,7 @@ namespace StandIn
 			}
 			if (user.Match != null && (user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared))
 			{
-				return Error(200, Protocol.Define.Error.AutoMatchingPending);
+				return Error(200, ErrorCode.AutoMatchingPending);
 			}
 			GameUser rival = null;
 			foreach (GameUser u in mWorld.Users.Values)
@@ -83,7 +89,7 @@ namespace StandIn
 			}
 			if (rival == null)
 			{
-				return Error(200, Protocol.Define.Error.NotFoundMatchServer);
+				return Error(200, ErrorCode.NotFoundMatchServer);
 			}
 			user.Match = new Match { Id = sNextMatchId++, Rival = rival, Deck = user.CurrentDeck, State = BattleState.BattlePrepared };
 			mSender.SendPktAutoMatching();
@@ -102,7 +108,7 @@ namespace StandIn
 			}
 			if (user.Match == null || user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared)
 			{
-				return Error(201, Protocol.Define.Error.NoAutoMatchingPending);
+				return Error(201, ErrorCode.NoAutoMatchingPending);
 			}
 			user.Match = null;
 			return mSender.SendPktCancelMatching();
@@ -119,7 +125,7 @@ namespace StandIn
 			}
 			if (match == null)
 			{
-				return Error(300, Protocol.Define.Error.NotFoundBattle);
+				return Error(300, ErrorCode.NotFoundBattle);
 			}
 			if (match.State == BattleState.BattlePrepared)
 			{
@@ -144,7 +150,7 @@ namespace StandIn
 			}
 			if (match == null || nBattleIdx < 0 || nBattleIdx > 2 || match.Records[nBattleIdx] == null)
 			{
-				return Error(310, Protocol.Define.Error.NotFoundRecordData);
+				return Error(310, ErrorCode.NotFoundRecordData);
 			}
 			SendRecord(310, match.Records[nBattleIdx].Lines);
 			if (nBattleIdx != match.BattleIdx || match.State != BattleState.BattleStart)
@@ -179,7 +185,7 @@ namespace StandIn
 			}
 			if (match == null)
 			{
-				return Error(311, Protocol.Define.Error.NotFoundBattle);
+				return Error(311, ErrorCode.NotFoundBattle);
 			}
 			return mSender.SendPktGetBattleBrief(match.BattleIdx, match.State, 0, user.GameId, match.Rival.GameId, match.Winners[0], match.Winners[1], match.Winners[2]);
 		}
@@ -195,7 +201,7 @@ namespace StandIn
 			}
 			if (match == null || match.State != BattleState.BattleResult)
 			{
-				return Error(312, Protocol.Define.Error.NotFoundBattleResult);
+				return Error(312, ErrorCode.NotFoundBattleResult);
 			}
 			bool won = match.Wins(user) > match.Wins(match.Rival);
 			int exp = 10 * match.Wins(user);

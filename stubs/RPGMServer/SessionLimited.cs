@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Protocol;
 using Protocol.Define;
 using Stage = Protocol.Define.LimitedPvE.Stage;
+using ErrorCode = Protocol.Define.Error;
 
 namespace StandIn
 {
@@ -35,7 +36,7 @@ namespace StandIn
 			}
 			if (user.Limited == null || Array.IndexOf(stages, user.Limited.Brief.nStage) < 0)
 			{
-				Error(command, user.Limited == null ? Protocol.Define.Error.LimitedPvE_NotFound : Protocol.Define.Error.Invalid_State);
+				Error(command, user.Limited == null ? ErrorCode.LimitedPvE_NotFound : ErrorCode.Invalid_State);
 				return null;
 			}
 			return user.Limited;
@@ -53,11 +54,11 @@ namespace StandIn
 			}
 			if (entry == null)
 			{
-				return Error(3000, Protocol.Define.Error.LimitedPvE_Closed);
+				return Error(3000, ErrorCode.LimitedPvE_Closed);
 			}
 			if (user.Limited != null && user.Limited.Brief.nStage < Stage.Reward)
 			{
-				return Error(3000, Protocol.Define.Error.LimitedPvE_OpenFailed);
+				return Error(3000, ErrorCode.LimitedPvE_OpenFailed);
 			}
 			if (!PayRune(user, entry, 3000))
 			{
@@ -90,7 +91,7 @@ namespace StandIn
 			}
 			if (mode.Brief.nCardPackCount <= 0)
 			{
-				return Error(3010, Protocol.Define.Error.LimitedPvE_NotEnough_CardPack);
+				return Error(3010, ErrorCode.LimitedPvE_NotEnough_CardPack);
 			}
 			DataShopCard pack = DataShopCard.GetByID((int)DataShopCard.eShopCardIds.SHOPCARD_NORMAL_SINGLE);
 			List<CardBrief> cards = new List<CardBrief>();
@@ -135,7 +136,7 @@ namespace StandIn
 			{
 				if (deck.nGid[i] != 0 && (mode.Cards.Find((c) => c.B.nGid == deck.nGid[i]) == null || deck.nGid.IndexOf(deck.nGid[i]) != i))
 				{
-					return !Error(command, Protocol.Define.Error.Invalid_Cards);
+					return !Error(command, ErrorCode.Invalid_Cards);
 				}
 			}
 			mode.Deck = deck;
@@ -175,7 +176,7 @@ namespace StandIn
 			{
 				return true;
 			}
-			return SkillLevelUp(mode.Cards.Find((c) => c.B.nGid == nGid), nSkillKind) ? mSender.SendPktLimitedPvECardSkillLevelUp(nGid, nSkillKind) : Error(3022, Protocol.Define.Error.InvestSkillPoint_Failed);
+			return SkillLevelUp(mode.Cards.Find((c) => c.B.nGid == nGid), nSkillKind) ? mSender.SendPktLimitedPvECardSkillLevelUp(nGid, nSkillKind) : Error(3022, ErrorCode.InvestSkillPoint_Failed);
 		}
 
 		bool OnPktLimitedPvECardSkillReset(int nAccessToken, long nGid)
@@ -188,7 +189,7 @@ namespace StandIn
 			}
 			if (card == null)
 			{
-				return Error(3023, Protocol.Define.Error.ResetSkillPoint_Failed);
+				return Error(3023, ErrorCode.ResetSkillPoint_Failed);
 			}
 			ResetSkills(card);
 			return mSender.SendPktLimitedPvECardSkillReset(nGid);
@@ -254,13 +255,15 @@ namespace StandIn
 			}
 			if (floor == null || mode.Brief.nFloor >= Protocol.Define.LimitedPvE.Floor.Max)
 			{
-				return Error(3030, Protocol.Define.Error.LimitedPvE_Invalid_Floor);
+				return Error(3030, ErrorCode.LimitedPvE_Invalid_Floor);
 			}
 			mode.Enemies = ChallengeLineup(floor);
 			mode.Fought = false;
 			DataShopItem deckCase = DataShopItem.GetByID(floor.GetDeckType());
 			CardDeckSimpleBrief deck = new CardDeckSimpleBrief { nAvatarCode = deckCase == null ? 0 : deckCase.GetUniqueID(), nDisposition = floor.GetDeckDisposition() };
-			return mSender.SendPktLimitedPvEOpenDungeonFloor(deck, mode.Enemies.ConvertAll((c) => new CardSlimBrief { nGid = c.nGid, szCode = c.szCode, nLevel = c.nLevel, nNormalSkillLevel = c.nNormalSkillLevel, nUltiSkillLevel = c.nUltiSkillLevel, nRandomSkillIndex = c.nRandomSkillIndex, nRandomSkillLevel = c.nRandomSkillLevel }));
+			List<CardSlimBrief> enemies = mode.Enemies.ConvertAll((c) => new CardSlimBrief { nGid = c.nGid, szCode = c.szCode, nLevel = c.nLevel, nSkillPoint = c.nSkillPoint,
+				nNormalSkillLevel = c.nNormalSkillLevel, nUltiSkillLevel = c.nUltiSkillLevel, nRandomSkillIndex = c.nRandomSkillIndex, nRandomSkillLevel = c.nRandomSkillLevel });
+			return mSender.SendPktLimitedPvEOpenDungeonFloor(deck, enemies);
 		}
 
 		bool OnPktLimitedPvECloseDungeonFloor(int nAccessToken)
@@ -284,7 +287,7 @@ namespace StandIn
 			}
 			if (mode.Enemies == null || mode.Fought)
 			{
-				return Error(3032, Protocol.Define.Error.LimitedPvE_Invalid_Floor);
+				return Error(3032, ErrorCode.LimitedPvE_Invalid_Floor);
 			}
 			List<CardBrief> cards = new List<CardBrief>();
 			foreach (long gid in mode.Deck.nGid)

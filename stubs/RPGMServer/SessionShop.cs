@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using Protocol;
 using Protocol.Define;
+using ErrorCode = Protocol.Define.Error;
+using ItemType = Protocol.Define.Shop.ItemType;
 
 namespace StandIn
 {
@@ -15,7 +17,7 @@ namespace StandIn
 			return item != null && item.GetOnSale() && item.GetItemType() == itemType ? item : null;
 		}
 
-		// The item type of a shop row (kinds the protocol's Protocol.Define.Shop.ItemType does not number as the tables do).
+		// The item type of a shop row (kinds the protocol's Shop.ItemType does not number as the tables do).
 		static int KindOf(DataShopItem.eShopItemIds row)
 		{
 			DataShopItem item = DataShopItem.GetByID((int)row);
@@ -29,12 +31,12 @@ namespace StandIn
 			user.ItemBuys.TryGetValue((int)item.GetID(), out count);
 			if (item.GetLimit() > 0 && count >= item.GetLimit())
 			{
-				Error(command, Protocol.Define.Error.NotSellingItem);
+				Error(command, ErrorCode.NotSellingItem);
 				return false;
 			}
 			if (item.GetCash() > 0 || user.Rune < World.Price(item))
 			{
-				Error(command, item.GetCash() > 0 ? Protocol.Define.Error.Invalid_State : Protocol.Define.Error.NotEnough_Rune);
+				Error(command, item.GetCash() > 0 ? ErrorCode.Invalid_State : ErrorCode.NotEnough_Rune);
 				return false;
 			}
 			user.Rune -= World.Price(item);
@@ -52,17 +54,17 @@ namespace StandIn
 			int rune = pack == null ? 0 : pack.GetRune() * (100 - pack.GetDiscount()) / 100;
 			if (pack == null || !pack.GetOnSale() || pack.GetItemType() != itemType || (pack.GetLimit() > 0 && count >= pack.GetLimit()))
 			{
-				Error(command, Protocol.Define.Error.NotSellingItem);
+				Error(command, ErrorCode.NotSellingItem);
 				return null;
 			}
 			if (user.Rune < rune || user.Gold < pack.GetGold())
 			{
-				Error(command, user.Rune < rune ? Protocol.Define.Error.NotEnough_Rune : Protocol.Define.Error.NotEnough_Gold);
+				Error(command, user.Rune < rune ? ErrorCode.NotEnough_Rune : ErrorCode.NotEnough_Gold);
 				return null;
 			}
 			if (user.Cards.Count + pack.GetNormalCard() > user.InventoryMax)
 			{
-				Error(command, Protocol.Define.Error.NotEnough_Inventory);
+				Error(command, ErrorCode.NotEnough_Inventory);
 				return null;
 			}
 			user.Rune -= rune;
@@ -75,7 +77,7 @@ namespace StandIn
 		bool OnPktBuyCardPack(int nAccessToken, int nShopId)
 		{
 			GameUser user = User(nAccessToken, 50);
-			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, Protocol.Define.Shop.ItemType.CardPack, 50);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.CardPack, 50);
 			if (pack == null)
 			{
 				return true;
@@ -87,7 +89,7 @@ namespace StandIn
 		bool OnPktBuyJoker(int nAccessToken, int nShopId)
 		{
 			GameUser user = User(nAccessToken, 56);
-			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, Protocol.Define.Shop.ItemType.JokerPack, 56);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.JokerPack, 56);
 			if (pack == null)
 			{
 				return true;
@@ -107,9 +109,10 @@ namespace StandIn
 				return true;
 			}
 			int type = item == null || !item.GetOnSale() ? 0 : (int)item.GetItemType();
-			if (type != Protocol.Define.Shop.ItemType.NormalTicket && type != Protocol.Define.Shop.ItemType.PremiumTicket && type != Protocol.Define.Shop.ItemType.Gold && type != Protocol.Define.Shop.ItemType.Rune && (type < Protocol.Define.Shop.ItemType.Battle2x || type > Protocol.Define.Shop.ItemType.Full2x))
+			bool sold = type == ItemType.NormalTicket || type == ItemType.PremiumTicket || type == ItemType.Gold || type == ItemType.Rune;
+			if (!sold && (type < ItemType.Battle2x || type > ItemType.Full2x))
 			{
-				return Error(60, Protocol.Define.Error.NotSellingItem);
+				return Error(60, ErrorCode.NotSellingItem);
 			}
 			if (!PayRune(user, item, 60))
 			{
@@ -124,14 +127,14 @@ namespace StandIn
 			int value = item.GetValue();
 			switch ((int)item.GetItemType())
 			{
-				case Protocol.Define.Shop.ItemType.NormalTicket: user.NormalTicket += value; break;
-				case Protocol.Define.Shop.ItemType.PremiumTicket: user.PremiumTicket += value; break;
-				case Protocol.Define.Shop.ItemType.Gold: user.Gold += value; break;
-				case Protocol.Define.Shop.ItemType.Rune: user.Rune += value; break;
-				case Protocol.Define.Shop.ItemType.Battle2x: user.Speed2xTick = Extend(user.Speed2xTick, value); break;
-				case Protocol.Define.Shop.ItemType.Gold2x: user.Gold2xTick = Extend(user.Gold2xTick, value); break;
-				case Protocol.Define.Shop.ItemType.Exp2x: user.Exp2xTick = Extend(user.Exp2xTick, value); break;
-				case Protocol.Define.Shop.ItemType.Full2x:
+				case ItemType.NormalTicket: user.NormalTicket += value; break;
+				case ItemType.PremiumTicket: user.PremiumTicket += value; break;
+				case ItemType.Gold: user.Gold += value; break;
+				case ItemType.Rune: user.Rune += value; break;
+				case ItemType.Battle2x: user.Speed2xTick = Extend(user.Speed2xTick, value); break;
+				case ItemType.Gold2x: user.Gold2xTick = Extend(user.Gold2xTick, value); break;
+				case ItemType.Exp2x: user.Exp2xTick = Extend(user.Exp2xTick, value); break;
+				case ItemType.Full2x:
 					user.Speed2xTick = Extend(user.Speed2xTick, value);
 					user.Gold2xTick = Extend(user.Gold2xTick, value);
 					user.Exp2xTick = Extend(user.Exp2xTick, value);
@@ -142,14 +145,14 @@ namespace StandIn
 		bool OnPktBuyDeckCase(int nAccessToken, int nShopId)
 		{
 			GameUser user = User(nAccessToken, 61);
-			DataShopItem item = ShopRow(nShopId, Protocol.Define.Shop.ItemType.DeckCase);
+			DataShopItem item = ShopRow(nShopId, ItemType.DeckCase);
 			if (user == null)
 			{
 				return true;
 			}
 			if (item == null)
 			{
-				return Error(61, Protocol.Define.Error.NotSellingItem);
+				return Error(61, ErrorCode.NotSellingItem);
 			}
 			return !PayRune(user, item, 61) || mSender.SendPktBuyDeckCase(mWorld.NewDeck(user, nShopId), World.Price(item));
 		}
@@ -166,7 +169,7 @@ namespace StandIn
 			DataShopItem item = DataShopItem.GetByID((int)DataShopItem.eShopItemIds.SHOPITEM_EXPANSION_1 + expansion);
 			if (user.InventoryMax >= Protocol.Define.Inventory.Max.Expansion11 || item == null)
 			{
-				return Error(62, Protocol.Define.Error.Already_InventoryMax);
+				return Error(62, ErrorCode.Already_InventoryMax);
 			}
 			if (!PayRune(user, item, 62))
 			{
@@ -179,14 +182,14 @@ namespace StandIn
 		// Packages with an in-app order: the order is never paid.
 		bool OnPktBuyPackage(int nAccessToken, int nShopId, string szOrderId)
 		{
-			return User(nAccessToken, 70) == null || Error(70, Protocol.Define.Error.Invalid_State);
+			return User(nAccessToken, 70) == null || Error(70, ErrorCode.Invalid_State);
 		}
 
 		// A package for rune: each of its DataPackage items granted and told (a deck case with its new deck id).
 		bool OnPktBuyPackageRune(int nAccessToken, int nShopId)
 		{
 			GameUser user = User(nAccessToken, 77);
-			DataShopItem item = ShopRow(nShopId, Protocol.Define.Shop.ItemType.Package);
+			DataShopItem item = ShopRow(nShopId, ItemType.Package);
 			DataPackage package = item == null ? null : DataPackage.GetByID(item.GetValue());
 			if (user == null)
 			{
@@ -194,7 +197,7 @@ namespace StandIn
 			}
 			if (package == null || item.GetRune() == 0)
 			{
-				return Error(77, Protocol.Define.Error.NotSellingItem);
+				return Error(77, ErrorCode.NotSellingItem);
 			}
 			if (!PayRune(user, item, 77))
 			{
@@ -206,7 +209,7 @@ namespace StandIn
 				int type = package.GetItemType(i);
 				int id = package.GetItemId(i);
 				int value = package.GetItemValue(i);
-				if (type == Protocol.Define.Shop.ItemType.CardPack || type == Protocol.Define.Shop.ItemType.JokerPack)
+				if (type == ItemType.CardPack || type == ItemType.JokerPack)
 				{
 					GameUser.Add(user.CardPacks, id, value);
 					briefs.Add(new PackageBrief { nType = type, nShopId = id, nValue = value });
@@ -215,7 +218,7 @@ namespace StandIn
 				for (int n = 0; n < value; ++n)
 				{
 					PackageBrief brief = new PackageBrief { nType = type, nShopId = id, nValue = 1 };
-					if (type == Protocol.Define.Shop.ItemType.DeckCase)
+					if (type == ItemType.DeckCase)
 					{
 						brief.nData = mWorld.NewDeck(user, id).nDeckId;
 					}
@@ -259,7 +262,7 @@ namespace StandIn
 			}
 			if (nType != Protocol.Define.TutorialCardPack.Type.Single && nType != Protocol.Define.TutorialCardPack.Type.Silver)
 			{
-				return Error(402, Protocol.Define.Error.Invalid_Parameter);
+				return Error(402, ErrorCode.Invalid_Parameter);
 			}
 			bool single = nType == Protocol.Define.TutorialCardPack.Type.Single;
 			int gold = single ? Protocol.Define.TutorialCardPack.SinglePack.Gold : Protocol.Define.TutorialCardPack.SilverPack.Gold;
@@ -270,11 +273,11 @@ namespace StandIn
 				Protocol.Define.TutorialCardPack.SilverPack.CardCode7, Protocol.Define.TutorialCardPack.SilverPack.CardCode8 };
 			if (user.Gold < gold)
 			{
-				return Error(402, Protocol.Define.Error.NotEnough_Gold);
+				return Error(402, ErrorCode.NotEnough_Gold);
 			}
 			if (user.Cards.Count + codes.Length > user.InventoryMax)
 			{
-				return Error(402, Protocol.Define.Error.NotEnough_Inventory);
+				return Error(402, ErrorCode.NotEnough_Inventory);
 			}
 			user.Gold -= gold;
 			List<CardBrief> cards = new List<CardBrief>();

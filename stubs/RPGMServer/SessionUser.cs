@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Text;
 using Protocol;
 using Protocol.Define;
+using ErrorCode = Protocol.Define.Error;
+using Bonus = Protocol.Define.OneDayEvent.Type;
 
 namespace StandIn
 {
@@ -13,11 +15,11 @@ namespace StandIn
 		{
 			if (nServerVersion != World.ServerVersion)
 			{
-				return Error(1, Protocol.Define.Error.Incorrect_Version);
+				return Error(1, ErrorCode.Incorrect_Version);
 			}
 			if (nAccessToken != 0 && !mWorld.Tokens.ContainsKey(nAccessToken))
 			{
-				return Error(1, Protocol.Define.Error.Session_Expired);
+				return Error(1, ErrorCode.Session_Expired);
 			}
 			if (nAccessToken == 0)
 			{
@@ -44,12 +46,12 @@ namespace StandIn
 			Account account = mWorld.FindAccount(guid);
 			if (token == 0 || token != mToken)
 			{
-				Error(command, Protocol.Define.Error.Invalid_AccessToken);
+				Error(command, ErrorCode.Invalid_AccessToken);
 				return null;
 			}
 			if (account == null || string.IsNullOrEmpty(sessionId) || account.SessionId != sessionId)
 			{
-				Error(command, Protocol.Define.Error.Session_Expired);
+				Error(command, ErrorCode.Session_Expired);
 				return null;
 			}
 			return account;
@@ -64,7 +66,7 @@ namespace StandIn
 			}
 			if (account.User == null)
 			{
-				return Error(2, Protocol.Define.Error.CreateFailed_GameUser);
+				return Error(2, ErrorCode.CreateFailed_GameUser);
 			}
 			if (account.User.BanTick > World.Now)
 			{
@@ -86,15 +88,15 @@ namespace StandIn
 			string nickName = (szNickName ?? string.Empty).Trim();
 			if (account.User != null)
 			{
-				return Error(3, Protocol.Define.Error.Existing_User);
+				return Error(3, ErrorCode.Existing_User);
 			}
 			if (nickName.Length == 0 || Encoding.UTF8.GetByteCount(nickName) > GameUserBrief.szNickNameLen || HasBadWord(nickName))
 			{
-				return Error(3, Protocol.Define.Error.ForbiddenNickName);
+				return Error(3, ErrorCode.ForbiddenNickName);
 			}
 			if (mWorld.FindNickName(nickName) != null)
 			{
-				return Error(3, Protocol.Define.Error.Overlapped_NickName);
+				return Error(3, ErrorCode.Overlapped_NickName);
 			}
 			GameUser user = mWorld.CreateUser(nickName);
 			user.Account = account;
@@ -227,15 +229,15 @@ namespace StandIn
 			GameUser friend = mWorld.FindNickName((szNickName ?? string.Empty).Trim());
 			if (friend == null)
 			{
-				return Error(501, Protocol.Define.Error.NotFound_User);
+				return Error(501, ErrorCode.NotFound_User);
 			}
 			if (friend == user || user.Friends.Contains(friend))
 			{
-				return Error(501, Protocol.Define.Error.ExistingFriend);
+				return Error(501, ErrorCode.ExistingFriend);
 			}
 			if (user.Friends.Count >= FriendList.MaxCount)
 			{
-				return Error(501, Protocol.Define.Error.FriendListIsFull);
+				return Error(501, ErrorCode.FriendListIsFull);
 			}
 			user.Friends.Add(friend);
 			return mSender.SendPktAddFriend(friend.Brief);
@@ -294,7 +296,7 @@ namespace StandIn
 			}
 			if (user.Reviewed)
 			{
-				return Error(704, Protocol.Define.Error.Invalid_State);
+				return Error(704, ErrorCode.Invalid_State);
 			}
 			user.Reviewed = true;
 			user.Rune += 10;
@@ -369,14 +371,14 @@ namespace StandIn
 			user.AttendanceCount = day + 1;
 			int id = sheet.GetRewardID(day);
 			int value = sheet.GetRewardValue(day);
-			if (id == Protocol.Define.OneDayEvent.Type.Gold) Grant(user, Protocol.Define.Message.Type.Gold, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.Rune) Grant(user, Protocol.Define.Message.Type.Rune, value);
-			else if (id >= Protocol.Define.OneDayEvent.Type.JokerCommon && id <= Protocol.Define.OneDayEvent.Type.JokerLegend) GameUser.Add(user.Jokers, Protocol.Define.JokerCard.Type.GradeCommon + id - Protocol.Define.OneDayEvent.Type.JokerCommon, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.Exp2x) Grant(user, Protocol.Define.Message.Type.Exp2x, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.Gold2x) Grant(user, Protocol.Define.Message.Type.Gold2x, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.Speed2x) Grant(user, Protocol.Define.Message.Type.BattleSpeed2x, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.NormalTicket) Grant(user, Protocol.Define.Message.Type.NormalTicket, value);
-			else if (id == Protocol.Define.OneDayEvent.Type.PremiumTicket) Grant(user, Protocol.Define.Message.Type.PremiumTicket, value);
+			if (id == Bonus.Gold) Grant(user, Protocol.Define.Message.Type.Gold, value);
+			else if (id == Bonus.Rune) Grant(user, Protocol.Define.Message.Type.Rune, value);
+			else if (id >= Bonus.JokerCommon && id <= Bonus.JokerLegend) GameUser.Add(user.Jokers, Protocol.Define.JokerCard.Type.GradeCommon + id - Bonus.JokerCommon, value);
+			else if (id == Bonus.Exp2x) Grant(user, Protocol.Define.Message.Type.Exp2x, value);
+			else if (id == Bonus.Gold2x) Grant(user, Protocol.Define.Message.Type.Gold2x, value);
+			else if (id == Bonus.Speed2x) Grant(user, Protocol.Define.Message.Type.BattleSpeed2x, value);
+			else if (id == Bonus.NormalTicket) Grant(user, Protocol.Define.Message.Type.NormalTicket, value);
+			else if (id == Bonus.PremiumTicket) Grant(user, Protocol.Define.Message.Type.PremiumTicket, value);
 			return mSender.SendPktAttendanceReward(0, user.AttendanceCount);
 		}
 
@@ -398,7 +400,7 @@ namespace StandIn
 
 		bool OnPktCheckPurchaseCondition(int nAccessToken, int nPayload)
 		{
-			return User(nAccessToken, 85) == null || mSender.SendPktCheckPurchaseCondition(nPayload, Protocol.Define.Error.NotError);
+			return User(nAccessToken, 85) == null || mSender.SendPktCheckPurchaseCondition(nPayload, ErrorCode.NotError);
 		}
 	}
 }

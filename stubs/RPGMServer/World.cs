@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Protocol;
+using ConfigDefault = Protocol.Define.Config.Default;
 
 namespace StandIn
 {
@@ -217,7 +218,7 @@ namespace StandIn
 			user.PremiumTicket = 3;
 			user.RegenTick = Now;
 			user.InventoryMax = StartInventory;
-			user.Config = new ConfigBrief { bMainTheme = Protocol.Define.Config.Default.MainTheme != 0, bEffectAudio = Protocol.Define.Config.Default.EffectAudio != 0, nChatting = Protocol.Define.Config.Default.Chatting, nChallenge = Protocol.Define.Config.Default.Challenge };
+			user.Config = new ConfigBrief { bMainTheme = ConfigDefault.MainTheme != 0, bEffectAudio = ConfigDefault.EffectAudio != 0, nChatting = ConfigDefault.Chatting, nChallenge = ConfigDefault.Challenge };
 			CardDeckBrief deck = NewDeck(user, (int)DataShopItem.eShopItemIds.SHOPITEM_BASIC_DECK);
 			List<CardList.Entry> commons = PlayerCards(0);
 			for (int i = 0; i < 5 && i < commons.Count; ++i)
