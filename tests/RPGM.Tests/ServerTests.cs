@@ -8,7 +8,9 @@ using Xunit;
 
 namespace RPGM.Tests
 {
-	// The client's own protocol halves (NetworkCoreWS.Server + AuthenticationSender, NetworkCore.RPGMServer) against the stand-in server.
+	// The client's own protocol halves (NetworkCoreWS.Server + AuthenticationSender, NetworkCore.RPGMServer) against the stand-in server;
+	// in the "Data" collection, as the server reads the tables too.
+	[Collection("Data")]
 	public class ServerTests : IDisposable
 	{
 		StandInServer mServer = new StandInServer(StandInServer.DefaultDataPath);
