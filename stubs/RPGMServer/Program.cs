@@ -1,4 +1,4 @@
-// Stand-in game server for RPGM: `dotnet run --project stubs/RPGMServer [httpPort gamePort]`; operator lines on standard input (README); an empty line stops it.
+// Stand-in game server for RPGM: `dotnet run --project stubs/RPGMServer`; operator lines on standard input (README); an empty line stops it.
 using System;
 using System.Threading;
 
@@ -8,10 +8,8 @@ namespace StandIn
 	{
 		public static void Main(string[] args)
 		{
-			int httpPort = args.Length > 0 ? int.Parse(args[0]) : StandInServer.DefaultHttpPort;
-			int gamePort = args.Length > 1 ? int.Parse(args[1]) : StandInServer.DefaultGamePort;
 			StandInServer server = new StandInServer(StandInServer.DefaultDataPath);
-			server.Start(httpPort, gamePort);
+			server.Start(StandInServer.DefaultHttpPort, StandInServer.DefaultGamePort);
 			Console.WriteLine("RPGM stand-in server: http://127.0.0.1:{0}/ (cdn/, auth/, web/), game 127.0.0.1:{1}; {2} cards in the card list",
 				server.HttpPort, server.GamePort, server.World.CardList.Entries.Count);
 			string line;
