@@ -107,8 +107,11 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
 
         // 기간(일) 동안 11레벨: 레벨 하나만큼 스킬 포인트가 늘어난다. (만료는 Global.ResetLevel11Item)
         card.SetLevel11Date(nServerDateTick + nPeriod * 86400L);
-        card.SetLevel(11);
-        card.SetSkillPoint(card.GetSkillPoint() + 1);
+        if (card.GetLevel() < 11)
+        {
+            card.SetLevel(11);
+            card.SetSkillPoint(card.GetSkillPoint() + 1);
+        }
 
         if (SceneManager.Instance.CardBack != null)
         {
@@ -181,26 +184,28 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
         EventRewardData.EventRewardType rewardType = EventRewardData.EventRewardType.None;
         switch (Messages.nType)
         {
-        case Protocol.Define.Shop.ItemType.Gold:
+        case Protocol.Define.Message.Type.Gold:
             PlayerPawn.Instance.AddGold(Messages.nAmount);
             rewardType = EventRewardData.EventRewardType.Gold;
             break;
-        case Protocol.Define.Shop.ItemType.Rune:
+        case Protocol.Define.Message.Type.Rune:
             PlayerPawn.Instance.AddRune(Messages.nAmount);
             rewardType = EventRewardData.EventRewardType.Rune;
             break;
-        case Protocol.Define.Shop.ItemType.NormalTicket:
+        case Protocol.Define.Message.Type.NormalTicket:
             PlayerPawn.Instance.MyNormalTicketCount += Messages.nAmount;
             rewardType = EventRewardData.EventRewardType.NormalTicket;
             break;
-        case Protocol.Define.Shop.ItemType.PremiumTicket:
+        case Protocol.Define.Message.Type.PremiumTicket:
             PlayerPawn.Instance.MyPremiumTicketCount += Messages.nAmount;
             rewardType = EventRewardData.EventRewardType.PremiumTicket;
             break;
-        case Protocol.Define.Shop.ItemType.CardPack:
-        case Protocol.Define.Shop.ItemType.JokerPack:
+        case Protocol.Define.Message.Type.CardPack:
             PlayerPawn.Instance.AddCardPack(Messages.nItemId, Messages.nAmount);
             rewardType = EventRewardData.EventRewardType.CardPack;
+            break;
+        case Protocol.Define.Message.Type.Joker:
+            PlayerPawn.Instance.AddJokerCard(Messages.nItemId, Messages.nAmount);
             break;
         }
 
