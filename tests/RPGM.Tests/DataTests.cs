@@ -5,14 +5,17 @@ using Xunit;
 
 namespace RPGM.Tests
 {
-	// Loads the shipped tables once per run, from the folder the game reads them from (Application.dataPath/StreamingAssets/XmlData).
+	// Loads the shipped tables once per run (one fixture at a time: the loader is not thread-safe), from the folder the game reads them from (Application.dataPath/StreamingAssets/XmlData).
 	public class DataFixture
 	{
 		public static readonly string Folder = AppContext.BaseDirectory + "Data/StreamingAssets/XmlData";
 
 		public DataFixture()
 		{
-			DatabaseHelper.LoadDatabase(Folder);
+			lock (typeof(DataFixture))
+			{
+				DatabaseHelper.LoadDatabase(Folder);
+			}
 		}
 	}
 

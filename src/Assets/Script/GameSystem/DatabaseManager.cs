@@ -277,7 +277,7 @@ public class DatabaseManager : MonoBehaviour
                     {
                         if( retString.IndexOf(badWord, System.StringComparison.OrdinalIgnoreCase) >= 0 )
                         {
-                            retString = retString.Replace( badWord, replaceWord );
+                            retString = retString.Replace( badWord, replaceWord, System.StringComparison.OrdinalIgnoreCase );
                         }
                     }
                     else
