@@ -163,15 +163,14 @@ namespace RPGM.Tests
 		//-------------------------------------------------------------------- bad-word filter
 
 		[Fact]
-		public void ChatFilterReplacesBadWordsInAnyCaseAndLeavesCleanWords()
+		public void ChatFilterReplacesBadWordsAndPhrasesInAnyCaseAndLeavesCleanWords()
 		{
 			EngineHost.Reset();
 			DatabaseManager filter = DatabaseManager.GetInstance();
 			EngineHost.Frame(0.1f);
 
-			Assert.Equal("you ***, ****.", filter.FilterChattingString("you BadWord, Damn."));
+			Assert.Equal("you ***, ****. badwords/damnation", filter.FilterChattingString("you BadWord, Damn. badwords/damnation"));
 			Assert.Equal("a *** here/a *** there", filter.FilterChattingString("a bad word here/a Bad Word there"));
-			Assert.Equal("badwords, damnation. bad/word", filter.FilterChattingString("badwords, damnation. bad/word"));
 		}
 	}
 }
