@@ -173,6 +173,10 @@ namespace StandIn
 					json["port"] = mGamePort;
 					return baseConst.Result_OK;
 				case "server/chatserver":
+					if (!BrokerListens())
+					{
+						return baseConst.Result_Fail;
+					}
 					json["uri"] = ChatUri;
 					return baseConst.Result_OK;
 				case "web_protocol/getlink":
@@ -221,6 +225,23 @@ namespace StandIn
 			json["guid"] = account.Guid;
 			json["bindtype"] = bindType;
 			return baseConst.Result_OK;
+		}
+
+		// The chat server is only handed out while a broker listens: the client's chat would retry a dead one on a thread
+		// whose failure ends the program.
+		static bool BrokerListens()
+		{
+			try
+			{
+				using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient())
+				{
+					return client.ConnectAsync("127.0.0.1", 5672).Wait(500);
+				}
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
 		bool IsSession(string sessionId)

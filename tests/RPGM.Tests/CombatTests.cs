@@ -5,6 +5,8 @@ using Xunit;
 
 namespace RPGM.Tests
 {
+	// In the "Engine" collection: the combat library's one card list is also (re)loaded by the game's start (StartTests).
+	[Collection("Engine")]
 	public class CombatTests
 	{
 		class Observer : EventObserver

@@ -12,7 +12,10 @@ namespace RPGM.Tests
 
 		public DataFixture()
 		{
-			DatabaseHelper.LoadDatabase(Folder);
+			lock (typeof(DataFixture))		// also a class fixture outside the "Data" collection (StartTests)
+			{
+				DatabaseHelper.LoadDatabase(Folder);
+			}
 		}
 	}
 

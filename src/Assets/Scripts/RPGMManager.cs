@@ -3,8 +3,9 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables, the card
-// list in the combat system, and the battle event observer that RPGMStaticEventWrapper forwards to.
+// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables and the player's clear
+// records sized by them, the card list in the combat system, the battle event observer that RPGMStaticEventWrapper
+// forwards to, and the network (NetworkManager signs in on its Start when the game was launched from the front end).
 public class RPGMManager : MonoBehaviour
 {
 	public const string CARD_LIST_FILE = "CardList.bytes";
@@ -89,11 +90,14 @@ public class RPGMManager : MonoBehaviour
 		string path = FileUtility.GetStreamFilePath();
 		DatabaseHelper.LoadDatabase(path + "XmlData");
 		DatabaseManager.GetInstance();
+		PlayerPawn.Instance.GetSavedData().Init();
 
 		RPGMCombatSystem.LoadXMLData(path);
 		mCurrentObserver = new RPGMEventObserver();
 		RPGMCombatSystem.SetEventObserver(mCurrentObserver);
 
 		mInitialized = true;
+
+		NetworkManager.GetInstance();		// after the intro has set the server addresses it reads
 	}
 }

@@ -1,0 +1,199 @@
+// The scenes that the code loads by name, built as their scene files would hold them: the root objects with the real
+// components, plus the wiring the code needs beyond the engine's fill (blank children for empty serialized fields).
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		EngineHost.RegisterScene("Intro", Intro);
+		EngineHost.RegisterScene(SceneTransition.LOADING_SCENE, Loading);
+		EngineHost.RegisterScene("MainScene", MainScene);
+		EngineHost.RegisterScene("CardBack", CardBack);
+		EngineHost.RegisterScene("ChattingScene", Chatting);
+		EngineHost.RegisterScene("Help", Help);
+		EngineHost.RegisterScene("Battle(ko)", Battle);
+		EngineHost.RegisterScene("ResultScene", Result);
+	}
+
+	// IntroScene finds its control tower beside it and the camera by its tag; the download starts as the scene's own event did.
+	static void Intro()
+	{
+		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+		GameObject intro = new GameObject("Intro");
+		Child(intro, "00_ControllTower").AddComponent<Script_ObjectActiveSet>();
+		IntroScene scene = Child(intro, "IntroScene").AddComponent<IntroScene>();
+		scene.CompleteObj.SetActive(false);
+		scene.GradeMark.SetActive(false);
+		scene.LoginButtonSet.SetActive(false);
+		scene.gameObject.AddComponent<SceneEvent>().Message = "StartDownLoad";
+		Popups();
+	}
+
+	static void Loading()
+	{
+		GameObject root = new GameObject("LoadingScene");
+		Set(root.AddComponent<LoadingScene>(), "SceneRootObject", root);
+	}
+
+	// The main menu: its screens hidden until the menu opens them; the card backs, chat and help come with their own
+	// scenes (found by tag), the battle and result screens are not in it.
+	static void MainScene()
+	{
+		GameObject root = new GameObject("MainScene");
+		SceneInstance scene = root.AddComponent<SceneInstance>();
+		Empty(scene, "battleScene", "resultScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
+		MonoBehaviour[] screens = { scene.DeckScene, scene.DeckSelectScene, scene.ShopScene, scene.DungeonScene1, scene.DungeonScene2,
+			scene.RankingScene, scene.questScene, scene.FriendScene, scene.LimitedPVEScene };
+		foreach (MonoBehaviour screen in screens)
+			screen.gameObject.SetActive(false);
+		scene.DeckScene.tag = "DeckEditScene";
+		Child(scene.DeckScene.gameObject, "Label_TotalCardSellPrice").AddComponent<UILabel>().tag = "TotalCardSellPrice";
+		Child(scene.DeckScene.gameObject, "Label_TradeRewardItem").AddComponent<UILabel>().tag = "TradeRewardItem";
+		foreach (GameObject hidden in new GameObject[] { scene.CardEffectObj, scene.LoadingPopupObj, scene.CardSellObj, scene.CardTradeObj })
+			hidden.SetActive(false);
+
+		GameObject menu = Child(root, "MainMenu");
+		menu.tag = "MainMenu";
+		menu.AddComponent<MenuMainNewMark>();
+		GameObject triggers = Child(root, "Triggers");
+		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
+		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
+		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
+		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
+		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(Child(menu, "07_Quest"), "Selected"), scene.questScene.gameObject);
+		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
+		Trigger(triggers, "Trigger_CloseMenu", DelayTargetList.ObjectActiveType.Disable, System.Array.ConvertAll(screens, (s) => s.gameObject));
+		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
+		Trigger(triggers, "Trigger_Enter_Dungeon", DelayTargetList.ObjectActiveType.OnlyActive);
+		Trigger(triggers, "Trigger_Enter_Wanted", DelayTargetList.ObjectActiveType.OnlyActive);
+		Popups();
+	}
+
+	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
+	static void CardBack()
+	{
+		foreach (string tag in new string[] { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" })
+		{
+			GameObject root = new GameObject(tag);
+			root.tag = tag;
+			GameObject panel = root.transform.Find("BaseCardBack/CardBack/CardPopup/CardBackPanel").gameObject;
+			panel.AddComponent<CardBackPanel>();
+			if (tag == "CardBackObj")
+			{
+				panel.tag = "CardBackPanel";
+				GameObject upgrade = Child(panel, "UpGradeGroup");
+				upgrade.tag = "UpGradeGroup";
+				upgrade.AddComponent<RPGMUpGradeItem>();
+			}
+		}
+	}
+
+	static void Chatting()
+	{
+		GameObject root = new GameObject("ChattingScene");
+		root.tag = "ChattingScene";
+		root.AddComponent<ChattingScene>();
+	}
+
+	static void Help()
+	{
+		GameObject root = new GameObject("HelpScene");
+		root.tag = "HelpScene";
+		root.AddComponent<HelpScene>();
+	}
+
+	static void Battle()
+	{
+		GameObject root = new GameObject("Battle");
+		SceneInstance scene = root.AddComponent<SceneInstance>();
+		Empty(scene, "DeckScene", "DeckSelectScene", "ShopScene", "DungeonScene1", "DungeonScene2", "RankingScene", "questScene",
+			"BasicBackScene", "resultScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
+		scene.battleScene.tag = "BattleMainPanel";
+		Set(Child(root, "UIBattleManager").AddComponent<UIBattleManager>(), "BattleScene", scene.battleScene);
+		Popups();
+	}
+
+	static void Result()
+	{
+		GameObject root = new GameObject("Result");
+		SceneInstance scene = root.AddComponent<SceneInstance>();
+		Empty(scene, "DeckScene", "DeckSelectScene", "ShopScene", "DungeonScene1", "DungeonScene2", "RankingScene", "questScene",
+			"BasicBackScene", "battleScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
+		scene.resultScene.tag = "ResultScene";
+		Set(scene.resultScene, "RedPlayerSlotObj", Children(scene.resultScene.gameObject, "RedPlayerSlot", 5));
+		Set(scene.resultScene, "BluePlayerSlotObj", Children(scene.resultScene.gameObject, "BluePlayerSlot", 5));
+		Set(scene.resultScene, "OutComeObjects", Children(scene.resultScene.gameObject, "OutCome", 3));		// best of three
+		Popups();
+	}
+
+	// The popups of every scene (PopupScene, tagged as the web view and daily popups look it up), all closed; the dialog's
+	// input field shows what is typed in the label PopupScene reads.
+	static void Popups()
+	{
+		GameObject root = new GameObject("Popup");
+		root.tag = "MainPopupObj";
+		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
+		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		root.AddComponent<PopupScene>();
+		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2" })
+			root.transform.Find(closed).gameObject.SetActive(false);
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// An array field's objects: a deck's five slots, ...
+	static GameObject[] Children(GameObject parent, string name, int count)
+	{
+		GameObject[] children = new GameObject[count];
+		for (int i = 0; i < count; i++)
+			children[i] = Child(parent, name + i);
+		return children;
+	}
+
+	// Sets a serialized field as the scene file would (private ones too); the blank the fill made for it goes.
+	static void Set(Component c, string field, object value)
+	{
+		FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		Object old = f.GetValue(c) as Object;
+		f.SetValue(c, value);
+		GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+		if (blank != null && blank.name == field)
+			Object.DestroyImmediate(blank);
+	}
+
+	// Fields that the scene leaves empty.
+	static void Empty(Component c, params string[] fields)
+	{
+		foreach (string field in fields)
+			Set(c, field, null);
+	}
+
+	// An inactive trigger: activated, its Script_ObjectActiveSet plays on the targets.
+	static void Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
+	{
+		GameObject trigger = Child(triggers, name);
+		DelayTargetList[] list = new DelayTargetList[targets.Length];
+		for (int i = 0; i < targets.Length; i++)
+			list[i] = new DelayTargetList { Target = targets[i], ActiveType = type };
+		Set(trigger.AddComponent<Script_ObjectActiveSet>(), "Targets", list);
+		trigger.SetActive(false);
+	}
+}
+
+// What a scene's animation event did: a message to its object once the scene has started.
+public class SceneEvent : MonoBehaviour
+{
+	public string Message;
+
+	void Start()
+	{
+		SendMessage(Message);
+	}
+}
