@@ -19,11 +19,7 @@ namespace RPGM.Tests
 		}
 	}
 
-	[CollectionDefinition("Data")]
-	public class DataCollection : ICollectionFixture<DataFixture> { }
-
-	[Collection("Data")]
-	public class DataTests
+	public class DataTests : IClassFixture<DataFixture>
 	{
 		[Fact]
 		public void EveryTableLoadsWholeRecordsAtTheirIds()
