@@ -87,21 +87,14 @@ namespace RPGM.Tests
 			Assert.NotNull(DataQuestBook.GetByID(20));
 
 			// what DatabaseManager.Init builds; a repeated unique id throws there
+			new DatabaseUIDHelper_CardRace().Init();
 			new DatabaseUIDHelper_CardJob().Init();
 			new DatabaseUIDHelper_QuestBook().Init();
 			DatabaseUIDHelper_WantedQuest wanted = new DatabaseUIDHelper_WantedQuest();
 			wanted.Init();
 			Assert.Equal(90002u, wanted.GetByUniqueID(3).GetDungeonFloor());
-		}
-
-		[Fact]
-		public void UidHelperFindsByUniqueIdAndRefusesADuplicate()
-		{
-			DatabaseUIDHelper_CardRace races = new DatabaseUIDHelper_CardRace();
-			races.Init();
-			Assert.Equal(10u, races.GetByUniqueID(10).GetUniqueID());
-			Assert.Null(races.GetByUniqueID(99));
-			Assert.Throws<ArgumentException>(() => races.Init());
+			Assert.Null(wanted.GetByUniqueID(99));
+			Assert.Throws<ArgumentException>(() => wanted.Init());
 		}
 
 		[Fact]
