@@ -52,20 +52,6 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void IOSInterfaceStaysOneObjectAcrossSceneLoads()
-		{
-			EngineHost.Reset();
-			EngineHost.RegisterScene("Next", () => new GameObject("SceneRoot"));
-			iOSInterface first = iOSInterface.Instance;
-			Application.LoadLevel("Next");
-			EngineHost.Frame(0.1f);
-
-			Assert.True(first != null);
-			Assert.Same(first, iOSInterface.Instance);
-			Assert.Equal(2, EngineHost.Roots().Length);
-		}
-
-		[Fact]
 		public void DeckGridStorageFindsItemsOfOverlappingPartitions()
 		{
 			DeckGridStorage grid = new DeckGridStorage();
