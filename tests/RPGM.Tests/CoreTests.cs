@@ -11,12 +11,6 @@ namespace RPGM.Tests
 	[Collection("Engine")]
 	public class CoreTests : IClassFixture<DataFixture>
 	{
-		private static void Frames(int count)
-		{
-			for (int i = 0; i < count; i++)
-				EngineHost.Frame(0.1f);
-		}
-
 		//-------------------------------------------------------------------- popups
 
 		private static PopupScene NewPopupScene()
@@ -46,17 +40,17 @@ namespace RPGM.Tests
 			foreach (string name in new[] { "A", "B", "C" })
 				PopupManager.Instance.PushPopupDialog(name, "Title", PopupData.DIALOG_OKANDCANCEL, () => calls.Add("ok" + name), () => calls.Add("cancel" + name));
 
-			Frames(3);
+			EngineTests.Frames(3);
 			Assert.Equal("A", Dialog(scene));
-			Frames(3);
+			EngineTests.Frames(3);
 			Assert.Equal("A", Dialog(scene));
 
 			scene.SendMessage("OnClickOK");
 			Assert.Null(Dialog(scene));
-			Frames(3);
+			EngineTests.Frames(3);
 			Assert.Equal("B", Dialog(scene));
 			scene.SendMessage("OnClickClose");
-			Frames(3);
+			EngineTests.Frames(3);
 			Assert.Equal("C", Dialog(scene));
 			scene.SendMessage("OnClickCancel");
 			Assert.Equal(new[] { "okA", "cancelB", "cancelC" }, calls);
@@ -75,14 +69,14 @@ namespace RPGM.Tests
 			SceneManager.Instance.SetSceneInstance(instance);
 
 			PopupManager.Instance.PushPopupDialog("Dialog", "Title", PopupData.DIALOG_OK);
-			Frames(3);
+			EngineTests.Frames(3);
 			PopupManager.Instance.PushQuestPopup(0);
-			Frames(3);
+			EngineTests.Frames(3);
 			Assert.Equal("Quest complete: First Battle", Label(scene, "Obj_Popup_Reward/Dialog/Label_Title"));
 			Assert.Equal("Dialog", Dialog(scene));
 
 			PopupManager.Instance.PushNoticeLocalized("STR_POPUP_MSG_RECEIVING_DATA");
-			Frames(1);
+			EngineTests.Frames(1);
 			Assert.Equal("Receiving data...", Label(scene, "Obj_Notice/Dialog/Label_Message"));
 			Assert.Null(Dialog(scene));
 			PopupManager.Instance.PopNotice();

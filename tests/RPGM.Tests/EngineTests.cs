@@ -9,9 +9,10 @@ namespace RPGM.Tests
 	[Collection("Engine")]
 	public class EngineTests
 	{
-		private static void Run(float seconds)
+		// Frames of 0.1 s (the engine-driving tests share it).
+		internal static void Frames(int count)
 		{
-			for (float t = 0f; t < seconds; t += 0.1f)
+			for (int i = 0; i < count; i++)
 				EngineHost.Frame(0.1f);
 		}
 
@@ -23,9 +24,9 @@ namespace RPGM.Tests
 			CFX_AutoDestructShuriken kept = new GameObject("Kept").AddComponent<CFX_AutoDestructShuriken>();
 			kept.OnlyDeactivate = true;
 
-			Run(0.3f);
+			Frames(3);
 			Assert.True(destroyed != null && kept.gameObject.activeSelf);
-			Run(0.4f);
+			Frames(4);
 			Assert.True(destroyed == null);
 			Assert.True(kept != null && !kept.gameObject.activeSelf);
 		}

@@ -18,12 +18,6 @@ namespace RPGM.Tests
 			}
 		}
 
-		private static void Run(int frames)
-		{
-			for (int i = 0; i < frames; i++)
-				EngineHost.Frame(0.1f);
-		}
-
 		private static Transform Child(Component parent, string name)
 		{
 			Transform t = new GameObject(name).transform;
@@ -46,7 +40,7 @@ namespace RPGM.Tests
 			grid.cellHeight = 50f;
 			Transform a = Child(grid, "A"), hidden = Child(grid, "B"), c = Child(grid, "C"), d = Child(grid, "D");
 			hidden.gameObject.SetActive(false);
-			Run(1);
+			EngineTests.Frames(1);
 
 			Assert.Equal(new Vector3(0f, 0f, 0f), a.localPosition);
 			Assert.Equal(new Vector3(100f, 0f, 0f), c.localPosition);
@@ -60,7 +54,7 @@ namespace RPGM.Tests
 			RPGMUIGrid grid = new GameObject("Grid").AddComponent<RPGMUIGrid>();
 			grid.sorted = true;
 			Transform b = Child(grid, "B"), a = Child(grid, "A");
-			Run(1);
+			EngineTests.Frames(1);
 
 			Assert.Equal(0f, a.localPosition.x);
 			Assert.Equal(200f, b.localPosition.x);
@@ -79,7 +73,7 @@ namespace RPGM.Tests
 				items[i] = Child(grid, "Item" + i);
 				items[i].Find("Label").GetComponent<UILabel>().text = texts[i];
 			}
-			Run(1);
+			EngineTests.Frames(1);
 
 			Assert.Equal(-200f, items[0].localPosition.y);
 			Assert.Equal(-200f, items[1].localPosition.y);
@@ -101,10 +95,10 @@ namespace RPGM.Tests
 				new DelayTargetList { Target = button.gameObject, Delay = 0f, ActiveType = DelayTargetList.ObjectActiveType.OnlyClick } });
 
 			trigger.SetActive(true);
-			Run(1);
+			EngineTests.Frames(1);
 			Assert.Equal(1, button.Clicks);
 			Assert.False(page.activeSelf);
-			Run(2);
+			EngineTests.Frames(2);
 			Assert.True(page.activeSelf);
 			Assert.False(trigger.activeSelf);
 		}
@@ -143,10 +137,10 @@ namespace RPGM.Tests
 			fade.onEndAnimation = () => ended = true;
 
 			glow.SetActive(true);
-			Run(5);
+			EngineTests.Frames(5);
 			Assert.Equal(0.5f, sprite.alpha, 2);
 			Assert.False(ended);
-			Run(10);
+			EngineTests.Frames(10);
 			Assert.True(ended);
 			Assert.True(sprite.alpha >= 0.99f);
 		}
