@@ -31,33 +31,26 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void GridPlacesActiveChildrenInRowsOfMaxPerLine()
+		public void GridPlacesActiveChildrenInRowsOfMaxPerLineInTheirOrderOrSortedByName()
 		{
 			EngineHost.Reset();
 			RPGMUIGrid grid = new GameObject("Grid").AddComponent<RPGMUIGrid>();
 			grid.maxPerLine = 2;
 			grid.cellWidth = 100f;
 			grid.cellHeight = 50f;
-			Transform a = Child(grid, "A"), hidden = Child(grid, "B"), c = Child(grid, "C"), d = Child(grid, "D");
+			Transform c = Child(grid, "C"), hidden = Child(grid, "B"), a = Child(grid, "A"), d = Child(grid, "D");
 			hidden.gameObject.SetActive(false);
 			EngineTests.Frames(1);
 
+			Assert.Equal(new Vector3(0f, 0f, 0f), c.localPosition);
+			Assert.Equal(new Vector3(100f, 0f, 0f), a.localPosition);
+			Assert.Equal(new Vector3(0f, -50f, 0f), d.localPosition);
+
+			grid.sorted = true;
+			grid.Reposition();
 			Assert.Equal(new Vector3(0f, 0f, 0f), a.localPosition);
 			Assert.Equal(new Vector3(100f, 0f, 0f), c.localPosition);
 			Assert.Equal(new Vector3(0f, -50f, 0f), d.localPosition);
-		}
-
-		[Fact]
-		public void SortedGridPlacesChildrenByName()
-		{
-			EngineHost.Reset();
-			RPGMUIGrid grid = new GameObject("Grid").AddComponent<RPGMUIGrid>();
-			grid.sorted = true;
-			Transform b = Child(grid, "B"), a = Child(grid, "A");
-			EngineTests.Frames(1);
-
-			Assert.Equal(0f, a.localPosition.x);
-			Assert.Equal(200f, b.localPosition.x);
 		}
 
 		[Fact]
