@@ -31,24 +31,12 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void ServerPacketIsParsedBackByTheClientHalf()
+		public void ServerPacketIsParsedBackByTheClientHalfPlainOrCompressed()
 		{
-			var sent = ServerOpenGame(new GameUserBrief { nGameId = 42, szNickName = "Hero", nTotalWin = 9 });
-
-			GameUserBrief got = default(GameUserBrief);
-			var receiver = new Protocol.RPGM2ClientPackets.Receiver();
-			receiver.OnPktOpenGame = (Brief) => { got = Brief; return true; };
-			receiver.Parse(sent, sent.Length);
-
-			Assert.Equal(42, got.nGameId);
-			Assert.Equal("Hero", got.szNickName);
-			Assert.Equal(9, got.nTotalWin);
-		}
-
-		[Fact]
-		public void CompressedServerPacketIsInflated()
-		{
-			var plain = ServerOpenGame(new GameUserBrief { nGameId = 5, szNickName = "Zip", nTotalWin = 1 });
+			byte[] plain = null;
+			var sender = new Protocol.RPGM2ClientPackets.Sender();
+			sender.Send = (bytes) => { plain = bytes; return true; };
+			sender.SendPktOpenGame(new GameUserBrief { nGameId = 42, szNickName = "Hero", nTotalWin = 9 });
 			var payload = new MemoryStream();
 			using (var z = new ZLibStream(payload, CompressionLevel.Optimal, true))
 				z.Write(plain, 8, plain.Length - 8);
@@ -61,22 +49,13 @@ namespace RPGM.Tests
 			var buffer = new byte[1024];
 			Array.Copy(packed.ToArray(), buffer, packed.Length);
 
-			GameUserBrief got = default(GameUserBrief);
+			var got = new List<string>();
 			var receiver = new Protocol.RPGM2ClientPackets.Receiver();
-			receiver.OnPktOpenGame = (Brief) => { got = Brief; return true; };
+			receiver.OnPktOpenGame = (Brief) => { got.Add(Brief.nGameId + " " + Brief.szNickName + " " + Brief.nTotalWin); return true; };
+			receiver.Parse(plain, plain.Length);
 			receiver.Parse(buffer, (int)packed.Length);
 
-			Assert.Equal(5, got.nGameId);
-			Assert.Equal("Zip", got.szNickName);
-		}
-
-		private static byte[] ServerOpenGame(GameUserBrief brief)
-		{
-			byte[] sent = null;
-			var sender = new Protocol.RPGM2ClientPackets.Sender();
-			sender.Send = (bytes) => { sent = bytes; return true; };
-			sender.SendPktOpenGame(brief);
-			return sent;
+			Assert.Equal(new[] { "42 Hero 9", "42 Hero 9" }, got);
 		}
 	}
 }
