@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net.Sockets;
+using System.Threading;
 using RPGM.UI;
 using StandIn;
 using UnityEngine;
@@ -17,7 +19,20 @@ namespace RPGM.Tests
 
 		static StartTests()
 		{
-			sServer.Start(0, StandInServer.DefaultGamePort);
+			// another run on the machine (tests of another checkout) may hold the port until it ends: wait for it
+			DateTime end = DateTime.Now.AddSeconds(60);
+			while (true)
+			{
+				try
+				{
+					sServer.Start(0, StandInServer.DefaultGamePort);
+					break;
+				}
+				catch (SocketException e) when (e.SocketErrorCode == SocketError.AddressAlreadyInUse && DateTime.Now < end)
+				{
+					Thread.Sleep(200);
+				}
+			}
 			Environment.SetEnvironmentVariable("RPGM_CDN", "http://127.0.0.1:" + sServer.HttpPort + "/cdn/");
 		}
 
