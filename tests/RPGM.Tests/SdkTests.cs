@@ -37,11 +37,13 @@ namespace RPGM.Tests
 			Assert.Equal(FB.AccessToken, SocialUtils.GetAccessToken());
 		}
 
-		[Fact]
-		public void FacebookSignOutReportsSuccessOnceLoggedOut()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void SignOutReportsSuccessOnceLoggedOutAndDropsTheToken(bool facebook)
 		{
 			EngineHost.Reset();
-			SignIn(true);
+			SignIn(facebook);
 			bool? signedOut = null;
 			SocialUtils.SignOutAsync(new GameObject("Host").AddComponent<Host>(), ok => signedOut = ok);
 
@@ -66,18 +68,6 @@ namespace RPGM.Tests
 			SocialUtils.GetLocalUserAccessTokenAsync(host, () => tokenReady = true);
 			Assert.True(tokenReady);
 			Assert.Equal(((PlayGamesLocalUser)Social.localUser).accessToken, SocialUtils.GetAccessToken());
-		}
-
-		[Fact]
-		public void GoogleSignOutDropsTheToken()
-		{
-			EngineHost.Reset();
-			SignIn(false);
-			bool? signedOut = null;
-			SocialUtils.SignOutAsync(new GameObject("Host").AddComponent<Host>(), ok => signedOut = ok);
-
-			Assert.True(signedOut);
-			Assert.Equal("", SocialUtils.GetAccessToken());
 		}
 
 		[Fact]
