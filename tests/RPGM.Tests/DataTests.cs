@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace RPGM.Tests
@@ -128,7 +129,7 @@ namespace RPGM.Tests
 			}
 		}
 
-		static readonly HashSet<string> CardCodes = new HashSet<string>(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(File.ReadAllLines(AppContext.BaseDirectory + "Data/StreamingAssets/CardList.bytes"), l => !l.StartsWith("#")), l => l.Split('\t')[0]));
+		static readonly HashSet<string> CardCodes = new HashSet<string>(File.ReadAllLines(AppContext.BaseDirectory + "Data/StreamingAssets/CardList.bytes").Where(l => !l.StartsWith("#")).Select(l => l.Split('\t')[0]));
 
 		static void AssertCards(params IEnumerable<DataRandomMonster>[] slots)
 		{
