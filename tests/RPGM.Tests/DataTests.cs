@@ -9,11 +9,13 @@ namespace RPGM.Tests
 	// Loads the shipped tables once per run (one fixture at a time: the loader is not thread-safe), from the folder the game reads them from (Application.dataPath/StreamingAssets/XmlData).
 	public class DataFixture
 	{
+		public static readonly string Folder = AppContext.BaseDirectory + "Data/StreamingAssets/XmlData";
+
 		public DataFixture()
 		{
 			lock (typeof(DataFixture))
 			{
-				DatabaseHelper.LoadDatabase(AppContext.BaseDirectory + "Data/StreamingAssets/XmlData");
+				DatabaseHelper.LoadDatabase(Folder);
 			}
 		}
 	}
@@ -109,6 +111,23 @@ namespace RPGM.Tests
 			foreach (DataPackage package in DataPackage.m_PackageObjects)
 			{
 				Assert.Contains(DataShopItem.m_ShopItemObjects, item => item.GetItemType() == 1001 && item.GetValue() == package.GetID());
+			}
+		}
+
+		[Fact]
+		public void AMissingFileIsReportedByTheReader()
+		{
+			string empty = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(empty);
+			DatabaseReader.SetDataDirectory(empty);
+			try
+			{
+				Assert.Throws<FileNotFoundException>(() => DatabaseReader.LoadDataBaseFile(DatabaseReader.EDataBaseFile.DBF_QUEST));
+			}
+			finally
+			{
+				DatabaseReader.SetDataDirectory(DataFixture.Folder);
+				Directory.Delete(empty);
 			}
 		}
 
