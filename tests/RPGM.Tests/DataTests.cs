@@ -20,7 +20,11 @@ namespace RPGM.Tests
 		}
 	}
 
-	public class DataTests : IClassFixture<DataFixture>
+	[CollectionDefinition("Data")]
+	public class DataCollection : ICollectionFixture<DataFixture> { }
+
+	[Collection("Data")]
+	public class DataTests
 	{
 		[Fact]
 		public void EveryTableLoadsWholeRecordsAtTheirIds()
