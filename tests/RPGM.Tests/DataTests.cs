@@ -123,15 +123,18 @@ namespace RPGM.Tests
 		{
 			string empty = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Directory.CreateDirectory(empty);
-			DatabaseReader.SetDataDirectory(empty);
-			try
+			lock (typeof(DataFixture))		// the reader's folder is shared with the fixtures' loads
 			{
-				Assert.Throws<FileNotFoundException>(() => DatabaseReader.LoadDataBaseFile(DatabaseReader.EDataBaseFile.DBF_QUEST));
-			}
-			finally
-			{
-				DatabaseReader.SetDataDirectory(DataFixture.Folder);
-				Directory.Delete(empty);
+				DatabaseReader.SetDataDirectory(empty);
+				try
+				{
+					Assert.Throws<FileNotFoundException>(() => DatabaseReader.LoadDataBaseFile(DatabaseReader.EDataBaseFile.DBF_QUEST));
+				}
+				finally
+				{
+					DatabaseReader.SetDataDirectory(DataFixture.Folder);
+					Directory.Delete(empty);
+				}
 			}
 		}
 
