@@ -115,7 +115,6 @@ static int avatar_alive(Avatar *a)
 EXPORT Avatar *CSharp_new_Avatar(void) { return calloc(1, sizeof(Avatar)); }
 EXPORT PlayerCard *CSharp_Avatar_GetPlayerCard(Avatar *a, int i) { return i >= 0 && i < a->CardCount ? a->Cards[i] : NULL; }
 EXPORT int CSharp_Avatar_GetAvatarCode(Avatar *a) { return a->Code; }
-EXPORT int CSharp_Avatar_GetTeamSide(Avatar *a) { return a->TeamSide; }
 EXPORT int CSharp_Avatar_GetUserGameID(Avatar *a) { return a->UserGameID; }
 EXPORT int CSharp_Avatar_GetRating(Avatar *a) { return a->Rating; }
 EXPORT int CSharp_Avatar_IsBot(Avatar *a) { return a->Bot; }
@@ -193,7 +192,6 @@ EXPORT int CSharp_RecordDataTable_ReadRecordStreamData(RecordDataTable *t, const
 	line->Time = strtof(time, NULL);
 	line->Type = type;
 	line->Data = strdup(text + at);
-	line->Data[strcspn(line->Data, "\r\n")] = 0;
 	return 1;
 }
 
@@ -204,23 +202,6 @@ EXPORT int CSharp_RecordDataTable_BeginReadRecordStreamData(RecordDataTable *t, 
 	table_rewind(t);
 	return 1;
 }
-
-EXPORT int CSharp_RecordDataTable_OpenRecordData(RecordDataTable *t, const char *path)
-{
-	char text[1024];
-	FILE *f = path ? fopen(path, "r") : NULL;
-
-	if (f == NULL)
-		return 0;
-	CSharp_RecordDataTable_BeginReadRecordStreamData(t, 1);
-	while (fgets(text, sizeof(text), f))
-		if (text[0] != '#')
-			CSharp_RecordDataTable_ReadRecordStreamData(t, text);
-	fclose(f);
-	return 1;
-}
-
-EXPORT int CSharp_RecordDataTable_GetMaxLine(RecordDataTable *t) { return t->LineCount; }
 
 /* The first call lines up RED, the next BLUE, from the record's AVATAR and CARD lines. */
 EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)

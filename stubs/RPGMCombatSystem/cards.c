@@ -47,7 +47,7 @@ static void parse_card(char *line)
 	cards[card_count++] = c;
 }
 
-EXPORT void CSharp_UnlaodXMLData(void)
+static void unload_card_list(void)
 {
 	free(cards);
 	cards = NULL;
@@ -61,7 +61,7 @@ EXPORT void CSharp_LoadXMLData(const char *path)
 	struct stat st;
 	FILE *f;
 
-	CSharp_UnlaodXMLData();
+	unload_card_list();
 	if (path == NULL)
 		return;
 	if (stat(path, &st) == 0 && S_ISDIR(st.st_mode))
@@ -128,11 +128,10 @@ EXPORT int CSharp_FindAvatarData(int code, AvatarData *data)
 	EXPORT T *CSharp_new_##T(void) { return calloc(1, sizeof(T)); } \
 	EXPORT void CSharp_delete_##T(T *p) { free(p); }
 #define GET(T, F, X) EXPORT int CSharp_##T##_##F##_get(T *p) { return p->X; }
-#define GET_SET(T, F, X) GET(T, F, X) EXPORT void CSharp_##T##_##F##_set(T *p, int v) { p->X = v; }
+#define SET(T, F, X) EXPORT void CSharp_##T##_##F##_set(T *p, int v) { p->X = v; }
 #define GET_STRING(T, F, X) EXPORT char *CSharp_##T##_##F##_get(T *p) { return swig_string(p->X); }
 
 NEW_DELETE(CardData)
-NEW_DELETE(ItemSlotData)
 NEW_DELETE(AvatarData)
 EXPORT void CSharp_delete_NativeCardBrief(NativeCardBrief *p) { free(p); }
 
@@ -144,9 +143,7 @@ EXPORT NativeCardBrief *CSharp_new_NativeCardBrief(void)
 }
 
 EXPORT CardDataBrief *CSharp_CardData_Brief_get(CardData *p) { return &p->Brief; }
-EXPORT char *CSharp_CardData_GetCode(CardData *p) { return swig_string(p->Brief.Code); }
 GET_STRING(CardDataBrief, Code, Code)
-GET_STRING(CardDataBrief, Name, Name)
 GET(CardDataBrief, Race, Race)
 GET(CardDataBrief, JobGroup, JobGroup)
 GET(CardDataBrief, Rarity, Rarity)
@@ -156,10 +153,9 @@ GET_STRING(SkillDataBrief, Code, Code)
 GET(SkillDataBrief, Attr, Attr)
 GET(SkillDataBrief, AggressiveType, AggressiveType)
 
-GET_SET(ItemSlotData, WeaponItem, WeaponItem)
-GET_SET(ItemSlotData, WeaponRandomNumber, WeaponRandomNumber)
+GET(ItemSlotData, WeaponItem, WeaponItem)
+GET(ItemSlotData, WeaponRandomNumber, WeaponRandomNumber)
 
-GET(AvatarData, Code, Code)
 GET(AvatarData, RaceType, RaceType)
 GET(AvatarData, Str, Stat[0])
 GET(AvatarData, Dex, Stat[1])
@@ -178,26 +174,14 @@ GET(NativeItemBrief, Con, Stat[5])
 
 EXPORT int64_t CSharp_NativeCardBrief_UniqueID_get(NativeCardBrief *p) { return p->UniqueID; }
 EXPORT void CSharp_NativeCardBrief_UniqueID_set(NativeCardBrief *p, int64_t v) { p->UniqueID = v; }
-GET_STRING(NativeCardBrief, CardCode, CardCode)
 EXPORT void CSharp_NativeCardBrief_CardCode_set(NativeCardBrief *p, const char *v) { snprintf(p->CardCode, CODE_LEN, "%s", v ? v : ""); }
-EXPORT ItemSlotData *CSharp_NativeCardBrief_CardItemData_get(NativeCardBrief *p) { return &p->CardItemData; }
-EXPORT void CSharp_NativeCardBrief_CardItemData_set(NativeCardBrief *p, ItemSlotData *v) { if (v) p->CardItemData = *v; }
-GET_SET(NativeCardBrief, CardLevel, CardLevel)
-GET_SET(NativeCardBrief, SkillLevel_1, SkillLevel[0])
-GET_SET(NativeCardBrief, SkillLevel_2, SkillLevel[1])
-GET_SET(NativeCardBrief, SkillLevel_3, SkillLevel[2])
-GET_SET(NativeCardBrief, SkillLevel_4, SkillLevel[3])
-GET_SET(NativeCardBrief, RandomSkill, RandomSkill)
-GET_SET(NativeCardBrief, RandomSkill_Level, RandomSkill_Level)
-GET_SET(NativeCardBrief, UltiSkillLevel, UltiSkillLevel)
-GET_SET(NativeCardBrief, AddStr, Add[0])
-GET_SET(NativeCardBrief, AddDex, Add[1])
-GET_SET(NativeCardBrief, AddAgi, Add[2])
-GET_SET(NativeCardBrief, AddInt, Add[3])
-GET_SET(NativeCardBrief, AddWis, Add[4])
-GET_SET(NativeCardBrief, AddCon, Add[5])
-GET_SET(NativeCardBrief, ItemSlotNumber, ItemSlotNumber)
-GET_SET(NativeCardBrief, ItemSlotExpansionCount, ItemSlotExpansionCount)
+SET(NativeCardBrief, SkillLevel_1, SkillLevel[0])
+SET(NativeCardBrief, SkillLevel_2, SkillLevel[1])
+SET(NativeCardBrief, SkillLevel_3, SkillLevel[2])
+SET(NativeCardBrief, SkillLevel_4, SkillLevel[3])
+SET(NativeCardBrief, RandomSkill, RandomSkill)
+SET(NativeCardBrief, RandomSkill_Level, RandomSkill_Level)
+SET(NativeCardBrief, UltiSkillLevel, UltiSkillLevel)
 
 /* ---- PlayerCard: an owned card or a card in battle (brief and card data are copied) ---- */
 
@@ -344,7 +328,6 @@ EXPORT int64_t CSharp_PlayerCard_GetUniqueID(PlayerCard *c) { return c->Brief.Un
 EXPORT char *CSharp_PlayerCard_GetCode(PlayerCard *c) { return swig_string(c->Data.Brief.Code[0] ? c->Data.Brief.Code : c->Brief.CardCode); }
 EXPORT NativeCardBrief *CSharp_PlayerCard_GetBrief(PlayerCard *c) { return &c->Brief; }
 EXPORT NativeItemBrief *CSharp_PlayerCard_GetItemBrief(PlayerCard *c) { return &c->ItemBrief; }
-EXPORT struct Avatar *CSharp_PlayerCard_GetAvatar(PlayerCard *c) { return c->Owner; }
 EXPORT int CSharp_PlayerCard_GetTeamSide(PlayerCard *c) { return c->TeamSide; }
 EXPORT int CSharp_PlayerCard_GetRace(PlayerCard *c) { return c->Data.Brief.Race; }
 EXPORT int CSharp_PlayerCard_GetRarity(PlayerCard *c) { return c->Data.Brief.Rarity; }

@@ -80,7 +80,7 @@ namespace RPGM.Tests
 
 			Assert.False(RPGMCombatSystem.FindCardData("C999", data));
 			Assert.True(RPGMCombatSystem.FindCardData("LfPr0103", data));
-			Assert.Equal("LfPr0103", data.GetCode());
+			Assert.Equal("LfPr0103", data.Brief.Code);
 			Assert.Equal(4, data.Brief.JobGroup);
 		}
 	}
