@@ -16,12 +16,12 @@
 #define CATEGORY_SUMMON 91
 #define RACE_BOSS 8
 
-typedef struct { char Code[CODE_LEN]; char Name[CODE_LEN]; int Attr, AggressiveType, Phase; } SkillDataBrief;
+typedef struct { char Code[CODE_LEN]; int Attr, AggressiveType, Phase; } SkillDataBrief;
 typedef struct { SkillDataBrief Brief; } SkillData;
 
 typedef struct {
-	char Code[CODE_LEN]; char Name[TEXT_LEN];
-	int Race, JobGroup, JobCode, Category, Rarity;
+	char Code[CODE_LEN];
+	int Race, JobGroup, Category, Rarity;
 	int Base[6];                    /* Str Dex Agi Int Wis Con */
 	int HP, Atk, MAtk, Def;
 	float Res, Dodge, Acc;
@@ -38,15 +38,12 @@ typedef struct { int WeaponItem, WeaponRandomNumber; } ItemSlotData;
 typedef struct {
 	int64_t UniqueID; char CardCode[CODE_LEN];
 	int CardLevel, SkillLevel[4], RandomSkill, RandomSkill_Level, UltiSkillLevel;
-	int Add[6];
-	ItemSlotData CardItemData;
-	int ItemSlotNumber, ItemSlotExpansionCount;
 } NativeCardBrief;
 
 typedef struct { int Stat[6]; } NativeItemBrief;
 
 typedef struct {
-	int Code, RaceType, Stat[6];
+	int RaceType, Stat[6];
 	int Disposition[5];
 } AvatarData;
 
@@ -59,7 +56,7 @@ typedef struct PlayerCard {
 	int Level, Exp, SkillPoint, SkillLevel[SKILL_SLOTS], RandomSkill;
 	int Add[6], AvatarStat[6];
 	ItemSlotData Weapon[WEAPON_SLOTS];
-	int UsedWeapon, ItemSlotNumber, ItemSlotExpansionCount;
+	int ItemSlotNumber, ItemSlotExpansionCount;
 	int DeckID, SlotInDeck, ExpBoost;
 	int64_t Level11Date;
 	int BattleHP, Health, Dead, AggroRanking;

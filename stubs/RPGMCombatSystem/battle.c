@@ -63,7 +63,6 @@ typedef struct Avatar {
 	char NickName[TEXT_LEN], DeckName[TEXT_LEN];
 	PlayerCard **Cards;
 	int CardCount;
-	struct Avatar *Enemy;
 	RecordDataTable *Table;
 } Avatar;
 
@@ -120,8 +119,8 @@ EXPORT int CSharp_Avatar_GetRating(Avatar *a) { return a->Rating; }
 EXPORT int CSharp_Avatar_IsBot(Avatar *a) { return a->Bot; }
 EXPORT char *CSharp_Avatar_GetNickName(Avatar *a) { return swig_string(a->NickName); }
 EXPORT char *CSharp_Avatar_GetDeckName(Avatar *a) { return swig_string(a->DeckName); }
-EXPORT void CSharp_Avatar_SetEnemyAvatar(Avatar *a, Avatar *enemy) { a->Enemy = enemy; }
-/* The record drives the battle (RecordDataTable_Update); an avatar only tells whether it still stands. */
+/* The record drives the battle (RecordDataTable_Update): an avatar needs no enemy and only tells whether it still stands. */
+EXPORT void CSharp_Avatar_SetEnemyAvatar(Avatar *a, Avatar *enemy) { }
 EXPORT int CSharp_Avatar_Update(Avatar *a, float delta) { return avatar_alive(a) > 0; }
 EXPORT int CSharp_Avatar_ProcessByRecord(Avatar *a, float delta) { return avatar_alive(a) > 0; }
 
@@ -135,7 +134,7 @@ typedef struct { float Time; int Type; char *Data; } RecordLine;
 
 struct RecordDataTable {
 	RecordLine *Lines;
-	int LineCount, LineUps, Next, Ended, Winner;
+	int LineCount, LineUps, Next, Ended;
 	float Now;
 	Avatar *Side[3];
 };
@@ -151,7 +150,7 @@ static void table_clear(RecordDataTable *t)
 
 static void table_rewind(RecordDataTable *t)
 {
-	t->LineUps = t->Next = t->Ended = t->Winner = 0;
+	t->LineUps = t->Next = t->Ended = 0;
 	t->Now = 0;
 }
 
@@ -214,7 +213,7 @@ EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)
 	a->TeamSide = side;
 	a->Table = t;
 	t->Side[side] = a;
-	t->Next = t->Ended = t->Winner = 0;
+	t->Next = t->Ended = 0;
 	t->Now = 0;
 	for (int i = 0; i < t->LineCount; i++) {
 		const char *d = t->Lines[i].Data;
@@ -229,7 +228,6 @@ EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)
 static void end_battle(RecordDataTable *t, int winner)
 {
 	t->Ended = 1;
-	t->Winner = winner;
 	if (on(ON_END_BATTLE))
 		((OnSide)on(ON_END_BATTLE))(winner);
 }

@@ -13,7 +13,6 @@ static void parse_skill(const char *text, SkillData *skill)
 {
 	memset(skill, 0, sizeof(*skill));
 	sscanf(text, "%31[^/]/%d/%d/%d", skill->Brief.Code, &skill->Brief.Attr, &skill->Brief.AggressiveType, &skill->Brief.Phase);
-	strcpy(skill->Brief.Name, skill->Brief.Code);
 }
 
 static void parse_card(char *line)
@@ -30,10 +29,8 @@ static void parse_card(char *line)
 		return;
 	memset(&c, 0, sizeof(c));
 	snprintf(b->Code, CODE_LEN, "%s", col[0]);
-	snprintf(b->Name, TEXT_LEN, "%s", col[1]);
 	b->Race = atoi(col[2]);
 	b->JobGroup = atoi(col[3]);
-	b->JobCode = atoi(col[4]);
 	b->Category = atoi(col[5]);
 	b->Rarity = atoi(col[6]);
 	sscanf(col[7], "%d,%d,%d,%d,%d,%d", &b->Base[0], &b->Base[1], &b->Base[2], &b->Base[3], &b->Base[4], &b->Base[5]);
@@ -118,7 +115,6 @@ EXPORT int CSharp_FindAvatarData(int code, AvatarData *data)
 	if (code <= 0)
 		return 0;
 	memset(data, 0, sizeof(*data));
-	data->Code = code;
 	for (int i = 0; i < 5; i++)
 		data->Disposition[i] = 1;
 	return 1;
@@ -200,11 +196,8 @@ PlayerCard *player_card_new(const NativeCardBrief *brief, const CardData *data)
 	c->SkillLevel[5] = c->Brief.RandomSkill_Level;
 	c->SkillLevel[6] = c->Brief.UltiSkillLevel;
 	c->RandomSkill = brief ? c->Brief.RandomSkill : -1;
-	memcpy(c->Add, c->Brief.Add, sizeof(c->Add));
 	for (int i = 0; i < WEAPON_SLOTS; i++)
 		c->Weapon[i].WeaponItem = c->Weapon[i].WeaponRandomNumber = -1;
-	c->ItemSlotNumber = c->Brief.ItemSlotNumber;
-	c->ItemSlotExpansionCount = c->Brief.ItemSlotExpansionCount;
 	c->DeckID = c->SlotInDeck = -1;
 	c->Health = player_card_max_health(c);
 	return c;
@@ -385,4 +378,4 @@ EXPORT void CSharp_PlayerCard_SetWeaponItem(PlayerCard *c, int slot, int weapon,
 }
 
 EXPORT ItemSlotData *CSharp_PlayerCard_GetWeaponItem(PlayerCard *c, int slot) { return slot >= 0 && slot < WEAPON_SLOTS ? &c->Weapon[slot] : NULL; }
-EXPORT void CSharp_PlayerCard_UseWeaponItem(PlayerCard *c, int weapon) { c->UsedWeapon = weapon; }
+EXPORT void CSharp_PlayerCard_UseWeaponItem(PlayerCard *c, int weapon) { }
