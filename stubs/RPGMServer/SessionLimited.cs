@@ -276,7 +276,7 @@ namespace StandIn
 			return user == null || mSender.SendPktLimitedPvECloseDungeonFloor();
 		}
 
-		// A win goes up a floor, a loss ends the climb: the mode waits for its reward.
+		// A win goes up a floor; the last of the mode's lives (LimitedPvE.Fail.Max losses) ends the climb: the mode waits for its reward.
 		bool OnPktLimitedPvEDungeonBattle(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken, 3032);
@@ -308,9 +308,8 @@ namespace StandIn
 				user.BestLimitedFloor = Math.Max(user.BestLimitedFloor, mode.Brief.nFloor);
 				Progress(user, QuestChallengeFloor, 0);
 			}
-			else
+			else if (++mode.Brief.nFailCount >= Protocol.Define.LimitedPvE.Fail.Max)
 			{
-				mode.Brief.nFailCount++;
 				mode.Brief.nStage = Stage.Reward;
 			}
 			SendRecord(3032, record.Lines);
