@@ -24,6 +24,7 @@ namespace StandIn
 		Protocol.Client2RPGMPackets.Receiver mReceiver = new Protocol.Client2RPGMPackets.Receiver();
 		Protocol.RPGM2ClientPackets.Sender mSender = new Protocol.RPGM2ClientPackets.Sender();
 		uint mSequence;
+		int mCommand;
 		int mToken;
 		GameUser mUser;
 
@@ -40,6 +41,7 @@ namespace StandIn
 			mSender.Send = Send;
 			mSender.GetPacketSequence = () => mSequence++;
 			mReceiver.OnParseException = (exception) => Console.WriteLine("[game] parse: " + exception.Message);
+			mReceiver.OnParseBegin = (command) => mCommand = command;
 			Register();
 		}
 
@@ -106,32 +108,33 @@ namespace StandIn
 			}
 		}
 
-		bool Error(int command, int errorCode)
+		// Refuses the command being handled.
+		bool Error(int errorCode)
 		{
-			Console.WriteLine("[game] {0} refused command {1}: {2}", mUser == null ? "-" : mUser.NickName, command, ErrorCode.ToString(errorCode));
-			return mSender.SendPktError((short)command, (short)errorCode);
+			Console.WriteLine("[game] {0} refused command {1}: {2}", mUser == null ? "-" : mUser.NickName, mCommand, ErrorCode.ToString(errorCode));
+			return mSender.SendPktError((short)mCommand, (short)errorCode);
 		}
 
 		// The game user of the access token, or an error answer to the command.
-		GameUser User(int token, int command)
+		GameUser User(int token)
 		{
 			if (token == 0 || token != mToken || mUser == null)
 			{
-				Error(command, ErrorCode.Invalid_AccessToken);
+				Error(ErrorCode.Invalid_AccessToken);
 				return null;
 			}
 			return mUser;
 		}
 
-		// Commands 32, 310, 353, 3032: the record lines in packets of (count, has next, count x (time, type, text)).
-		void SendRecord(short command, List<BattleRecord.Line> lines)
+		// The answer to commands 32, 310, 353, 3032: the record lines in packets of (count, has next, count x (time, type, text)).
+		void SendRecord(List<BattleRecord.Line> lines)
 		{
 			int sent = 0;
 			do
 			{
 				int count = Math.Min(RecordLinesPerPacket, lines.Count - sent);
 				PacketWriteStream stream = new PacketWriteStream();
-				stream.PacketOpen(command, mSequence++);
+				stream.PacketOpen((short)mCommand, mSequence++);
 				stream.Write(count);
 				stream.Write(sent + count < lines.Count ? 1 : 0);
 				for (int i = sent; i < sent + count; ++i)

@@ -17,7 +17,7 @@ namespace StandIn
 
 		bool OnPktRequestCardList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 21);
+			GameUser user = User(nAccessToken);
 			return user == null || SendCardPages(user.Cards, false);
 		}
 
@@ -44,13 +44,13 @@ namespace StandIn
 
 		bool OnPktRequestCardDeckList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 22);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktRequestCardDeckList(user.CurrentDeckId, user.Decks, 0);
 		}
 
 		bool OnPktRequestJokerList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 25);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -65,7 +65,7 @@ namespace StandIn
 
 		bool OnPktRequestCardPackList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 45);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktRequestCardPackList(PackBriefs(user.CardPacks));
 		}
 
@@ -102,25 +102,25 @@ namespace StandIn
 
 		bool OnPktUpdateCardDeck(int nAccessToken, CardDeckBrief CardDeck)
 		{
-			GameUser user = User(nAccessToken, 40);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			int error = CheckDeck(user, CardDeck);
-			return error != 0 ? Error(40, error) : mSender.SendPktUpdateCardDeck(CardDeck);
+			return error != 0 ? Error(error) : mSender.SendPktUpdateCardDeck(CardDeck);
 		}
 
 		bool OnPktSetCurrentCardDeck(int nAccessToken, int nCurrentCardDeckId)
 		{
-			GameUser user = User(nAccessToken, 43);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (user.DeckIndex(nCurrentCardDeckId) < 0)
 			{
-				return Error(43, ErrorCode.SetCurrentDeckId_Failed);
+				return Error(ErrorCode.SetCurrentDeckId_Failed);
 			}
 			user.CurrentDeckId = nCurrentCardDeckId;
 			return mSender.SendPktSetCurrentCardDeck(nCurrentCardDeckId);
@@ -128,7 +128,7 @@ namespace StandIn
 
 		bool OnPktUpdateCardDeckName(int nAccessToken, int nCardDeckId, string szName)
 		{
-			GameUser user = User(nAccessToken, 44);
+			GameUser user = User(nAccessToken);
 			string name = (szName ?? string.Empty).Trim();
 			int index = user == null ? -1 : user.DeckIndex(nCardDeckId);
 			if (user == null)
@@ -137,7 +137,7 @@ namespace StandIn
 			}
 			if (index < 0 || name.Length == 0 || Encoding.UTF8.GetByteCount(name) > CardDeckBrief.szDeckNameLen || HasBadWord(name))
 			{
-				return Error(44, ErrorCode.Invalid_Parameter);
+				return Error(ErrorCode.Invalid_Parameter);
 			}
 			CardDeckBrief deck = user.Decks[index];
 			deck.szDeckName = name;
@@ -182,18 +182,18 @@ namespace StandIn
 
 		bool OnPktCardSkillLevelUp(int nAccessToken, long nGid, int nSkillKind)
 		{
-			GameUser user = User(nAccessToken, 41);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
-			return SkillLevelUp(user.FindCard(nGid), nSkillKind) ? mSender.SendPktCardSkillLevelUp(nGid, nSkillKind) : Error(41, ErrorCode.InvestSkillPoint_Failed);
+			return SkillLevelUp(user.FindCard(nGid), nSkillKind) ? mSender.SendPktCardSkillLevelUp(nGid, nSkillKind) : Error(ErrorCode.InvestSkillPoint_Failed);
 		}
 
 		// Free while the card is at level 11, else 8 gold for each point spent past the first.
 		bool OnPktCardSkillReset(int nAccessToken, long nGid)
 		{
-			GameUser user = User(nAccessToken, 42);
+			GameUser user = User(nAccessToken);
 			Card card = user == null ? null : user.FindCard(nGid);
 			if (user == null)
 			{
@@ -201,12 +201,12 @@ namespace StandIn
 			}
 			if (card == null || card.B.nSkillPoint == card.B.nLevel)
 			{
-				return Error(42, ErrorCode.ResetSkillPoint_Failed);
+				return Error(ErrorCode.ResetSkillPoint_Failed);
 			}
 			int cost = card.B.nLevel == Protocol.Define.Card.Level11 ? 0 : (card.B.nLevel - card.B.nSkillPoint - 1) * 8;
 			if (user.Gold < cost)
 			{
-				return Error(42, ErrorCode.NotEnough_Gold);
+				return Error(ErrorCode.NotEnough_Gold);
 			}
 			user.Gold -= cost;
 			ResetSkills(card);
@@ -215,7 +215,7 @@ namespace StandIn
 
 		bool OnPktBuyCardLevel11(int nAccessToken, long nCardId, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 65);
+			GameUser user = User(nAccessToken);
 			Card card = user == null ? null : user.FindCard(nCardId);
 			DataShopItem item = ShopRow(nShopId, KindOf(DataShopItem.eShopItemIds.SHOPITEM_LEVEL_11));
 			if (user == null)
@@ -224,9 +224,9 @@ namespace StandIn
 			}
 			if (card == null || item == null || card.B.nLevel < Protocol.Define.Card.MaxLevel)
 			{
-				return Error(65, ErrorCode.Invalid_Card);
+				return Error(ErrorCode.Invalid_Card);
 			}
-			if (!PayRune(user, item, 65))
+			if (!PayRune(user, item))
 			{
 				return true;
 			}
@@ -264,12 +264,12 @@ namespace StandIn
 
 		bool OnPktRefreshEnableCardLevel11(int nAccessToken, List<long> ExpiredGids)
 		{
-			return User(nAccessToken, 29) == null || mSender.SendPktRefreshEnableCardLevel11(ExpireLevel11(ExpiredGids));
+			return User(nAccessToken) == null || mSender.SendPktRefreshEnableCardLevel11(ExpireLevel11(ExpiredGids));
 		}
 
 		bool OnPktBuyCardExpBoost(int nAccessToken, long nCardId)
 		{
-			GameUser user = User(nAccessToken, 64);
+			GameUser user = User(nAccessToken);
 			Card card = user == null ? null : user.FindCard(nCardId);
 			if (user == null)
 			{
@@ -277,12 +277,12 @@ namespace StandIn
 			}
 			if (card == null || card.B.bExpBoost)
 			{
-				return Error(64, ErrorCode.Invalid_Card);
+				return Error(ErrorCode.Invalid_Card);
 			}
 			int rune = new int[] { ExpBoostRune.Rarity0, ExpBoostRune.Rarity1, ExpBoostRune.Rarity2, ExpBoostRune.Rarity3, ExpBoostRune.Rarity4 }[Rarity(card)];
 			if (user.Rune < rune)
 			{
-				return Error(64, ErrorCode.NotEnough_Rune);
+				return Error(ErrorCode.NotEnough_Rune);
 			}
 			user.Rune -= rune;
 			card.B.bExpBoost = true;
@@ -291,7 +291,7 @@ namespace StandIn
 
 		bool OnPktBuyCardItemSlot(int nAccessToken, long nCardId, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 66);
+			GameUser user = User(nAccessToken);
 			Card card = user == null ? null : user.FindCard(nCardId);
 			DataShopItem item = ShopRow(nShopId, KindOf(DataShopItem.eShopItemIds.SHOPITEM_ITEMSLOTEXTEND_1));
 			if (user == null)
@@ -300,9 +300,9 @@ namespace StandIn
 			}
 			if (card == null || item == null || card.B.nItemSlotExpansionCount + item.GetValue() >= Protocol.Define.Card.ItemSlot.MaxItemSlot)
 			{
-				return Error(66, ErrorCode.Invalid_Card);
+				return Error(ErrorCode.Invalid_Card);
 			}
-			if (!PayRune(user, item, 66))
+			if (!PayRune(user, item))
 			{
 				return true;
 			}
@@ -312,7 +312,7 @@ namespace StandIn
 
 		bool OnPktChangeEquipItem(int nAccessToken, long nCardId, int nItemSlotNumber)
 		{
-			GameUser user = User(nAccessToken, 67);
+			GameUser user = User(nAccessToken);
 			Card card = user == null ? null : user.FindCard(nCardId);
 			if (user == null)
 			{
@@ -320,7 +320,7 @@ namespace StandIn
 			}
 			if (card == null || nItemSlotNumber < 0 || nItemSlotNumber > card.B.nItemSlotExpansionCount)
 			{
-				return Error(67, ErrorCode.Invalid_Card);
+				return Error(ErrorCode.Invalid_Card);
 			}
 			card.B.nItemSlotNumber = nItemSlotNumber;
 			return mSender.SendPktChangeEquipItem(nCardId, nItemSlotNumber);
@@ -349,7 +349,7 @@ namespace StandIn
 
 		bool OnPktSellCard(int nAccessToken, List<long> CardIds)
 		{
-			GameUser user = User(nAccessToken, 63);
+			GameUser user = User(nAccessToken);
 			List<Card> cards = user == null ? null : OwnedCards(user, CardIds, 0);
 			if (user == null)
 			{
@@ -357,7 +357,7 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count == 0)
 			{
-				return Error(63, ErrorCode.NotFound_Card);
+				return Error(ErrorCode.NotFound_Card);
 			}
 			int gold = 0;
 			foreach (Card card in cards)
@@ -372,7 +372,7 @@ namespace StandIn
 		// Six cards of one rarity for a premium single card pack.
 		bool OnPktCardTradeSystem(int nAccessToken, List<long> Victims)
 		{
-			GameUser user = User(nAccessToken, 69);
+			GameUser user = User(nAccessToken);
 			List<Card> cards = user == null ? null : OwnedCards(user, Victims, 0);
 			if (user == null)
 			{
@@ -380,11 +380,11 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count != 6)
 			{
-				return Error(69, ErrorCode.Invalid_Cards);
+				return Error(ErrorCode.Invalid_Cards);
 			}
 			if (cards.Exists((c) => Rarity(c) != Rarity(cards[0])))
 			{
-				return Error(69, ErrorCode.CompareFailed_Rarity);
+				return Error(ErrorCode.CompareFailed_Rarity);
 			}
 			user.RemoveCards(Victims);
 			int pack = (int)DataShopCard.eShopCardIds.SHOPCARD_PREMIUM_SINGLE;
@@ -409,7 +409,7 @@ namespace StandIn
 		// Grade up: cards of the target's rarity and/or grade jokers of it make the target a card of the next rarity.
 		bool OnPktCardUpgrade(int nAccessToken, long nTarget, int nGradeJokerType, int nGradeJokerCount, List<long> Victims)
 		{
-			GameUser user = User(nAccessToken, 73);
+			GameUser user = User(nAccessToken);
 			Card target = user == null ? null : user.FindCard(nTarget);
 			List<Card> victims = target == null ? null : OwnedCards(user, Victims, nTarget);
 			if (user == null)
@@ -418,19 +418,19 @@ namespace StandIn
 			}
 			if (target == null || Rarity(target) >= 4)
 			{
-				return Error(73, ErrorCode.NotFound_TargetCard);
+				return Error(ErrorCode.NotFound_TargetCard);
 			}
 			if (victims == null || victims.Count + nGradeJokerCount == 0)
 			{
-				return Error(73, ErrorCode.NotFound_VictimCard);
+				return Error(ErrorCode.NotFound_VictimCard);
 			}
 			if (victims.Exists((c) => Rarity(c) != Rarity(target)) || (nGradeJokerCount > 0 && nGradeJokerType != Protocol.Define.JokerCard.Type.GradeCommon + Rarity(target)))
 			{
-				return Error(73, ErrorCode.CompareFailed_Rarity);
+				return Error(ErrorCode.CompareFailed_Rarity);
 			}
 			if (!UseJokers(user, nGradeJokerType, nGradeJokerCount))
 			{
-				return Error(73, ErrorCode.NotEnough_Joker);
+				return Error(ErrorCode.NotEnough_Joker);
 			}
 			List<CardList.Entry> next = mWorld.PlayerCards(Rarity(target) + 1);
 			List<CardList.Entry> sameRace = next.FindAll((e) => e.Race == target.Data.Race);
@@ -466,7 +466,7 @@ namespace StandIn
 		// A new random skill; its level and every skill point come back.
 		bool OnPktRSkillChange(int nAccessToken, long nTarget, long nVictim, int nJokerType)
 		{
-			GameUser user = User(nAccessToken, 74);
+			GameUser user = User(nAccessToken);
 			Card target = user == null ? null : user.FindCard(nTarget);
 			if (user == null)
 			{
@@ -474,7 +474,7 @@ namespace StandIn
 			}
 			if (target == null || !UseVictim(user, nVictim, nTarget, nJokerType))
 			{
-				return Error(74, ErrorCode.NotFound_VictimCard);
+				return Error(ErrorCode.NotFound_VictimCard);
 			}
 			target.B.nRandomSkillIndex = (target.B.nRandomSkillIndex + 1 + mWorld.Random.Next(7)) % 8;
 			ResetSkills(target);
@@ -484,7 +484,7 @@ namespace StandIn
 		// A stat joker raises its stat, a card a random one; 1..5 points, up to the rarity's share of the base stat.
 		bool OnPktStatUp(int nAccessToken, long nTarget, long nVictim, int nJokerType)
 		{
-			GameUser user = User(nAccessToken, 75);
+			GameUser user = User(nAccessToken);
 			Card target = user == null ? null : user.FindCard(nTarget);
 			if (user == null)
 			{
@@ -492,7 +492,7 @@ namespace StandIn
 			}
 			if (target == null)
 			{
-				return Error(75, ErrorCode.NotFound_TargetCard);
+				return Error(ErrorCode.NotFound_TargetCard);
 			}
 			int stat = nVictim >= Protocol.Define.JokerCard.Type.StatStr && nVictim <= Protocol.Define.JokerCard.Type.StatCon ? (int)nVictim - Protocol.Define.JokerCard.Type.StatStr : mWorld.Random.Next(6);
 			int[] stats = { target.B.nStr, target.B.nDex, target.B.nAgi, target.B.nInt, target.B.nWis, target.B.nCon };
@@ -500,11 +500,11 @@ namespace StandIn
 			int plus = Math.Min(cap - stats[stat], 1 + mWorld.Random.Next(5));
 			if (plus <= 0)
 			{
-				return Error(75, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			if (!UseVictim(user, nVictim, nTarget, nJokerType))
 			{
-				return Error(75, ErrorCode.NotFound_VictimCard);
+				return Error(ErrorCode.NotFound_VictimCard);
 			}
 			stats[stat] += plus;
 			target.B.nStr = stats[0];
@@ -531,7 +531,7 @@ namespace StandIn
 		// Fused cards give their rarity's DataExpFusion exp, grade jokers their grade's, other jokers the common's.
 		bool OnPktCardExpUp(int nAccessToken, long nTarget, List<long> Cards, List<int> Jokers)
 		{
-			GameUser user = User(nAccessToken, 76);
+			GameUser user = User(nAccessToken);
 			Card target = user == null ? null : user.FindCard(nTarget);
 			List<Card> cards = target == null ? null : OwnedCards(user, Cards, nTarget);
 			if (user == null)
@@ -540,7 +540,7 @@ namespace StandIn
 			}
 			if (cards == null || cards.Count + Jokers.Count == 0 || target.B.nLevel >= Protocol.Define.Card.MaxLevel)
 			{
-				return Error(76, ErrorCode.NotFound_VictimCard);
+				return Error(ErrorCode.NotFound_VictimCard);
 			}
 			Dictionary<int, int> jokers = new Dictionary<int, int>();
 			int exp = 0;
@@ -553,7 +553,7 @@ namespace StandIn
 			{
 				if (user.JokerCount(joker.Key) < joker.Value)
 				{
-					return Error(76, ErrorCode.NotEnough_Joker);
+					return Error(ErrorCode.NotEnough_Joker);
 				}
 			}
 			foreach (KeyValuePair<int, int> joker in jokers)
@@ -606,7 +606,7 @@ namespace StandIn
 
 		bool OnPktOpenCardPack(int nAccessToken, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 68);
+			GameUser user = User(nAccessToken);
 			DataShopCard pack = DataShopCard.GetByID(nShopId);
 			int count;
 			if (user == null)
@@ -615,11 +615,11 @@ namespace StandIn
 			}
 			if (pack == null || !user.CardPacks.TryGetValue(nShopId, out count) || count <= 0)
 			{
-				return Error(68, ErrorCode.Invalid_Parameter);
+				return Error(ErrorCode.Invalid_Parameter);
 			}
 			if (user.Cards.Count + pack.GetNormalCard() > user.InventoryMax)
 			{
-				return Error(68, ErrorCode.NotEnough_Inventory);
+				return Error(ErrorCode.NotEnough_Inventory);
 			}
 			user.CardPacks[nShopId] = count - 1;
 			List<JokerBrief> jokers = new List<JokerBrief>();

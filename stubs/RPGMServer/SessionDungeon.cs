@@ -115,13 +115,13 @@ namespace StandIn
 		}
 
 		// The tickets of a floor: its normal ticket cost, or one premium ticket instead.
-		bool PayTickets(GameUser user, DataDungeonFloor floor, int premium, DungeonRun run, int command, out int paidNormal, out int paidPremium)
+		bool PayTickets(GameUser user, DataDungeonFloor floor, int premium, DungeonRun run, out int paidNormal, out int paidPremium)
 		{
 			paidNormal = premium > 0 ? 0 : floor.GetTicket();
 			paidPremium = premium > 0 ? 1 : 0;
 			if (user.NormalTicket < paidNormal || user.PremiumTicket < paidPremium)
 			{
-				Error(command, ErrorCode.NotEnough_Ticket);
+				Error(ErrorCode.NotEnough_Ticket);
 				return false;
 			}
 			user.NormalTicket -= paidNormal;
@@ -134,7 +134,7 @@ namespace StandIn
 		// A floor is open once every floor before it in its difficulty is cleared.
 		bool OnPktOpenDungeonFloor(int nAccessToken, int nDungeonId, int nDifficulty, int nFloor, int nNormalTicket, int nPremiumTicket)
 		{
-			GameUser user = User(nAccessToken, 30);
+			GameUser user = User(nAccessToken);
 			DataDungeonFloor floor = Floor(nDungeonId, nDifficulty, nFloor);
 			int normal, premium;
 			if (user == null)
@@ -143,14 +143,14 @@ namespace StandIn
 			}
 			if (floor == null)
 			{
-				return Error(30, ErrorCode.NotFound_DungeonFloor);
+				return Error(ErrorCode.NotFound_DungeonFloor);
 			}
 			if (nFloor > Clears(user, nDungeonId)[nDifficulty])
 			{
-				return Error(30, ErrorCode.Invalid_DungeonFloor);
+				return Error(ErrorCode.Invalid_DungeonFloor);
 			}
 			DungeonRun run = new DungeonRun { DungeonId = nDungeonId, Difficulty = nDifficulty, Floor = nFloor };
-			if (!PayTickets(user, floor, nPremiumTicket, run, 30, out normal, out premium))
+			if (!PayTickets(user, floor, nPremiumTicket, run, out normal, out premium))
 			{
 				return true;
 			}
@@ -160,7 +160,7 @@ namespace StandIn
 
 		bool OnPktRetryDungeonFloor(int nAccessToken, int nNormalTicket, int nPremiumTicket)
 		{
-			GameUser user = User(nAccessToken, 35);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			int normal, premium;
 			if (user == null)
@@ -169,15 +169,15 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || !run.Fought)
 			{
-				return Error(35, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
-			return !PayTickets(user, floor, nPremiumTicket, run, 35, out normal, out premium) || mSender.SendPktRetryDungeonFloor(run.DungeonId, run.Floor, normal, premium);
+			return !PayTickets(user, floor, nPremiumTicket, run, out normal, out premium) || mSender.SendPktRetryDungeonFloor(run.DungeonId, run.Floor, normal, premium);
 		}
 
 		bool OnPktCloseDungeonFloor(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 31);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -189,7 +189,7 @@ namespace StandIn
 		// The current deck against the floor's monsters; a win clears the floor, the deck's cards gain exp.
 		bool OnPktDungeonBattle(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 32);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			if (user == null)
 			{
@@ -197,13 +197,13 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || run.Fought)
 			{
-				return Error(32, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), Monsters(floor.GetFloorName(), floor.GetDeckType(), Lineup(floor)));
 			run.Fought = true;
 			run.Won = record.Winner == BattleRecord.Red;
-			SendRecord(32, record.Lines);
+			SendRecord(record.Lines);
 			int[] clears = Clears(user, run.DungeonId);
 			if (run.Won && run.Floor == clears[run.Difficulty])
 			{
@@ -238,7 +238,7 @@ namespace StandIn
 		// A won floor's gold, maybe an item of the dungeon's DataRewardTable row, and on its first clear its tickets back.
 		bool OnPktRequestDungeonReward(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 33);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			if (user == null)
 			{
@@ -246,7 +246,7 @@ namespace StandIn
 			}
 			if (run == null || run.Wanted || !run.Won || run.Rewarded)
 			{
-				return Error(33, ErrorCode.Invalid_Dungeon);
+				return Error(ErrorCode.Invalid_Dungeon);
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			run.Rewarded = true;
@@ -273,7 +273,7 @@ namespace StandIn
 		// After a lost floor half its normal tickets come back, once.
 		bool OnPktRequestDungeonRewardOfChallenge(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 37);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			if (user == null)
 			{
@@ -291,7 +291,7 @@ namespace StandIn
 
 		bool OnPktEquipRewardItem(int nAccessToken, long nCardGid, int nItemSlotNumber)
 		{
-			GameUser user = User(nAccessToken, 34);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			Card card = user == null ? null : user.FindCard(nCardGid);
 			if (user == null)
@@ -300,7 +300,7 @@ namespace StandIn
 			}
 			if (run == null || run.ItemId == Protocol.Define.Card.ItemEmpty || card == null || nItemSlotNumber < 0 || nItemSlotNumber > card.B.nItemSlotExpansionCount)
 			{
-				return Error(34, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			card.B.nItemId[nItemSlotNumber] = run.ItemId;
 			card.B.nItemParameter[nItemSlotNumber] = run.ItemParameter;
@@ -311,14 +311,14 @@ namespace StandIn
 
 		bool OnPktUpdateDungeonCardDeck(int nAccessToken, CardDeckBrief CardDeck)
 		{
-			GameUser user = User(nAccessToken, 36);
+			GameUser user = User(nAccessToken);
 			int error = user == null ? 0 : CheckDeck(user, CardDeck);
-			return user == null || (error != 0 ? Error(36, error) : mSender.SendPktUpdateDungeonCardDeck());
+			return user == null || (error != 0 ? Error(error) : mSender.SendPktUpdateDungeonCardDeck());
 		}
 
 		bool OnPktRequestDungeonClear(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 23);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -362,7 +362,7 @@ namespace StandIn
 
 		bool OnPktRequestWantedClear(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 26);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -378,14 +378,14 @@ namespace StandIn
 
 		bool OnPktRequestWantedDungeon(int nAccessToken, int nDungeonIdx)
 		{
-			GameUser user = User(nAccessToken, 350);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons)
 			{
-				return Error(350, ErrorCode.NotFound_WantedFloor);
+				return Error(ErrorCode.NotFound_WantedFloor);
 			}
 			List<CardSimpleBrief>[] floors = new List<CardSimpleBrief>[WantedFloors];
 			for (int f = 0; f < WantedFloors; ++f)
@@ -397,18 +397,18 @@ namespace StandIn
 
 		bool OnPktOpenWantedDungeonFloor(int nAccessToken, int nDungeonIdx, int nFloorIdx)
 		{
-			GameUser user = User(nAccessToken, 351);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons || nFloorIdx < 0 || nFloorIdx >= WantedFloors)
 			{
-				return Error(351, ErrorCode.NotFound_WantedFloor);
+				return Error(ErrorCode.NotFound_WantedFloor);
 			}
 			if (nFloorIdx > 0 && user.WantedFloors[nDungeonIdx, nFloorIdx - 1] == 0)
 			{
-				return Error(351, ErrorCode.Invalid_DungeonFloor);
+				return Error(ErrorCode.Invalid_DungeonFloor);
 			}
 			user.Run = new DungeonRun { DungeonId = nDungeonIdx, Floor = nFloorIdx, Wanted = true };
 			return mSender.SendPktOpenWantedDungeonFloor(nDungeonIdx, nFloorIdx);
@@ -417,7 +417,7 @@ namespace StandIn
 		// A won floor is cleared; the last floor clears the dungeon's wanted quest.
 		bool OnPktWantedDungeonBattle(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 353);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			if (user == null)
 			{
@@ -425,7 +425,7 @@ namespace StandIn
 			}
 			if (run == null || !run.Wanted || run.Fought)
 			{
-				return Error(353, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			BattleSide wanted = Monsters("Wanted " + (run.DungeonId + 1), (int)DataShopItem.eShopItemIds.SHOPITEM_BASIC_DECK, WantedLineup(user, run.DungeonId, run.Floor));
 			BattleRecord record = Battle.Fight(mWorld.CardList, Side(user, user.CurrentDeck), wanted);
@@ -442,24 +442,24 @@ namespace StandIn
 					Progress(user, QuestWantedClear, run.DungeonId);
 				}
 			}
-			SendRecord(353, record.Lines);
+			SendRecord(record.Lines);
 			return true;
 		}
 
 		bool OnPktWantedDungeonBattleEnd(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 354);
+			GameUser user = User(nAccessToken);
 			DungeonRun run = user == null ? null : user.Run;
 			if (user == null)
 			{
 				return true;
 			}
-			return run == null || !run.Wanted || !run.Fought ? Error(354, ErrorCode.Invalid_State) : mSender.SendPktWantedDungeonBattleEnd(run.QuestClear);
+			return run == null || !run.Wanted || !run.Fought ? Error(ErrorCode.Invalid_State) : mSender.SendPktWantedDungeonBattleEnd(run.QuestClear);
 		}
 
 		bool OnPktCloseWantedDungeonFloor(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 352);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -470,14 +470,14 @@ namespace StandIn
 
 		bool OnPktRequestWantedDungeonReward(int nAccessToken, int nDungeonIdx)
 		{
-			GameUser user = User(nAccessToken, 355);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (nDungeonIdx < 0 || nDungeonIdx >= WantedDungeons || user.WantedClears[nDungeonIdx] != Protocol.Define.Wanted.DungeonClearState.Clear)
 			{
-				return Error(355, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			user.WantedClears[nDungeonIdx] = Protocol.Define.Wanted.DungeonClearState.Reward;
 			int gold = (user.Rating + nDungeonIdx * 50) / 25;
@@ -487,7 +487,7 @@ namespace StandIn
 
 		bool OnPktRequestWantedQuestReward(int nAccessToken, int nDungeonIdx)
 		{
-			GameUser user = User(nAccessToken, 356);
+			GameUser user = User(nAccessToken);
 			DataQuest quest = DataQuest.GetByID(WantedQuest(nDungeonIdx));
 			if (user == null)
 			{
@@ -495,7 +495,7 @@ namespace StandIn
 			}
 			if (quest == null || user.WantedQuests[nDungeonIdx] != Protocol.Define.Wanted.QuestClearState.Clear)
 			{
-				return Error(356, ErrorCode.QuestCondition_Reward_Failed);
+				return Error(ErrorCode.QuestCondition_Reward_Failed);
 			}
 			user.WantedQuests[nDungeonIdx] = Protocol.Define.Wanted.QuestClearState.Reward;
 			user.Gold += quest.GetREWARD_GOLD();
@@ -505,9 +505,9 @@ namespace StandIn
 
 		bool OnPktUpdateWantedCardDeck(int nAccessToken, CardDeckBrief CardDeck)
 		{
-			GameUser user = User(nAccessToken, 357);
+			GameUser user = User(nAccessToken);
 			int error = user == null ? 0 : CheckDeck(user, CardDeck);
-			return user == null || (error != 0 ? Error(357, error) : mSender.SendPktUpdateWantedCardDeck());
+			return user == null || (error != 0 ? Error(error) : mSender.SendPktUpdateWantedCardDeck());
 		}
 
 		// ---- quests (DataQuest objectives, DataQuestBook books) ----
@@ -579,7 +579,7 @@ namespace StandIn
 
 		bool OnPktRequestQuestList(int nAccessToken, int nBookId)
 		{
-			GameUser user = User(nAccessToken, 24);
+			GameUser user = User(nAccessToken);
 			DataQuestBook book = DataQuestBook.GetByID(nBookId);
 			if (user == null)
 			{
@@ -587,7 +587,7 @@ namespace StandIn
 			}
 			if (book == null)
 			{
-				return Error(24, ErrorCode.NotFound_QuestBook);
+				return Error(ErrorCode.NotFound_QuestBook);
 			}
 			List<QuestBrief> briefs = new List<QuestBrief>();
 			for (int i = 0; i < book.GetQuestsCount(); ++i)
@@ -600,7 +600,7 @@ namespace StandIn
 
 		bool OnPktGetQuestReward(int nAccessToken, int nQuestId)
 		{
-			GameUser user = User(nAccessToken, 110);
+			GameUser user = User(nAccessToken);
 			DataQuest quest = DataQuest.GetByID(nQuestId);
 			if (user == null)
 			{
@@ -609,7 +609,7 @@ namespace StandIn
 			QuestState state = quest == null ? null : Quest(user, nQuestId);
 			if (state == null || !state.Done || state.Rewarded)
 			{
-				return Error(110, ErrorCode.QuestCondition_Reward_Failed);
+				return Error(ErrorCode.QuestCondition_Reward_Failed);
 			}
 			state.Rewarded = true;
 			user.Gold += quest.GetREWARD_GOLD();
@@ -619,7 +619,7 @@ namespace StandIn
 
 		bool OnPktGetQuestBookReward(int nAccessToken, int nBookId)
 		{
-			GameUser user = User(nAccessToken, 111);
+			GameUser user = User(nAccessToken);
 			DataQuestBook book = DataQuestBook.GetByID(nBookId);
 			if (user == null)
 			{
@@ -627,7 +627,7 @@ namespace StandIn
 			}
 			if (book == null || BookState(user, book) != Protocol.Define.QuestBook.State.AllClear)
 			{
-				return Error(111, ErrorCode.QuestCondition_AllClear_Failed);
+				return Error(ErrorCode.QuestCondition_AllClear_Failed);
 			}
 			user.BookRewards.Add(nBookId);
 			user.Rune += book.GetRewardRune();

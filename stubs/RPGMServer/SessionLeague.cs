@@ -38,13 +38,13 @@ namespace StandIn
 
 		bool OnPktInitLeagueUser(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 5);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktInitLeagueUser(user.Rating, user.Match == null ? 0 : user.Match.Id, LeagueType(user));
 		}
 
 		bool OnPktRequestGameUserLeague(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 90);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -56,7 +56,7 @@ namespace StandIn
 		// The members of the user's league, best rating first.
 		bool OnPktRequestLeagueUsers(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 91);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -70,14 +70,14 @@ namespace StandIn
 		// Matched at once with the server-side rival nearest in rating (a match not yet started is replaced); battle 0 is prepared.
 		bool OnPktAutoMatching(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 200);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (user.Match != null && (user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared))
 			{
-				return Error(200, ErrorCode.AutoMatchingPending);
+				return Error(ErrorCode.AutoMatchingPending);
 			}
 			GameUser rival = null;
 			foreach (GameUser u in mWorld.Users.Values)
@@ -89,7 +89,7 @@ namespace StandIn
 			}
 			if (rival == null)
 			{
-				return Error(200, ErrorCode.NotFoundMatchServer);
+				return Error(ErrorCode.NotFoundMatchServer);
 			}
 			user.Match = new Match { Id = sNextMatchId++, Rival = rival, Deck = user.CurrentDeck, State = BattleState.BattlePrepared };
 			mSender.SendPktAutoMatching();
@@ -101,14 +101,14 @@ namespace StandIn
 		// Only a match whose first battle has not started can be left.
 		bool OnPktCancelMatching(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 201);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (user.Match == null || user.Match.BattleIdx != 0 || user.Match.State != BattleState.BattlePrepared)
 			{
-				return Error(201, ErrorCode.NoAutoMatchingPending);
+				return Error(ErrorCode.NoAutoMatchingPending);
 			}
 			user.Match = null;
 			return mSender.SendPktCancelMatching();
@@ -117,7 +117,7 @@ namespace StandIn
 		// The prepared battle is fought (the current deck, later the battle deck, against the rival's deck) and started.
 		bool OnPktBattleReady(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 300);
+			GameUser user = User(nAccessToken);
 			Match match = user == null ? null : user.Match;
 			if (user == null)
 			{
@@ -125,7 +125,7 @@ namespace StandIn
 			}
 			if (match == null)
 			{
-				return Error(300, ErrorCode.NotFoundBattle);
+				return Error(ErrorCode.NotFoundBattle);
 			}
 			if (match.State == BattleState.BattlePrepared)
 			{
@@ -142,7 +142,7 @@ namespace StandIn
 		// The battle's record; then the match goes on to its next battle, or ends when a side has two wins.
 		bool OnPktGetRecordData(int nAccessToken, int nBattleIdx)
 		{
-			GameUser user = User(nAccessToken, 310);
+			GameUser user = User(nAccessToken);
 			Match match = user == null ? null : user.Match;
 			if (user == null)
 			{
@@ -150,9 +150,9 @@ namespace StandIn
 			}
 			if (match == null || nBattleIdx < 0 || nBattleIdx > 2 || match.Records[nBattleIdx] == null)
 			{
-				return Error(310, ErrorCode.NotFoundRecordData);
+				return Error(ErrorCode.NotFoundRecordData);
 			}
-			SendRecord(310, match.Records[nBattleIdx].Lines);
+			SendRecord(match.Records[nBattleIdx].Lines);
 			if (nBattleIdx != match.BattleIdx || match.State != BattleState.BattleStart)
 			{
 				return true;
@@ -171,13 +171,13 @@ namespace StandIn
 
 		bool OnPktGetBattleCardDeck(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 313);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktGetBattleCardDeck(user.Match == null ? user.CurrentDeck : user.Match.Deck);
 		}
 
 		bool OnPktGetBattleBrief(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 311);
+			GameUser user = User(nAccessToken);
 			Match match = user == null ? null : user.Match;
 			if (user == null)
 			{
@@ -185,7 +185,7 @@ namespace StandIn
 			}
 			if (match == null)
 			{
-				return Error(311, ErrorCode.NotFoundBattle);
+				return Error(ErrorCode.NotFoundBattle);
 			}
 			return mSender.SendPktGetBattleBrief(match.BattleIdx, match.State, 0, user.GameId, match.Rival.GameId, match.Winners[0], match.Winners[1], match.Winners[2]);
 		}
@@ -193,7 +193,7 @@ namespace StandIn
 		// The match's winner; the rating moves once, the reward is told.
 		bool OnPktGetBattleResult(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 312);
+			GameUser user = User(nAccessToken);
 			Match match = user == null ? null : user.Match;
 			if (user == null)
 			{
@@ -201,7 +201,7 @@ namespace StandIn
 			}
 			if (match == null || match.State != BattleState.BattleResult)
 			{
-				return Error(312, ErrorCode.NotFoundBattleResult);
+				return Error(ErrorCode.NotFoundBattleResult);
 			}
 			bool won = match.Wins(user) > match.Wins(match.Rival);
 			int exp = 10 * match.Wins(user);
@@ -230,7 +230,7 @@ namespace StandIn
 
 		bool OnPktBattleOut(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 314);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -244,7 +244,7 @@ namespace StandIn
 
 		bool OnPktUpdateBattleCardDeck(int nAccessToken, CardDeckBrief CardDeck)
 		{
-			GameUser user = User(nAccessToken, 301);
+			GameUser user = User(nAccessToken);
 			int error = user == null ? 0 : CheckDeck(user, CardDeck);
 			if (user == null)
 			{
@@ -252,7 +252,7 @@ namespace StandIn
 			}
 			if (error != 0)
 			{
-				return Error(301, error);
+				return Error(error);
 			}
 			if (user.Match != null)
 			{

@@ -28,7 +28,7 @@ namespace StandIn
 		}
 
 		// The user's mode when it is at one of the stages, or an error answer to the command.
-		LimitedMode Mode(GameUser user, int command, params int[] stages)
+		LimitedMode Mode(GameUser user, params int[] stages)
 		{
 			if (user == null)
 			{
@@ -36,7 +36,7 @@ namespace StandIn
 			}
 			if (user.Limited == null || Array.IndexOf(stages, user.Limited.Brief.nStage) < 0)
 			{
-				Error(command, user.Limited == null ? ErrorCode.LimitedPvE_NotFound : ErrorCode.Invalid_State);
+				Error(user.Limited == null ? ErrorCode.LimitedPvE_NotFound : ErrorCode.Invalid_State);
 				return null;
 			}
 			return user.Limited;
@@ -46,7 +46,7 @@ namespace StandIn
 		// is given up); the mode starts with its card packs to open.
 		bool OnPktLimitedPvEOpenMode(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3000);
+			GameUser user = User(nAccessToken);
 			DataShopItem entry = DataShopItem.GetByID((int)DataShopItem.eShopItemIds.SHOPITEM_CHALLENGE_MODE);
 			if (user == null)
 			{
@@ -54,13 +54,13 @@ namespace StandIn
 			}
 			if (entry == null)
 			{
-				return Error(3000, ErrorCode.LimitedPvE_Closed);
+				return Error(ErrorCode.LimitedPvE_Closed);
 			}
 			if (user.Limited != null && user.Limited.Brief.nStage < Stage.Reward)
 			{
-				return Error(3000, ErrorCode.LimitedPvE_OpenFailed);
+				return Error(ErrorCode.LimitedPvE_OpenFailed);
 			}
-			if (!PayRune(user, entry, 3000))
+			if (!PayRune(user, entry))
 			{
 				return true;
 			}
@@ -77,21 +77,21 @@ namespace StandIn
 
 		bool OnPktLimitedPvEGetModeBrief(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3002);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktLimitedPvEGetModeBrief(user.Limited == null ? NoMode() : user.Limited.Brief);
 		}
 
 		// Eight cards of the mode's own, rarities drawn as a normal single pack; the last pack leads to the deck editor.
 		bool OnPktLimitedPvECardPackOpen(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3010), 3010, Stage.CardDraw);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.CardDraw);
 			if (mode == null)
 			{
 				return true;
 			}
 			if (mode.Brief.nCardPackCount <= 0)
 			{
-				return Error(3010, ErrorCode.LimitedPvE_NotEnough_CardPack);
+				return Error(ErrorCode.LimitedPvE_NotEnough_CardPack);
 			}
 			DataShopCard pack = DataShopCard.GetByID((int)DataShopCard.eShopCardIds.SHOPCARD_NORMAL_SINGLE);
 			List<CardBrief> cards = new List<CardBrief>();
@@ -119,24 +119,24 @@ namespace StandIn
 
 		bool OnPktLimitedPvERequestCardList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3041);
+			GameUser user = User(nAccessToken);
 			return user == null || SendCardPages(user.Limited == null ? new List<Card>() : user.Limited.Cards, true);
 		}
 
 		bool OnPktLimitedPvERequestCardDeck(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3040), 3040, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward);
 			return mode == null || mSender.SendPktLimitedPvERequestCardDeck(mode.Deck);
 		}
 
 		// The deck's cards must be the mode's own, each once.
-		bool SetLimitedDeck(LimitedMode mode, LimitedModeCardDeckBrief deck, int command)
+		bool SetLimitedDeck(LimitedMode mode, LimitedModeCardDeckBrief deck)
 		{
 			for (int i = 0; i < deck.nGid.Count; ++i)
 			{
 				if (deck.nGid[i] != 0 && (mode.Cards.Find((c) => c.B.nGid == deck.nGid[i]) == null || deck.nGid.IndexOf(deck.nGid[i]) != i))
 				{
-					return !Error(command, ErrorCode.Invalid_Cards);
+					return !Error(ErrorCode.Invalid_Cards);
 				}
 			}
 			mode.Deck = deck;
@@ -149,7 +149,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvESetCardDeck(int nAccessToken, int nDeckId, List<long> Gids)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3020), 3020, Stage.DeckEditor, Stage.Play);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.DeckEditor, Stage.Play);
 			if (mode == null)
 			{
 				return true;
@@ -160,28 +160,28 @@ namespace StandIn
 				gids[i] = Gids[i];
 			}
 			LimitedModeCardDeckBrief deck = new LimitedModeCardDeckBrief { nDeckType = mode.Deck.nDeckType, nDisposition = mode.Deck.nDisposition, nGid = gids };
-			return !SetLimitedDeck(mode, deck, 3020) || mSender.SendPktLimitedPvESetCardDeck(mode.Deck);
+			return !SetLimitedDeck(mode, deck) || mSender.SendPktLimitedPvESetCardDeck(mode.Deck);
 		}
 
 		bool OnPktLimitedPvEUpdateCardDeck(int nAccessToken, LimitedModeCardDeckBrief CardDeck)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3021), 3021, Stage.DeckEditor, Stage.Play);
-			return mode == null || !SetLimitedDeck(mode, CardDeck, 3021) || mSender.SendPktLimitedPvEUpdateCardDeck(mode.Deck);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.DeckEditor, Stage.Play);
+			return mode == null || !SetLimitedDeck(mode, CardDeck) || mSender.SendPktLimitedPvEUpdateCardDeck(mode.Deck);
 		}
 
 		bool OnPktLimitedPvECardSkillLevelUp(int nAccessToken, long nGid, int nSkillKind)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3022), 3022, Stage.DeckEditor, Stage.Play);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.DeckEditor, Stage.Play);
 			if (mode == null)
 			{
 				return true;
 			}
-			return SkillLevelUp(mode.Cards.Find((c) => c.B.nGid == nGid), nSkillKind) ? mSender.SendPktLimitedPvECardSkillLevelUp(nGid, nSkillKind) : Error(3022, ErrorCode.InvestSkillPoint_Failed);
+			return SkillLevelUp(mode.Cards.Find((c) => c.B.nGid == nGid), nSkillKind) ? mSender.SendPktLimitedPvECardSkillLevelUp(nGid, nSkillKind) : Error(ErrorCode.InvestSkillPoint_Failed);
 		}
 
 		bool OnPktLimitedPvECardSkillReset(int nAccessToken, long nGid)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3023), 3023, Stage.DeckEditor, Stage.Play);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.DeckEditor, Stage.Play);
 			Card card = mode == null ? null : mode.Cards.Find((c) => c.B.nGid == nGid);
 			if (mode == null)
 			{
@@ -189,7 +189,7 @@ namespace StandIn
 			}
 			if (card == null)
 			{
-				return Error(3023, ErrorCode.ResetSkillPoint_Failed);
+				return Error(ErrorCode.ResetSkillPoint_Failed);
 			}
 			ResetSkills(card);
 			return mSender.SendPktLimitedPvECardSkillReset(nGid);
@@ -198,7 +198,7 @@ namespace StandIn
 		// The jobs (type 1) or races (type 2) the card list's player cards have, for the card filter.
 		bool OnPktLimitedPvECardFilter(int nAccessToken, int nType)
 		{
-			GameUser user = User(nAccessToken, 3024);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -217,7 +217,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvEGetRacePack(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3004), 3004, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward);
 			if (mode == null)
 			{
 				return true;
@@ -247,7 +247,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvEOpenDungeonFloor(int nAccessToken)
 		{
-			LimitedMode mode = Mode(User(nAccessToken, 3030), 3030, Stage.Play);
+			LimitedMode mode = Mode(User(nAccessToken), Stage.Play);
 			DataChallengeMode floor = mode == null ? null : ChallengeFloor(mode);
 			if (mode == null)
 			{
@@ -255,7 +255,7 @@ namespace StandIn
 			}
 			if (floor == null || mode.Brief.nFloor >= Protocol.Define.LimitedPvE.Floor.Max)
 			{
-				return Error(3030, ErrorCode.LimitedPvE_Invalid_Floor);
+				return Error(ErrorCode.LimitedPvE_Invalid_Floor);
 			}
 			mode.Enemies = ChallengeLineup(floor);
 			mode.Fought = false;
@@ -268,7 +268,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvECloseDungeonFloor(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3031);
+			GameUser user = User(nAccessToken);
 			if (user != null && user.Limited != null)
 			{
 				user.Limited.Enemies = null;
@@ -279,15 +279,15 @@ namespace StandIn
 		// A win goes up a floor; the last of the mode's lives (LimitedPvE.Fail.Max losses) ends the climb: the mode waits for its reward.
 		bool OnPktLimitedPvEDungeonBattle(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3032);
-			LimitedMode mode = Mode(user, 3032, Stage.Play);
+			GameUser user = User(nAccessToken);
+			LimitedMode mode = Mode(user, Stage.Play);
 			if (mode == null)
 			{
 				return true;
 			}
 			if (mode.Enemies == null || mode.Fought)
 			{
-				return Error(3032, ErrorCode.LimitedPvE_Invalid_Floor);
+				return Error(ErrorCode.LimitedPvE_Invalid_Floor);
 			}
 			List<CardBrief> cards = new List<CardBrief>();
 			foreach (long gid in mode.Deck.nGid)
@@ -312,15 +312,15 @@ namespace StandIn
 			{
 				mode.Brief.nStage = Stage.Reward;
 			}
-			SendRecord(3032, record.Lines);
+			SendRecord(record.Lines);
 			return true;
 		}
 
 		// Giving up ends the mode without its reward.
 		bool OnPktLimitedPvEGiveUp(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3005);
-			if (Mode(user, 3005, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward) == null)
+			GameUser user = User(nAccessToken);
+			if (Mode(user, Stage.CardDraw, Stage.DeckEditor, Stage.Play, Stage.Reward) == null)
 			{
 				return true;
 			}
@@ -331,8 +331,8 @@ namespace StandIn
 		// 100 gold a floor climbed and a normal card pack every three floors.
 		bool OnPktLimitedPvEGetModeReward(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3003);
-			LimitedMode mode = Mode(user, 3003, Stage.Reward);
+			GameUser user = User(nAccessToken);
+			LimitedMode mode = Mode(user, Stage.Reward);
 			if (mode == null)
 			{
 				return true;
@@ -352,8 +352,8 @@ namespace StandIn
 
 		bool OnPktLimitedPvECloseMode(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3001);
-			if (Mode(user, 3001, Stage.RewardComplete) == null)
+			GameUser user = User(nAccessToken);
+			if (Mode(user, Stage.RewardComplete) == null)
 			{
 				return true;
 			}
@@ -363,7 +363,7 @@ namespace StandIn
 
 		bool OnPktLimitedPvERequestBestFloor(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3050);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktLimitedPvERequestBestFloor(user.BestLimitedFloor);
 		}
 	}

@@ -25,18 +25,18 @@ namespace StandIn
 		}
 
 		// Takes the row's rune price (its discount off), or answers the command with the refusal.
-		bool PayRune(GameUser user, DataShopItem item, int command)
+		bool PayRune(GameUser user, DataShopItem item)
 		{
 			int count;
 			user.ItemBuys.TryGetValue((int)item.GetID(), out count);
 			if (item.GetLimit() > 0 && count >= item.GetLimit())
 			{
-				Error(command, ErrorCode.NotSellingItem);
+				Error(ErrorCode.NotSellingItem);
 				return false;
 			}
 			if (item.GetCash() > 0 || user.Rune < World.Price(item))
 			{
-				Error(command, item.GetCash() > 0 ? ErrorCode.Invalid_State : ErrorCode.NotEnough_Rune);
+				Error(item.GetCash() > 0 ? ErrorCode.Invalid_State : ErrorCode.NotEnough_Rune);
 				return false;
 			}
 			user.Rune -= World.Price(item);
@@ -46,7 +46,7 @@ namespace StandIn
 		}
 
 		// A card shop row bought: rune and gold prices, its purchase limit and the room in the inventory.
-		DataShopCard BuyShopCard(GameUser user, int shopId, int itemType, int command)
+		DataShopCard BuyShopCard(GameUser user, int shopId, int itemType)
 		{
 			DataShopCard pack = DataShopCard.GetByID(shopId);
 			int count;
@@ -54,17 +54,17 @@ namespace StandIn
 			int rune = pack == null ? 0 : pack.GetRune() * (100 - pack.GetDiscount()) / 100;
 			if (pack == null || !pack.GetOnSale() || pack.GetItemType() != itemType || (pack.GetLimit() > 0 && count >= pack.GetLimit()))
 			{
-				Error(command, ErrorCode.NotSellingItem);
+				Error(ErrorCode.NotSellingItem);
 				return null;
 			}
 			if (user.Rune < rune || user.Gold < pack.GetGold())
 			{
-				Error(command, user.Rune < rune ? ErrorCode.NotEnough_Rune : ErrorCode.NotEnough_Gold);
+				Error(user.Rune < rune ? ErrorCode.NotEnough_Rune : ErrorCode.NotEnough_Gold);
 				return null;
 			}
 			if (user.Cards.Count + pack.GetNormalCard() > user.InventoryMax)
 			{
-				Error(command, ErrorCode.NotEnough_Inventory);
+				Error(ErrorCode.NotEnough_Inventory);
 				return null;
 			}
 			user.Rune -= rune;
@@ -76,8 +76,8 @@ namespace StandIn
 
 		bool OnPktBuyCardPack(int nAccessToken, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 50);
-			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.CardPack, 50);
+			GameUser user = User(nAccessToken);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.CardPack);
 			if (pack == null)
 			{
 				return true;
@@ -88,8 +88,8 @@ namespace StandIn
 
 		bool OnPktBuyJoker(int nAccessToken, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 56);
-			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.JokerPack, 56);
+			GameUser user = User(nAccessToken);
+			DataShopCard pack = user == null ? null : BuyShopCard(user, nShopId, ItemType.JokerPack);
 			if (pack == null)
 			{
 				return true;
@@ -102,7 +102,7 @@ namespace StandIn
 		// Tickets, x2 boosts and gold for rune; rune itself is an in-app good and is never paid here.
 		bool OnPktBuyItem(int nAccessToken, int nShopId, string szOrderId)
 		{
-			GameUser user = User(nAccessToken, 60);
+			GameUser user = User(nAccessToken);
 			DataShopItem item = DataShopItem.GetByID(nShopId);
 			if (user == null)
 			{
@@ -112,9 +112,9 @@ namespace StandIn
 			bool sold = type == ItemType.NormalTicket || type == ItemType.PremiumTicket || type == ItemType.Gold || type == ItemType.Rune;
 			if (!sold && (type < ItemType.Battle2x || type > ItemType.Full2x))
 			{
-				return Error(60, ErrorCode.NotSellingItem);
+				return Error(ErrorCode.NotSellingItem);
 			}
-			if (!PayRune(user, item, 60))
+			if (!PayRune(user, item))
 			{
 				return true;
 			}
@@ -144,7 +144,7 @@ namespace StandIn
 
 		bool OnPktBuyDeckCase(int nAccessToken, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 61);
+			GameUser user = User(nAccessToken);
 			DataShopItem item = ShopRow(nShopId, ItemType.DeckCase);
 			if (user == null)
 			{
@@ -152,15 +152,15 @@ namespace StandIn
 			}
 			if (item == null)
 			{
-				return Error(61, ErrorCode.NotSellingItem);
+				return Error(ErrorCode.NotSellingItem);
 			}
-			return !PayRune(user, item, 61) || mSender.SendPktBuyDeckCase(mWorld.NewDeck(user, nShopId), World.Price(item));
+			return !PayRune(user, item) || mSender.SendPktBuyDeckCase(mWorld.NewDeck(user, nShopId), World.Price(item));
 		}
 
 		// 25 more cards, priced by the shop rows 31.. in the order of the expansions.
 		bool OnPktExtendInventory(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 62);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -169,9 +169,9 @@ namespace StandIn
 			DataShopItem item = DataShopItem.GetByID((int)DataShopItem.eShopItemIds.SHOPITEM_EXPANSION_1 + expansion);
 			if (user.InventoryMax >= Protocol.Define.Inventory.Max.Expansion11 || item == null)
 			{
-				return Error(62, ErrorCode.Already_InventoryMax);
+				return Error(ErrorCode.Already_InventoryMax);
 			}
-			if (!PayRune(user, item, 62))
+			if (!PayRune(user, item))
 			{
 				return true;
 			}
@@ -182,13 +182,13 @@ namespace StandIn
 		// Packages with an in-app order: the order is never paid.
 		bool OnPktBuyPackage(int nAccessToken, int nShopId, string szOrderId)
 		{
-			return User(nAccessToken, 70) == null || Error(70, ErrorCode.Invalid_State);
+			return User(nAccessToken) == null || Error(ErrorCode.Invalid_State);
 		}
 
 		// A package for rune: each of its DataPackage items granted and told (a deck case with its new deck id).
 		bool OnPktBuyPackageRune(int nAccessToken, int nShopId)
 		{
-			GameUser user = User(nAccessToken, 77);
+			GameUser user = User(nAccessToken);
 			DataShopItem item = ShopRow(nShopId, ItemType.Package);
 			DataPackage package = item == null ? null : DataPackage.GetByID(item.GetValue());
 			if (user == null)
@@ -197,9 +197,9 @@ namespace StandIn
 			}
 			if (package == null || item.GetRune() == 0)
 			{
-				return Error(77, ErrorCode.NotSellingItem);
+				return Error(ErrorCode.NotSellingItem);
 			}
-			if (!PayRune(user, item, 77))
+			if (!PayRune(user, item))
 			{
 				return true;
 			}
@@ -234,7 +234,7 @@ namespace StandIn
 
 		bool OnPktGetShopBuyBriefs(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 71);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -255,14 +255,14 @@ namespace StandIn
 		// The tutorial's packs for gold: its one card, or its eight (TutorialCardPack).
 		bool OnPktTutorialBuyPack(int nAccessToken, int nType)
 		{
-			GameUser user = User(nAccessToken, 402);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (nType != Protocol.Define.TutorialCardPack.Type.Single && nType != Protocol.Define.TutorialCardPack.Type.Silver)
 			{
-				return Error(402, ErrorCode.Invalid_Parameter);
+				return Error(ErrorCode.Invalid_Parameter);
 			}
 			bool single = nType == Protocol.Define.TutorialCardPack.Type.Single;
 			int gold = single ? Protocol.Define.TutorialCardPack.SinglePack.Gold : Protocol.Define.TutorialCardPack.SilverPack.Gold;
@@ -273,11 +273,11 @@ namespace StandIn
 				Protocol.Define.TutorialCardPack.SilverPack.CardCode7, Protocol.Define.TutorialCardPack.SilverPack.CardCode8 };
 			if (user.Gold < gold)
 			{
-				return Error(402, ErrorCode.NotEnough_Gold);
+				return Error(ErrorCode.NotEnough_Gold);
 			}
 			if (user.Cards.Count + codes.Length > user.InventoryMax)
 			{
-				return Error(402, ErrorCode.NotEnough_Inventory);
+				return Error(ErrorCode.NotEnough_Inventory);
 			}
 			user.Gold -= gold;
 			List<CardBrief> cards = new List<CardBrief>();

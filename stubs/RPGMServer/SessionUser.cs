@@ -15,11 +15,11 @@ namespace StandIn
 		{
 			if (nServerVersion != World.ServerVersion)
 			{
-				return Error(1, ErrorCode.Incorrect_Version);
+				return Error(ErrorCode.Incorrect_Version);
 			}
 			if (nAccessToken != 0 && !mWorld.Tokens.ContainsKey(nAccessToken))
 			{
-				return Error(1, ErrorCode.Session_Expired);
+				return Error(ErrorCode.Session_Expired);
 			}
 			if (nAccessToken == 0)
 			{
@@ -41,17 +41,17 @@ namespace StandIn
 		}
 
 		// The auth service's session of the guid, or an error answer to the command.
-		Account SessionAccount(int token, string sessionId, string guid, int command)
+		Account SessionAccount(int token, string sessionId, string guid)
 		{
 			Account account = mWorld.FindAccount(guid);
 			if (token == 0 || token != mToken)
 			{
-				Error(command, ErrorCode.Invalid_AccessToken);
+				Error(ErrorCode.Invalid_AccessToken);
 				return null;
 			}
 			if (account == null || string.IsNullOrEmpty(sessionId) || account.SessionId != sessionId)
 			{
-				Error(command, ErrorCode.Session_Expired);
+				Error(ErrorCode.Session_Expired);
 				return null;
 			}
 			return account;
@@ -59,14 +59,14 @@ namespace StandIn
 
 		bool OnPktOpenGame(int nAccessToken, string szSessionId, string szGameGuid, int nLanguage, int nPlatform)
 		{
-			Account account = SessionAccount(nAccessToken, szSessionId, szGameGuid, 2);
+			Account account = SessionAccount(nAccessToken, szSessionId, szGameGuid);
 			if (account == null)
 			{
 				return true;
 			}
 			if (account.User == null)
 			{
-				return Error(2, ErrorCode.CreateFailed_GameUser);
+				return Error(ErrorCode.CreateFailed_GameUser);
 			}
 			if (account.User.BanTick > World.Now)
 			{
@@ -80,7 +80,7 @@ namespace StandIn
 
 		bool OnPktCreateGame(int nAccessToken, string szSessionId, string szGameGuid, int nLanguage, int nPlatform, string szNickName)
 		{
-			Account account = SessionAccount(nAccessToken, szSessionId, szGameGuid, 3);
+			Account account = SessionAccount(nAccessToken, szSessionId, szGameGuid);
 			if (account == null)
 			{
 				return true;
@@ -88,15 +88,15 @@ namespace StandIn
 			string nickName = (szNickName ?? string.Empty).Trim();
 			if (account.User != null)
 			{
-				return Error(3, ErrorCode.Existing_User);
+				return Error(ErrorCode.Existing_User);
 			}
 			if (nickName.Length == 0 || Encoding.UTF8.GetByteCount(nickName) > GameUserBrief.szNickNameLen || HasBadWord(nickName))
 			{
-				return Error(3, ErrorCode.ForbiddenNickName);
+				return Error(ErrorCode.ForbiddenNickName);
 			}
 			if (mWorld.FindNickName(nickName) != null)
 			{
-				return Error(3, ErrorCode.Overlapped_NickName);
+				return Error(ErrorCode.Overlapped_NickName);
 			}
 			GameUser user = mWorld.CreateUser(nickName);
 			user.Account = account;
@@ -143,13 +143,13 @@ namespace StandIn
 
 		bool OnPktInitTicketRegen(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 11);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktInitTicketRegen(Regen(user), Protocol.Define.Ticket.Regen.RegenCount, user.NormalTicket);
 		}
 
 		bool OnPktTicketRegen(int nAccessToken, uint nSeq)
 		{
-			GameUser user = User(nAccessToken, 12);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -161,7 +161,7 @@ namespace StandIn
 
 		bool OnPktRequestGameUser(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 20);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -181,13 +181,13 @@ namespace StandIn
 
 		bool OnPktRequestConfig(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 27);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktRequestConfig(user.Config);
 		}
 
 		bool OnPktUpdateConfig(int nAccessToken, ConfigBrief Brief)
 		{
-			GameUser user = User(nAccessToken, 28);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -198,13 +198,13 @@ namespace StandIn
 
 		bool OnPktGetTutorialState(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 400);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktGetTutorialState(user.TutorialState);
 		}
 
 		bool OnPktUpdateTutorialState(int nAccessToken, string szState)
 		{
-			GameUser user = User(nAccessToken, 401);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -215,13 +215,13 @@ namespace StandIn
 
 		bool OnPktRequestFriendList(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 500);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktRequestFriendList(user.Friends.ConvertAll((f) => f.Brief));
 		}
 
 		bool OnPktAddFriend(int nAccessToken, string szNickName)
 		{
-			GameUser user = User(nAccessToken, 501);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -229,15 +229,15 @@ namespace StandIn
 			GameUser friend = mWorld.FindNickName((szNickName ?? string.Empty).Trim());
 			if (friend == null)
 			{
-				return Error(501, ErrorCode.NotFound_User);
+				return Error(ErrorCode.NotFound_User);
 			}
 			if (friend == user || user.Friends.Contains(friend))
 			{
-				return Error(501, ErrorCode.ExistingFriend);
+				return Error(ErrorCode.ExistingFriend);
 			}
 			if (user.Friends.Count >= FriendList.MaxCount)
 			{
-				return Error(501, ErrorCode.FriendListIsFull);
+				return Error(ErrorCode.FriendListIsFull);
 			}
 			user.Friends.Add(friend);
 			return mSender.SendPktAddFriend(friend.Brief);
@@ -245,7 +245,7 @@ namespace StandIn
 
 		bool OnPktEventUseCoupon(int nAccessToken, string szCouponId)
 		{
-			GameUser user = User(nAccessToken, 700);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -282,21 +282,21 @@ namespace StandIn
 
 		bool OnPktRequestEventReview(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 703);
+			GameUser user = User(nAccessToken);
 			return user == null || mSender.SendPktRequestEventReview(user.Reviewed);
 		}
 
 		// The review reward, once.
 		bool OnPktEventReview(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 704);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
 			}
 			if (user.Reviewed)
 			{
-				return Error(704, ErrorCode.Invalid_State);
+				return Error(ErrorCode.Invalid_State);
 			}
 			user.Reviewed = true;
 			user.Rune += 10;
@@ -306,7 +306,7 @@ namespace StandIn
 		// Every waiting message is granted and told: a card message with the card it made.
 		bool OnPktCheckMessages(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3061);
+			GameUser user = User(nAccessToken);
 			if (user == null)
 			{
 				return true;
@@ -360,7 +360,7 @@ namespace StandIn
 		// Once a day: the next of the 28 attendance rewards (DataOneDayEvent row 0), granted and told with the day count.
 		bool OnPktCheckDailyBonus(int nAccessToken)
 		{
-			GameUser user = User(nAccessToken, 3070);
+			GameUser user = User(nAccessToken);
 			DataOneDayEvent sheet = DataOneDayEvent.GetByID(0);
 			if (user == null || sheet == null || user.AttendanceDay == DateTime.UtcNow.Date)
 			{
@@ -385,22 +385,22 @@ namespace StandIn
 		// Billing stays unpaid: no order is ever purchased, consumed or completed, and nothing is granted.
 		bool OnPktPurchaseInAppProduct(int nAccessToken, string szOrderId)
 		{
-			return User(nAccessToken, 80) == null || mSender.SendPktPurchaseInAppProduct(szOrderId, Protocol.Define.InAppProduct.Status.None);
+			return User(nAccessToken) == null || mSender.SendPktPurchaseInAppProduct(szOrderId, Protocol.Define.InAppProduct.Status.None);
 		}
 
 		bool OnPktConsumeInAppProduct(int nAccessToken, string szOrderId, string szProductId, string szPurchaseToken)
 		{
-			return User(nAccessToken, 81) == null || mSender.SendPktConsumeInAppProduct(szOrderId, Protocol.Define.InAppProduct.Status.None);
+			return User(nAccessToken) == null || mSender.SendPktConsumeInAppProduct(szOrderId, Protocol.Define.InAppProduct.Status.None);
 		}
 
 		bool OnPktPaymentTransactionComplete(int nAccessToken, string szTransactionId, string szReceiptData)
 		{
-			return User(nAccessToken, 82) == null || mSender.SendPktPaymentTransactionComplete(szTransactionId, Protocol.Define.InAppProduct.Status.None);
+			return User(nAccessToken) == null || mSender.SendPktPaymentTransactionComplete(szTransactionId, Protocol.Define.InAppProduct.Status.None);
 		}
 
 		bool OnPktCheckPurchaseCondition(int nAccessToken, int nPayload)
 		{
-			return User(nAccessToken, 85) == null || mSender.SendPktCheckPurchaseCondition(nPayload, ErrorCode.NotError);
+			return User(nAccessToken) == null || mSender.SendPktCheckPurchaseCondition(nPayload, ErrorCode.NotError);
 		}
 	}
 }
