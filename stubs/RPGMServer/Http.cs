@@ -83,7 +83,7 @@ namespace StandIn
 				json["Status"] = true;
 				json["StatusMessage"] = "RPGM stand-in server: start failed at step {0}";
 				json["AdminPass"] = string.Empty;
-				json["AppVersions"] = new Dictionary<string, string> { { AppVersion, "InService" } };
+				json["AppVersions"] = new Dictionary<string, string> { { AppConstants.BundleVersionName, "InService" } };
 				return JsonSerializer.Serialize(json);
 			}
 			if (file == "AssetBundleVersion.json")
@@ -94,8 +94,6 @@ namespace StandIn
 			}
 			return null;
 		}
-
-		public const string AppVersion = "1.1.0";
 
 		string Api(string api, NameValueCollection form, NameValueCollection headers)
 		{
