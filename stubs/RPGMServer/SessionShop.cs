@@ -51,7 +51,7 @@ namespace StandIn
 			DataShopCard pack = DataShopCard.GetByID(shopId);
 			int count;
 			user.CardBuys.TryGetValue(shopId, out count);
-			int rune = pack == null ? 0 : pack.GetRune() * (100 - pack.GetDiscount()) / 100;
+			int rune = pack == null ? 0 : World.Price(pack);
 			if (pack == null || !pack.GetOnSale() || pack.GetItemType() != itemType || (pack.GetLimit() > 0 && count >= pack.GetLimit()))
 			{
 				Error(ErrorCode.NotSellingItem);
@@ -82,8 +82,7 @@ namespace StandIn
 			{
 				return true;
 			}
-			int rune = pack.GetRune() * (100 - pack.GetDiscount()) / 100;
-			return mSender.SendPktBuyCardPack(nShopId, rune, pack.GetGold(), DrawPack(user, pack, null));
+			return mSender.SendPktBuyCardPack(nShopId, World.Price(pack), pack.GetGold(), DrawPack(user, pack, null));
 		}
 
 		bool OnPktBuyJoker(int nAccessToken, int nShopId)
@@ -96,7 +95,7 @@ namespace StandIn
 			}
 			List<JokerBrief> jokers = new List<JokerBrief>();
 			DrawPack(user, pack, jokers);
-			return mSender.SendPktBuyJoker(nShopId, pack.GetRune() * (100 - pack.GetDiscount()) / 100, pack.GetGold(), jokers);
+			return mSender.SendPktBuyJoker(nShopId, World.Price(pack), pack.GetGold(), jokers);
 		}
 
 		// Tickets, x2 boosts and gold for rune; rune itself is an in-app good and is never paid here.

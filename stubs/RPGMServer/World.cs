@@ -320,5 +320,10 @@ namespace StandIn
 		{
 			return item.GetRune() * (100 - item.GetDiscount()) / 100;
 		}
+
+		public static int Price(DataShopCard pack)
+		{
+			return pack.GetRune() * (100 - pack.GetDiscount()) / 100;
+		}
 	}
 }
