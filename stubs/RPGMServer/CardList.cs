@@ -24,7 +24,7 @@ namespace StandIn
 			// A card a player may own: not a joker, card pack, ticket, boss or summon.
 			public bool Playable
 			{
-				get { return Race < 21 && Race != 8 && Category != 91; }
+				get { return Race < (int)ECARD_RACE.ECR_JOKER && Race != (int)ECARD_RACE.ECR_BOSS && Category != (int)ECHARECTOR_CATEGORY.ECHARECTOR_SUMMON; }
 			}
 		}
 

@@ -6,6 +6,7 @@ using Protocol;
 using Protocol.Define;
 using ErrorCode = Protocol.Define.Error;
 using ExpBoostRune = Protocol.Define.Shop.ExpBoostRune;
+using JokerType = Protocol.Define.JokerCard.Type;
 
 namespace StandIn
 {
@@ -594,7 +595,8 @@ namespace StandIn
 					cards.Add(mWorld.NewCard(user, entry.Code).B);
 				}
 			}
-			int[] types = { 201, 202, 203, 204, 301, 302, 303, 304, 305, 306, 401, 402, 403, 404, 405 };
+			int[] types = { JokerType.Phase1, JokerType.Phase2, JokerType.Phase3, JokerType.Phase4, JokerType.StatStr, JokerType.StatDex, JokerType.StatAgi,
+				JokerType.StatInt, JokerType.StatWis, JokerType.StatCon, JokerType.GradeCommon, JokerType.GradeUnCommon, JokerType.GradeRare, JokerType.GradeEpic, JokerType.GradeLegend };
 			for (int i = 0; jokers != null && i < pack.GetJokerCard(); ++i)
 			{
 				int type = types[mWorld.Random.Next(types.Length)];

@@ -30,8 +30,8 @@ namespace StandIn
 		const int QuestShopBuy = 3;
 		const int QuestChallengeFloor = 4;
 		const int QuestWantedClear = 5;
-		const int WantedDungeons = 8;
-		const int WantedFloors = 3;
+		const int WantedDungeons = WantedBrief.DungeonsLen;
+		const int WantedFloors = WantedDungeonBrief.nFloorClearLen;
 
 		static DataDungeonFloor Floor(int dungeonId, int difficulty, int floor)
 		{

@@ -60,9 +60,9 @@ namespace StandIn
 		public HashSet<int> LimitRewards = new HashSet<int>();
 		public Dictionary<int, QuestState> Quests = new Dictionary<int, QuestState>();
 		public HashSet<int> BookRewards = new HashSet<int>();
-		public int[] WantedClears = new int[8];
-		public int[,] WantedFloors = new int[8, 3];
-		public int[] WantedQuests = new int[8];
+		public int[] WantedClears = new int[WantedBrief.DungeonsLen];
+		public int[,] WantedFloors = new int[WantedBrief.DungeonsLen, WantedDungeonBrief.nFloorClearLen];
+		public int[] WantedQuests = new int[WantedBrief.DungeonsLen];
 		public ConfigBrief Config;
 		public string TutorialState = string.Empty;
 		public List<GameUser> Friends = new List<GameUser>();
