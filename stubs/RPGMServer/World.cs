@@ -142,14 +142,12 @@ namespace StandIn
 		public Dictionary<string, int[]> CouponBook = new Dictionary<string, int[]>();
 		public CardList CardList;
 		public Random Random = new Random(4580);
-		public string DataPath;
 		int mNextGameId = 1;
 		int mNextToken = 7001;
 		long mNextGid = FirstGid;
 
 		public World(string dataPath)
 		{
-			DataPath = dataPath;
 			string tables = Path.Combine(dataPath, "StreamingAssets", "XmlData");
 			if (Directory.Exists(tables))
 			{
