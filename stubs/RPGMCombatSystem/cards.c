@@ -377,5 +377,17 @@ EXPORT void CSharp_PlayerCard_SetWeaponItem(PlayerCard *c, int slot, int weapon,
 	}
 }
 
-EXPORT ItemSlotData *CSharp_PlayerCard_GetWeaponItem(PlayerCard *c, int slot) { return slot >= 0 && slot < WEAPON_SLOTS ? &c->Weapon[slot] : NULL; }
+/* The slot by value: the C# side owns the copy and deletes it. */
+EXPORT ItemSlotData *CSharp_PlayerCard_GetWeaponItem(PlayerCard *c, int slot)
+{
+	ItemSlotData *copy;
+
+	if (slot < 0 || slot >= WEAPON_SLOTS)
+		return NULL;
+	copy = malloc(sizeof(ItemSlotData));
+	*copy = c->Weapon[slot];
+	return copy;
+}
+
+EXPORT void CSharp_delete_ItemSlotData(ItemSlotData *p) { free(p); }
 EXPORT void CSharp_PlayerCard_UseWeaponItem(PlayerCard *c, int weapon) { }
