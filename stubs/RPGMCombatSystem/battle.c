@@ -63,7 +63,6 @@ typedef struct Avatar {
 	char NickName[TEXT_LEN], DeckName[TEXT_LEN];
 	PlayerCard **Cards;
 	int CardCount;
-	struct Avatar *Enemy;
 	RecordDataTable *Table;
 } Avatar;
 
@@ -115,14 +114,13 @@ static int avatar_alive(Avatar *a)
 EXPORT Avatar *CSharp_new_Avatar(void) { return calloc(1, sizeof(Avatar)); }
 EXPORT PlayerCard *CSharp_Avatar_GetPlayerCard(Avatar *a, int i) { return i >= 0 && i < a->CardCount ? a->Cards[i] : NULL; }
 EXPORT int CSharp_Avatar_GetAvatarCode(Avatar *a) { return a->Code; }
-EXPORT int CSharp_Avatar_GetTeamSide(Avatar *a) { return a->TeamSide; }
 EXPORT int CSharp_Avatar_GetUserGameID(Avatar *a) { return a->UserGameID; }
 EXPORT int CSharp_Avatar_GetRating(Avatar *a) { return a->Rating; }
 EXPORT int CSharp_Avatar_IsBot(Avatar *a) { return a->Bot; }
 EXPORT char *CSharp_Avatar_GetNickName(Avatar *a) { return swig_string(a->NickName); }
 EXPORT char *CSharp_Avatar_GetDeckName(Avatar *a) { return swig_string(a->DeckName); }
-EXPORT void CSharp_Avatar_SetEnemyAvatar(Avatar *a, Avatar *enemy) { a->Enemy = enemy; }
-/* The record drives the battle (RecordDataTable_Update); an avatar only tells whether it still stands. */
+/* The record drives the battle (RecordDataTable_Update): an avatar needs no enemy and only tells whether it still stands. */
+EXPORT void CSharp_Avatar_SetEnemyAvatar(Avatar *a, Avatar *enemy) { }
 EXPORT int CSharp_Avatar_Update(Avatar *a, float delta) { return avatar_alive(a) > 0; }
 EXPORT int CSharp_Avatar_ProcessByRecord(Avatar *a, float delta) { return avatar_alive(a) > 0; }
 
@@ -136,7 +134,7 @@ typedef struct { float Time; int Type; char *Data; } RecordLine;
 
 struct RecordDataTable {
 	RecordLine *Lines;
-	int LineCount, LineUps, Next, Ended, Winner;
+	int LineCount, LineUps, Next, Ended;
 	float Now;
 	Avatar *Side[3];
 };
@@ -152,7 +150,7 @@ static void table_clear(RecordDataTable *t)
 
 static void table_rewind(RecordDataTable *t)
 {
-	t->LineUps = t->Next = t->Ended = t->Winner = 0;
+	t->LineUps = t->Next = t->Ended = 0;
 	t->Now = 0;
 }
 
@@ -193,7 +191,6 @@ EXPORT int CSharp_RecordDataTable_ReadRecordStreamData(RecordDataTable *t, const
 	line->Time = strtof(time, NULL);
 	line->Type = type;
 	line->Data = strdup(text + at);
-	line->Data[strcspn(line->Data, "\r\n")] = 0;
 	return 1;
 }
 
@@ -204,23 +201,6 @@ EXPORT int CSharp_RecordDataTable_BeginReadRecordStreamData(RecordDataTable *t, 
 	table_rewind(t);
 	return 1;
 }
-
-EXPORT int CSharp_RecordDataTable_OpenRecordData(RecordDataTable *t, const char *path)
-{
-	char text[1024];
-	FILE *f = path ? fopen(path, "r") : NULL;
-
-	if (f == NULL)
-		return 0;
-	CSharp_RecordDataTable_BeginReadRecordStreamData(t, 1);
-	while (fgets(text, sizeof(text), f))
-		if (text[0] != '#')
-			CSharp_RecordDataTable_ReadRecordStreamData(t, text);
-	fclose(f);
-	return 1;
-}
-
-EXPORT int CSharp_RecordDataTable_GetMaxLine(RecordDataTable *t) { return t->LineCount; }
 
 /* The first call lines up RED, the next BLUE, from the record's AVATAR and CARD lines. */
 EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)
@@ -233,7 +213,7 @@ EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)
 	a->TeamSide = side;
 	a->Table = t;
 	t->Side[side] = a;
-	t->Next = t->Ended = t->Winner = 0;
+	t->Next = t->Ended = 0;
 	t->Now = 0;
 	for (int i = 0; i < t->LineCount; i++) {
 		const char *d = t->Lines[i].Data;
@@ -248,7 +228,6 @@ EXPORT int CSharp_RecordDataTable_SetLineUp(RecordDataTable *t, Avatar *a)
 static void end_battle(RecordDataTable *t, int winner)
 {
 	t->Ended = 1;
-	t->Winner = winner;
 	if (on(ON_END_BATTLE))
 		((OnSide)on(ON_END_BATTLE))(winner);
 }

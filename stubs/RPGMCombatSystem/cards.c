@@ -13,7 +13,6 @@ static void parse_skill(const char *text, SkillData *skill)
 {
 	memset(skill, 0, sizeof(*skill));
 	sscanf(text, "%31[^/]/%d/%d/%d", skill->Brief.Code, &skill->Brief.Attr, &skill->Brief.AggressiveType, &skill->Brief.Phase);
-	strcpy(skill->Brief.Name, skill->Brief.Code);
 }
 
 static void parse_card(char *line)
@@ -30,10 +29,8 @@ static void parse_card(char *line)
 		return;
 	memset(&c, 0, sizeof(c));
 	snprintf(b->Code, CODE_LEN, "%s", col[0]);
-	snprintf(b->Name, TEXT_LEN, "%s", col[1]);
 	b->Race = atoi(col[2]);
 	b->JobGroup = atoi(col[3]);
-	b->JobCode = atoi(col[4]);
 	b->Category = atoi(col[5]);
 	b->Rarity = atoi(col[6]);
 	sscanf(col[7], "%d,%d,%d,%d,%d,%d", &b->Base[0], &b->Base[1], &b->Base[2], &b->Base[3], &b->Base[4], &b->Base[5]);
@@ -47,7 +44,7 @@ static void parse_card(char *line)
 	cards[card_count++] = c;
 }
 
-EXPORT void CSharp_UnlaodXMLData(void)
+static void unload_card_list(void)
 {
 	free(cards);
 	cards = NULL;
@@ -61,7 +58,7 @@ EXPORT void CSharp_LoadXMLData(const char *path)
 	struct stat st;
 	FILE *f;
 
-	CSharp_UnlaodXMLData();
+	unload_card_list();
 	if (path == NULL)
 		return;
 	if (stat(path, &st) == 0 && S_ISDIR(st.st_mode))
@@ -118,7 +115,6 @@ EXPORT int CSharp_FindAvatarData(int code, AvatarData *data)
 	if (code <= 0)
 		return 0;
 	memset(data, 0, sizeof(*data));
-	data->Code = code;
 	for (int i = 0; i < 5; i++)
 		data->Disposition[i] = 1;
 	return 1;
@@ -128,11 +124,10 @@ EXPORT int CSharp_FindAvatarData(int code, AvatarData *data)
 	EXPORT T *CSharp_new_##T(void) { return calloc(1, sizeof(T)); } \
 	EXPORT void CSharp_delete_##T(T *p) { free(p); }
 #define GET(T, F, X) EXPORT int CSharp_##T##_##F##_get(T *p) { return p->X; }
-#define GET_SET(T, F, X) GET(T, F, X) EXPORT void CSharp_##T##_##F##_set(T *p, int v) { p->X = v; }
+#define SET(T, F, X) EXPORT void CSharp_##T##_##F##_set(T *p, int v) { p->X = v; }
 #define GET_STRING(T, F, X) EXPORT char *CSharp_##T##_##F##_get(T *p) { return swig_string(p->X); }
 
 NEW_DELETE(CardData)
-NEW_DELETE(ItemSlotData)
 NEW_DELETE(AvatarData)
 EXPORT void CSharp_delete_NativeCardBrief(NativeCardBrief *p) { free(p); }
 
@@ -144,9 +139,7 @@ EXPORT NativeCardBrief *CSharp_new_NativeCardBrief(void)
 }
 
 EXPORT CardDataBrief *CSharp_CardData_Brief_get(CardData *p) { return &p->Brief; }
-EXPORT char *CSharp_CardData_GetCode(CardData *p) { return swig_string(p->Brief.Code); }
 GET_STRING(CardDataBrief, Code, Code)
-GET_STRING(CardDataBrief, Name, Name)
 GET(CardDataBrief, Race, Race)
 GET(CardDataBrief, JobGroup, JobGroup)
 GET(CardDataBrief, Rarity, Rarity)
@@ -156,10 +149,9 @@ GET_STRING(SkillDataBrief, Code, Code)
 GET(SkillDataBrief, Attr, Attr)
 GET(SkillDataBrief, AggressiveType, AggressiveType)
 
-GET_SET(ItemSlotData, WeaponItem, WeaponItem)
-GET_SET(ItemSlotData, WeaponRandomNumber, WeaponRandomNumber)
+GET(ItemSlotData, WeaponItem, WeaponItem)
+GET(ItemSlotData, WeaponRandomNumber, WeaponRandomNumber)
 
-GET(AvatarData, Code, Code)
 GET(AvatarData, RaceType, RaceType)
 GET(AvatarData, Str, Stat[0])
 GET(AvatarData, Dex, Stat[1])
@@ -178,26 +170,14 @@ GET(NativeItemBrief, Con, Stat[5])
 
 EXPORT int64_t CSharp_NativeCardBrief_UniqueID_get(NativeCardBrief *p) { return p->UniqueID; }
 EXPORT void CSharp_NativeCardBrief_UniqueID_set(NativeCardBrief *p, int64_t v) { p->UniqueID = v; }
-GET_STRING(NativeCardBrief, CardCode, CardCode)
 EXPORT void CSharp_NativeCardBrief_CardCode_set(NativeCardBrief *p, const char *v) { snprintf(p->CardCode, CODE_LEN, "%s", v ? v : ""); }
-EXPORT ItemSlotData *CSharp_NativeCardBrief_CardItemData_get(NativeCardBrief *p) { return &p->CardItemData; }
-EXPORT void CSharp_NativeCardBrief_CardItemData_set(NativeCardBrief *p, ItemSlotData *v) { if (v) p->CardItemData = *v; }
-GET_SET(NativeCardBrief, CardLevel, CardLevel)
-GET_SET(NativeCardBrief, SkillLevel_1, SkillLevel[0])
-GET_SET(NativeCardBrief, SkillLevel_2, SkillLevel[1])
-GET_SET(NativeCardBrief, SkillLevel_3, SkillLevel[2])
-GET_SET(NativeCardBrief, SkillLevel_4, SkillLevel[3])
-GET_SET(NativeCardBrief, RandomSkill, RandomSkill)
-GET_SET(NativeCardBrief, RandomSkill_Level, RandomSkill_Level)
-GET_SET(NativeCardBrief, UltiSkillLevel, UltiSkillLevel)
-GET_SET(NativeCardBrief, AddStr, Add[0])
-GET_SET(NativeCardBrief, AddDex, Add[1])
-GET_SET(NativeCardBrief, AddAgi, Add[2])
-GET_SET(NativeCardBrief, AddInt, Add[3])
-GET_SET(NativeCardBrief, AddWis, Add[4])
-GET_SET(NativeCardBrief, AddCon, Add[5])
-GET_SET(NativeCardBrief, ItemSlotNumber, ItemSlotNumber)
-GET_SET(NativeCardBrief, ItemSlotExpansionCount, ItemSlotExpansionCount)
+SET(NativeCardBrief, SkillLevel_1, SkillLevel[0])
+SET(NativeCardBrief, SkillLevel_2, SkillLevel[1])
+SET(NativeCardBrief, SkillLevel_3, SkillLevel[2])
+SET(NativeCardBrief, SkillLevel_4, SkillLevel[3])
+SET(NativeCardBrief, RandomSkill, RandomSkill)
+SET(NativeCardBrief, RandomSkill_Level, RandomSkill_Level)
+SET(NativeCardBrief, UltiSkillLevel, UltiSkillLevel)
 
 /* ---- PlayerCard: an owned card or a card in battle (brief and card data are copied) ---- */
 
@@ -216,11 +196,8 @@ PlayerCard *player_card_new(const NativeCardBrief *brief, const CardData *data)
 	c->SkillLevel[5] = c->Brief.RandomSkill_Level;
 	c->SkillLevel[6] = c->Brief.UltiSkillLevel;
 	c->RandomSkill = brief ? c->Brief.RandomSkill : -1;
-	memcpy(c->Add, c->Brief.Add, sizeof(c->Add));
 	for (int i = 0; i < WEAPON_SLOTS; i++)
 		c->Weapon[i].WeaponItem = c->Weapon[i].WeaponRandomNumber = -1;
-	c->ItemSlotNumber = c->Brief.ItemSlotNumber;
-	c->ItemSlotExpansionCount = c->Brief.ItemSlotExpansionCount;
 	c->DeckID = c->SlotInDeck = -1;
 	c->Health = player_card_max_health(c);
 	return c;
@@ -344,7 +321,6 @@ EXPORT int64_t CSharp_PlayerCard_GetUniqueID(PlayerCard *c) { return c->Brief.Un
 EXPORT char *CSharp_PlayerCard_GetCode(PlayerCard *c) { return swig_string(c->Data.Brief.Code[0] ? c->Data.Brief.Code : c->Brief.CardCode); }
 EXPORT NativeCardBrief *CSharp_PlayerCard_GetBrief(PlayerCard *c) { return &c->Brief; }
 EXPORT NativeItemBrief *CSharp_PlayerCard_GetItemBrief(PlayerCard *c) { return &c->ItemBrief; }
-EXPORT struct Avatar *CSharp_PlayerCard_GetAvatar(PlayerCard *c) { return c->Owner; }
 EXPORT int CSharp_PlayerCard_GetTeamSide(PlayerCard *c) { return c->TeamSide; }
 EXPORT int CSharp_PlayerCard_GetRace(PlayerCard *c) { return c->Data.Brief.Race; }
 EXPORT int CSharp_PlayerCard_GetRarity(PlayerCard *c) { return c->Data.Brief.Rarity; }
@@ -401,5 +377,17 @@ EXPORT void CSharp_PlayerCard_SetWeaponItem(PlayerCard *c, int slot, int weapon,
 	}
 }
 
-EXPORT ItemSlotData *CSharp_PlayerCard_GetWeaponItem(PlayerCard *c, int slot) { return slot >= 0 && slot < WEAPON_SLOTS ? &c->Weapon[slot] : NULL; }
-EXPORT void CSharp_PlayerCard_UseWeaponItem(PlayerCard *c, int weapon) { c->UsedWeapon = weapon; }
+/* The slot by value: the C# side owns the copy and deletes it. */
+EXPORT ItemSlotData *CSharp_PlayerCard_GetWeaponItem(PlayerCard *c, int slot)
+{
+	ItemSlotData *copy;
+
+	if (slot < 0 || slot >= WEAPON_SLOTS)
+		return NULL;
+	copy = malloc(sizeof(ItemSlotData));
+	*copy = c->Weapon[slot];
+	return copy;
+}
+
+EXPORT void CSharp_delete_ItemSlotData(ItemSlotData *p) { free(p); }
+EXPORT void CSharp_PlayerCard_UseWeaponItem(PlayerCard *c, int weapon) { }

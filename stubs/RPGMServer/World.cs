@@ -60,9 +60,9 @@ namespace StandIn
 		public HashSet<int> LimitRewards = new HashSet<int>();
 		public Dictionary<int, QuestState> Quests = new Dictionary<int, QuestState>();
 		public HashSet<int> BookRewards = new HashSet<int>();
-		public int[] WantedClears = new int[8];
-		public int[,] WantedFloors = new int[8, 3];
-		public int[] WantedQuests = new int[8];
+		public int[] WantedClears = new int[WantedBrief.DungeonsLen];
+		public int[,] WantedFloors = new int[WantedBrief.DungeonsLen, WantedDungeonBrief.nFloorClearLen];
+		public int[] WantedQuests = new int[WantedBrief.DungeonsLen];
 		public ConfigBrief Config;
 		public string TutorialState = string.Empty;
 		public List<GameUser> Friends = new List<GameUser>();
@@ -142,14 +142,12 @@ namespace StandIn
 		public Dictionary<string, int[]> CouponBook = new Dictionary<string, int[]>();
 		public CardList CardList;
 		public Random Random = new Random(4580);
-		public string DataPath;
 		int mNextGameId = 1;
 		int mNextToken = 7001;
 		long mNextGid = FirstGid;
 
 		public World(string dataPath)
 		{
-			DataPath = dataPath;
 			string tables = Path.Combine(dataPath, "StreamingAssets", "XmlData");
 			if (Directory.Exists(tables))
 			{
@@ -319,6 +317,11 @@ namespace StandIn
 		public static int Price(DataShopItem item)
 		{
 			return item.GetRune() * (100 - item.GetDiscount()) / 100;
+		}
+
+		public static int Price(DataShopCard pack)
+		{
+			return pack.GetRune() * (100 - pack.GetDiscount()) / 100;
 		}
 	}
 }
