@@ -19,3 +19,4 @@ namespace ExtensionMethods { }
 namespace stPlayerReceiveCardData { }
 namespace stPlayerReceiveDeckData { }
 namespace ProtoDungeon { }
+namespace DataTable { }
