@@ -41,15 +41,12 @@ public enum ESKILLCASTING_TYPE {
 }
 
 public enum ESKILLTYPE {
-  EST_Normal = 0,
   EST_Counter = ESKILLCASTING_TYPE.ESKCASTING_COUNTER,
-  EST_Counter2 = ESKILLCASTING_TYPE.ESKCASTING_HELP,
-  EST_Extra = ESKILLCASTING_TYPE.ESKCASTING_EXTRA
+  EST_Counter2 = ESKILLCASTING_TYPE.ESKCASTING_HELP
 }
 
 public enum ESKILLDODGE_TYPE {
-  SDT_None = 0,
-  SDT_Miss,
+  SDT_Miss = 1,
   SDT_Immune
 }
 
@@ -65,8 +62,7 @@ public enum EBATTLE_STATUS {
 }
 
 public enum EBATTLE_EVENT {
-  EBTLEVENT_NONE = 0,
-  EBTLEVENT_TAKEDAMAGE,
+  EBTLEVENT_TAKEDAMAGE = 1,
   EBTLEVENT_DAMAGETO,
   EBTLEVENT_HEALTO,
   EBTLEVENT_SKILLCASTING,
@@ -88,21 +84,12 @@ public enum EBattleSimulatorTargetScene {
 }
 
 public enum EPHASE_TYPE {
-  EPHASE_NONE = 0,
-  EPHASE_FIRST,
-  EPHASE_SECOND,
-  EPHASE_THIRD,
-  EPHASE_FOURTH,
-  EPHASE_SPECIAL
+  EPHASE_THIRD = 3,
+  EPHASE_SPECIAL = 5
 }
 
 public enum EANIMATION_PHASE {
-  eanim_00_NormalPhase = 0,
-  eanim_01_Phase1,
-  eanim_02_Phase2,
-  eanim_03_Phase3,
-  eanim_04_Phase4,
-  eanim_05_SpecialPhase
+  eanim_00_NormalPhase = 0
 }
 
 public enum EANIMATION_TYPE {
@@ -172,23 +159,15 @@ public enum ECARD_RARITY {
 }
 
 public enum ECardCategory {
-  ECARDCATEGORY_NORMAL = 0,
   ECARDCATEGORY_MAX = 91
 }
 
 public enum ECHARECTOR_CATEGORY {
-  ECHARECTOR_NORMAL = 0,
   ECHARECTOR_SUMMON = 91
 }
 
 public enum ESTAT_ATTRIBUTE {
   ESTATTR_NONE = 0,
-  ESTATTR_STR,
-  ESTATTR_DEX,
-  ESTATTR_AGI,
-  ESTATTR_INT,
-  ESTATTR_WIS,
-  ESTATTR_CON,
   EST_NONE = ESTATTR_NONE
 }
 
@@ -204,12 +183,10 @@ public enum ECARDEFFECT_TYPE {
 }
 
 public enum CARDEFFECT_LIST {
-  CARDEFFECT_NONE = 0
 }
 
 public enum ECUSTOMEFFECT_TYPE {
-  ECUSTOMEFF_NONE = 0,
-  ECUSTOMEFF_CHARACTERISTIC
+  ECUSTOMEFF_CHARACTERISTIC = 1
 }
 
 public enum EFEEDTYPE {

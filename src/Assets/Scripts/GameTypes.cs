@@ -118,11 +118,6 @@ public enum EFRAME_OPTION
 // 리그 등급 (Global.GetLeagueName 순서)
 public enum LEAGUE_GRADE
 {
-	LG_APPRENTICE,
-	LG_EXPERT,
-	LG_ELITE,
-	LG_EPIC,
-	LG_LEGEND,
 }
 
 // CardBackPanel 팝업 종류 (EPPTYPE_SKILLUP1 + 스킬 인덱스)
