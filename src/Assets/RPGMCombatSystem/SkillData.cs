@@ -10,10 +10,6 @@ public class SkillData : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef getCPtr(SkillData obj) {
-    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
-  }
-
   ~SkillData() {
     Dispose();
   }

@@ -10,10 +10,6 @@ public class SkillDataBrief : IDisposable {
     swigCPtr = new HandleRef(this, cPtr);
   }
 
-  internal static HandleRef getCPtr(SkillDataBrief obj) {
-    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
-  }
-
   ~SkillDataBrief() {
     Dispose();
   }
