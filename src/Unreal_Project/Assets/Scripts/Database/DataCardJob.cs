@@ -41,11 +41,6 @@ public class DataCardJob
         return m_UniqueID;
     }
 
-    public string GetNameStrID()
-    {
-        return m_NameStrID;
-    }
-
     public string GetJobIconName()
     {
         return m_JobIconName;

@@ -20,15 +20,6 @@ public class DataRandomMonster
     public static List<DataRandomMonster> m_RandomMonsterObjects = new List<DataRandomMonster>();
 
     #region getInstance methods
-    public static DataRandomMonster GetByID(int ID)
-    {
-        if (ID >= 0 && ID < m_RandomMonsterObjects.Count)
-        {
-            return m_RandomMonsterObjects[ID];
-        }
-        return null;
-    }
-
     public static DataRandomMonster GetByID(uint ID)
     {
         if (ID != uint.MaxValue && ID < m_RandomMonsterObjects.Count)
