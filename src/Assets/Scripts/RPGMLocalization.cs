@@ -162,24 +162,10 @@ namespace RPGM.UI
 			return Pick(texts);
 		}
 
-		public string Get(EStringTable group, string key)
+		// Any group enum (EStringTable, eContentGroup, ...): its values are the group numbers.
+		public string Get(System.Enum group, string key)
 		{
-			return Get((int)group, key);
-		}
-
-		public string Get(eContentGroup group, string key)
-		{
-			return Get((int)group, key);
-		}
-
-		public string Get(Const.ETextIdGroup group, string key)
-		{
-			return Get((int)group, key);
-		}
-
-		public string Get(STRING_TYPE group, string key)
-		{
-			return Get((int)group, key);
+			return Get(System.Convert.ToInt32(group), key);
 		}
 
 		// The index-th string of a group, in file order.
