@@ -1423,7 +1423,7 @@ using SimpleJSON;
 			NGUITools.SetActiveSelf(transform.Find("Obj_Ticket_OK").gameObject, true);
 		}
 
-		public void AddEventReward(EventRewardData.EventRewardType inType, int inCount, int inData)
+		public void AddEventReward(EventRewardData.EventRewardType inType, int inCount, int inData = 0)
 		{
 			EventRewardData newReward = new EventRewardData();
 			newReward.RewardType = inType;

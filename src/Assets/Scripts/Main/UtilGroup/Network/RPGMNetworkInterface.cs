@@ -1039,11 +1039,11 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
 			if(PopupScene.Instance != null )
 			{
 				if(nGold > 0 )
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Gold, nGold, 0 );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Gold, nGold );
 				if(nRune > 0 )
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Rune, nRune, 0 );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.Rune, nRune );
 				if( nPremiumTicket > 0)
-					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.PremiumTicket, nPremiumTicket, 0 );
+					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.PremiumTicket, nPremiumTicket );
 				foreach( CardPackBrief cardPack in CardPacks )
 				{
 					PopupScene.Instance.AddEventReward(EventRewardData.EventRewardType.CardPack, cardPack.nCount, cardPack.nShopId );
