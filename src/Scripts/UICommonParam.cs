@@ -5,21 +5,21 @@ using UnityEngine;
 [AddComponentMenu("RPGM/UI/Common Param")]
 public class UICommonParam : MonoBehaviour
 {
-	public int[] IntParams;
+    public int[] IntParams;
 
-	public int GetIntParam(int index)
-	{
-		if (IntParams == null || index < 0 || index >= IntParams.Length)
-			return 0;
-		return IntParams[index];
-	}
+    public int GetIntParam(int index)
+    {
+        if (IntParams == null || index < 0 || index >= IntParams.Length)
+            return 0;
+        return IntParams[index];
+    }
 
-	public void SetIntParam(int index, int value)
-	{
-		if (index < 0)
-			return;
-		if (IntParams == null || index >= IntParams.Length)
-			System.Array.Resize(ref IntParams, index + 1);
-		IntParams[index] = value;
-	}
+    public void SetIntParam(int index, int value)
+    {
+        if (index < 0)
+            return;
+        if (IntParams == null || index >= IntParams.Length)
+            System.Array.Resize(ref IntParams, index + 1);
+        IntParams[index] = value;
+    }
 }

@@ -6,45 +6,45 @@ using UnityEngine;
 [AddComponentMenu("RPGM/UI/Menu Main New Mark")]
 public class MenuMainNewMark : MonoBehaviour
 {
-	public GameObject DungeonNewMark;
-	public GameObject ShopNewMark;
-	public GameObject DeckNewMark;
-	public GameObject ChallengeModeNewMark;
+    public GameObject DungeonNewMark;
+    public GameObject ShopNewMark;
+    public GameObject DeckNewMark;
+    public GameObject ChallengeModeNewMark;
 
-	void Start()
-	{
-		Init();
-	}
+    void Start()
+    {
+        Init();
+    }
 
-	public void Init()
-	{
-		DungeonNewMark.SetActive(!PlayerPawn.bDungeonNotice4);
-		ShopNewMark.SetActive(!PlayerPawn.bShopNotice3);
-		DeckNewMark.SetActive(!PlayerPawn.bDeckNotice3);
-		ChallengeModeNewMark.SetActive(PlayerPawn.Instance.MyLimitedPvEOpen);
-	}
+    public void Init()
+    {
+        DungeonNewMark.SetActive(!PlayerPawn.bDungeonNotice4);
+        ShopNewMark.SetActive(!PlayerPawn.bShopNotice3);
+        DeckNewMark.SetActive(!PlayerPawn.bDeckNotice3);
+        ChallengeModeNewMark.SetActive(PlayerPawn.Instance.MyLimitedPvEOpen);
+    }
 
-	void OnDungeonMenuClick()
-	{
-		PlayerPawn.bDungeonNotice4 = true;
-		SaveSeen();
-	}
+    void OnDungeonMenuClick()
+    {
+        PlayerPawn.bDungeonNotice4 = true;
+        SaveSeen();
+    }
 
-	void OnShopMenuClick()
-	{
-		PlayerPawn.bShopNotice3 = true;
-		SaveSeen();
-	}
+    void OnShopMenuClick()
+    {
+        PlayerPawn.bShopNotice3 = true;
+        SaveSeen();
+    }
 
-	void OnDeckMenuClick()
-	{
-		PlayerPawn.bDeckNotice3 = true;
-		SaveSeen();
-	}
+    void OnDeckMenuClick()
+    {
+        PlayerPawn.bDeckNotice3 = true;
+        SaveSeen();
+    }
 
-	private void SaveSeen()
-	{
-		GameOption.SaveConfigFile();
-		Init();
-	}
+    private void SaveSeen()
+    {
+        GameOption.SaveConfigFile();
+        Init();
+    }
 }
