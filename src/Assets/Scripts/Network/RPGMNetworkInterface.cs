@@ -502,15 +502,10 @@ public partial class RPGMNetworkInterface : BaseNetworkInterface
         return true;
     }
 
+    // as in the normal mode
     public bool OnPktLimitedPvECardSkillLevelUp(long nGid, int nSkillKind)
     {
-        PostReceivePacket();
-        SceneManager.Instance.OffLoadingPopup();
-        NetLog("OnPktLimitedPvECardSkillLevelUp {0}, {1}", nGid, nSkillKind);
-
-        PlayerPawn.Instance.ProcessReceivedCardSkillLevelUp(nGid, nSkillKind);
-        SceneManager.Instance.OnPlaySoundByType(ESOUND_TYPE.ESNDTYPE_SKILL_UP);
-        return true;
+        return OnPktCardSkillLevelUp(nGid, nSkillKind);
     }
 
     // 제한 PvE 스킬 초기화는 무료
