@@ -1,3 +1,7 @@
+// 레벨 모드, stLevelClearData.LevelClearData 인덱스도 난이도 값이다.
+global using EDUNGEON_LEVEL_MODE = EDUNGEON_DIFFICULTY;
+global using ELevelType = EDUNGEON_DIFFICULTY;
+
 using UnityEngine;
 
 // 던전 난이도 = DataDungeon 의 레벨 인덱스
@@ -11,24 +15,15 @@ public enum EDUNGEON_DIFFICULTY
     MAX,
 
     BOSSRUSH = ED_BOSSRUSH,
-}
-
-public enum EDUNGEON_LEVEL_MODE
-{
-    EDLM_BOSSRUSH = 3,
-    EDLM_LIMIT = 4,
+    EDLM_BOSSRUSH = ED_BOSSRUSH,
+    EDLM_LIMIT = ED_LIMIT_INFINITE,
+    LIMIT_FLOOR = ED_LIMIT_INFINITE,
 }
 
 public enum EDUNGEON_TYPE
 {
     EDT_MONSTER,
     EDT_WANTED,
-}
-
-// stLevelClearData.LevelClearData 인덱스
-public enum ELevelType
-{
-    LIMIT_FLOOR = 4,
 }
 
 // 플레이 중인 던전(일반/현상수배)과 던전, 난이도, 층 이름

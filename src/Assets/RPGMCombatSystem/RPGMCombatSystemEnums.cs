@@ -1,4 +1,5 @@
 // Enums and structs of the combat library (passed to and from it as int).
+global using ECardCategory = ECHARECTOR_CATEGORY;
 
 public enum ETEAM_SIDE {
   ETEAMSIDE_NONE = 0,
@@ -158,12 +159,10 @@ public enum ECARD_RARITY {
   ECR_LEGEND
 }
 
-public enum ECardCategory {
-  ECARDCATEGORY_MAX = 91
-}
-
+// a summoned card's category; ECardCategory (the same enum) calls it ECARDCATEGORY_MAX
 public enum ECHARECTOR_CATEGORY {
-  ECHARECTOR_SUMMON = 91
+  ECHARECTOR_SUMMON = 91,
+  ECARDCATEGORY_MAX = ECHARECTOR_SUMMON
 }
 
 public enum ESTAT_ATTRIBUTE {

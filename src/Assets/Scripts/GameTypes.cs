@@ -1,5 +1,10 @@
 // 게임 상태 enum 과 작은 구조체 (SceneManager, PlayerPawn, 팝업, 카드, 상점)
 
+// 같은 값을 다른 이름으로 부르는 enum: 한 enum 의 별칭
+global using SHOP_ID_TYPE = EShopListId;
+global using SPECIAL_SHOP_ITEM_TYPE = SHOP_ITEM_TYPE;
+global using ELMA_ITEM_KIND = SHOP_ITEM_TYPE;
+
 // PlayerPawn.SetCurrentScene: 현재 화면 (AnalyticsEventHelper.LogScreen 순서)
 public enum ESCENE_STATUS
 {
@@ -202,32 +207,21 @@ public enum ECARD_RANDOM_SKILL_INDEX
 	ECRI_EIGHT,
 }
 
-// 상점 (DataShopItem 행 = shop id, ItemType 값)
+// 상점: DataShopItem 행 = shop id
 public enum EShopListId
 {
+	JOKER_NORMAL_PACK_01 = 6,
 	ESHP_Level11Use_id = 18,
 }
 
-public enum SHOP_ID_TYPE
-{
-	JOKER_NORMAL_PACK_01 = 6,
-}
-
+// 상점: DataShopItem 의 ItemType 값
 public enum SHOP_ITEM_TYPE
-{
-	GOLD = 8000,
-	RUNE = 9000,
-}
-
-public enum SPECIAL_SHOP_ITEM_TYPE
-{
-	JOKER = 1002,
-}
-
-public enum ELMA_ITEM_KIND
 {
 	SHOP_JOKER_NORMAL = 1002,
 	SHOP_JOKER_PREMIUM = 1003,
+	JOKER = SHOP_JOKER_NORMAL,
+	GOLD = 8000,
+	RUNE = 9000,
 }
 
 namespace Common
