@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		OSXEditor = 0,
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
@@ -88,7 +87,6 @@ namespace UnityEngine
 		{
 			sQuit = false;
 			targetFrameRate = -1;
-			runInBackground = false;
 		}
 	}
 
@@ -147,8 +145,6 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		Escape = 27,
-		RightAlt = 307,
-		LeftAlt = 308,
 	}
 
 	// No keyboard or pointer: nothing is ever pressed.

@@ -45,11 +45,6 @@ namespace UnityEngine
 			return mGameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return mGameObject.GetComponent(type);
-		}
-
 		public Component GetComponent(string type)
 		{
 			return mGameObject.GetComponent(type);
@@ -78,11 +73,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			mGameObject.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			mGameObject.SendMessage(methodName, value, options);
 		}
 
 		public void BroadcastMessage(string methodName, SendMessageOptions options)

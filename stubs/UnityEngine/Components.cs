@@ -52,19 +52,16 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
-		public Vector3 size = Vector3.one;
-
-		// The world-space box around the collider's eight corners.
+		// The world-space box around the corners of the unit box (the collider's size) on the object.
 		public override Bounds bounds
 		{
 			get
 			{
-				Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+				Bounds b = new Bounds(transform.position, Vector3.zero);
 				for (int i = 0; i < 8; i++)
 				{
 					Vector3 corner = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
-					b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size, corner)));
+					b.Encapsulate(transform.TransformPoint(corner));
 				}
 				return b;
 			}
@@ -132,16 +129,9 @@ namespace UnityEngine
 	// A placeholder (nothing is shipped as a text asset) is empty.
 	public class TextAsset : Object
 	{
-		internal byte[] mBytes = new byte[0];
-
 		public byte[] bytes
 		{
-			get { return mBytes; }
-		}
-
-		public string text
-		{
-			get { return System.Text.Encoding.UTF8.GetString(mBytes); }
+			get { return new byte[0]; }
 		}
 	}
 

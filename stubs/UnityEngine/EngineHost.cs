@@ -51,11 +51,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void RunFor(float seconds)
-		{
-			RunUntil(() => false, seconds);
-		}
-
 		// 1 / Application.targetFrameRate, or 1/30 s when it is not set.
 		public static float FrameTime
 		{

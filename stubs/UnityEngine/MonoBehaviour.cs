@@ -11,11 +11,6 @@ namespace UnityEngine
 		internal bool mAwoken;
 		internal bool mStarted;
 
-		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			return StartCoroutine(routine, null);
-		}
-
 		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = Messages.Find(GetType(), methodName, 0);
@@ -24,10 +19,10 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return StartCoroutine((IEnumerator)Messages.Invoke(this, m, null), methodName);
+			return StartCoroutine((IEnumerator)Messages.Invoke(this, m, null));
 		}
 
-		private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (!gameObject.IsLive)
 			{
@@ -37,7 +32,6 @@ namespace UnityEngine
 			Coroutine c = new Coroutine();
 			c.mOwner = this;
 			c.mRoutine = routine;
-			c.mMethod = methodName;
 			World.StartCoroutine(c);
 			return c;
 		}
@@ -70,7 +64,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour mOwner;
 		internal IEnumerator mRoutine;
-		internal string mMethod;
 		internal bool mDone;
 		internal object mWait;		// what the routine last yielded
 		internal float mWakeTime;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity 4 engine (assembly UnityEngine): WWW and WWWForm over a real HttpClient (asynchronous; a coroutine yielding it resumes when done).
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -17,20 +16,12 @@ namespace UnityEngine
 		private string mError;
 		private volatile bool mDone;
 
-		public WWW(string url) : this(url, null, null)
+		public WWW(string url) : this(url, null)
 		{
 		}
 
 		// Raw post data, sent as a form (Unity's default content type).
-		public WWW(string url, byte[] postData) : this(url, postData, null)
-		{
-		}
-
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
-		{
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		public WWW(string url, byte[] postData)
 		{
 			mUrl = url;
 			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
@@ -38,16 +29,6 @@ namespace UnityEngine
 			{
 				request.Content = new ByteArrayContent(postData);
 				request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
-			}
-			if (headers != null)
-			{
-				foreach (KeyValuePair<string, string> h in headers)
-				{
-					if (h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase) && request.Content != null)
-						request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(h.Value);
-					else
-						request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-				}
 			}
 			Task.Run(() => Send(request));
 		}
@@ -111,24 +92,9 @@ namespace UnityEngine
 			mData.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
 		}
 
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
-
 		public byte[] data
 		{
 			get { return Encoding.UTF8.GetBytes(mData.ToString()); }
-		}
-
-		public Dictionary<string, string> headers
-		{
-			get
-			{
-				Dictionary<string, string> h = new Dictionary<string, string>();
-				h["Content-Type"] = "application/x-www-form-urlencoded";
-				return h;
-			}
 		}
 	}
 }
