@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine (assembly UnityEngine): Social with a local user, and the UnityEngine.SocialPlatforms interfaces.
+// Stand-in for the Unity 4 engine (assembly UnityEngine): Social with the local platform (Local, LocalUser), and the UnityEngine.SocialPlatforms interfaces.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -11,7 +11,7 @@ namespace UnityEngine
 		// The platform in use; a local one (a signed-out local user) until a platform is activated.
 		public static ISocialPlatform Active
 		{
-			get { return sActive ?? (sActive = new LocalPlatform()); }
+			get { return sActive ?? (sActive = new Local()); }
 			set { sActive = value; }
 		}
 
@@ -27,10 +27,7 @@ namespace UnityEngine.SocialPlatforms
 	public enum UserState
 	{
 		Online,
-		OnlineAndAway,
-		OnlineAndBusy,
 		Offline,
-		Playing,
 	}
 
 	public interface IUserProfile
@@ -86,10 +83,20 @@ namespace UnityEngine.SocialPlatforms
 		bool GetLoading(ILeaderboard board);
 	}
 
-	// The local platform: one local user who signs in at once; no achievements, scores or friends.
-	internal class LocalPlatform : ISocialPlatform
+	// The local platform, Social.Active until another is activated (the Google Play Games stand-in is one with its
+	// own user): its user signs in at once; no achievements, scores or friends.
+	public class Local : ISocialPlatform
 	{
-		private readonly LocalUser mUser = new LocalUser();
+		private readonly ILocalUser mUser;
+
+		public Local() : this(new LocalUser("Local", "local"))
+		{
+		}
+
+		protected Local(ILocalUser user)
+		{
+			mUser = user;
+		}
 
 		public ILocalUser localUser { get { return mUser; } }
 		public void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback) { callback(new IUserProfile[0]); }
@@ -108,9 +115,17 @@ namespace UnityEngine.SocialPlatforms
 		public bool GetLoading(ILeaderboard board) { return false; }
 	}
 
-	internal class LocalUser : ILocalUser
+	public class LocalUser : ILocalUser
 	{
-		private bool mAuthenticated;
+		private readonly string mName;
+		private readonly string mId;
+		protected bool mAuthenticated;
+
+		public LocalUser(string name, string id)
+		{
+			mName = name;
+			mId = id;
+		}
 
 		public void Authenticate(Action<bool> callback)
 		{
@@ -123,8 +138,8 @@ namespace UnityEngine.SocialPlatforms
 		public IUserProfile[] friends { get { return new IUserProfile[0]; } }
 		public bool authenticated { get { return mAuthenticated; } }
 		public bool underage { get { return false; } }
-		public string userName { get { return mAuthenticated ? "Local" : ""; } }
-		public string id { get { return mAuthenticated ? "local" : ""; } }
+		public string userName { get { return mAuthenticated ? mName : ""; } }
+		public string id { get { return mAuthenticated ? mId : ""; } }
 		public bool isFriend { get { return false; } }
 		public UserState state { get { return mAuthenticated ? UserState.Online : UserState.Offline; } }
 		public Texture2D image { get { return null; } }
