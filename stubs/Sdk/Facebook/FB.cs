@@ -15,8 +15,6 @@ namespace Facebook
 	public enum HttpMethod
 	{
 		GET,
-		POST,
-		DELETE,
 	}
 }
 
@@ -93,9 +91,9 @@ public sealed class FB
 		FBResult result;
 		if (!sLoggedIn)
 			result = new FBResult(null, "An active access token must be used to query information about the current user.");
-		else if (method == HttpMethod.GET && path == "/me")
+		else if (path == "/me")
 			result = new FBResult(Json(new Dictionary<string, object> { { "id", LocalUserId }, { "name", LocalUserName }, { "email", LocalUserEmail } }), null);
-		else if (method == HttpMethod.GET && path == "/me/picture")
+		else if (path == "/me/picture")
 			result = new FBResult("", null) { Texture = new Texture2D() };
 		else
 			result = new FBResult(null, "Unsupported request: " + method + " " + query);
