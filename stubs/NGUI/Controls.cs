@@ -6,22 +6,7 @@ namespace AnimationOrTween
 	public enum Direction
 	{
 		Reverse = -1,
-		Toggle = 0,
 		Forward = 1,
-	}
-
-	public enum EnableCondition
-	{
-		DoNothing = 0,
-		EnableThenPlay,
-		IgnoreDisabledState,
-	}
-
-	public enum DisableCondition
-	{
-		DisableAfterReverse = -1,
-		DoNotDisable = 0,
-		DisableAfterForward = 1,
 	}
 }
 
@@ -78,19 +63,12 @@ public class UIButton : MonoBehaviour
 {
 }
 
-// Plays the tweens of its object; tweens end at once here, so playing applies their end state: the object is
-// turned on first if asked (ifDisabledOnPlay) and off after the direction asked (disableWhenFinished).
+// Plays the tweens of its object; the stand-in's tweens have nothing to move, and NGUI's default is to leave the
+// object on or off as it is, so nothing changes.
 public class UIButtonTween : MonoBehaviour
 {
-	public AnimationOrTween.EnableCondition ifDisabledOnPlay = AnimationOrTween.EnableCondition.DoNothing;
-	public AnimationOrTween.DisableCondition disableWhenFinished = AnimationOrTween.DisableCondition.DoNotDisable;
-
 	public void Play(bool forward)
 	{
-		if (!gameObject.activeSelf && ifDisabledOnPlay == AnimationOrTween.EnableCondition.EnableThenPlay)
-			NGUITools.SetActive(gameObject, true);
-		if ((int)disableWhenFinished == (forward ? 1 : -1))
-			NGUITools.SetActive(gameObject, false);
 	}
 }
 
@@ -104,15 +82,14 @@ public class ActiveAnimation : MonoBehaviour
 	}
 }
 
-// The touch/mouse state; the host drives objects by their messages (OnClick ...) and may set hoveredObject.
+// The touch/mouse state; the host drives objects by their messages (OnClick ...), no pointer is over anything.
 public class UICamera : MonoBehaviour
 {
 	// -1 = left mouse button (or the touch being handled, 0 and up).
 	static public int currentTouchID = -1;
-	static public GameObject hoveredObject;
 
 	static public bool IsHighlighted(GameObject go)
 	{
-		return hoveredObject != null && hoveredObject == go;
+		return false;
 	}
 }

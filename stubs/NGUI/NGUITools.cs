@@ -27,31 +27,19 @@ static public class NGUITools
 		return go && go.activeInHierarchy;
 	}
 
-	// A new empty object under the parent, at the parent's origin.
-	static public GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(go, parent);
-		return go;
-	}
-
 	// A copy of the prefab under the parent, at the parent's origin with unit scale.
 	static public GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);
-		Attach(go, parent);
+		if (parent != null)
+		{
+			Transform t = go.transform;
+			t.parent = parent.transform;
+			t.localPosition = Vector3.zero;
+			t.localEulerAngles = Vector3.zero;
+			t.localScale = Vector3.one;
+		}
 		return go;
-	}
-
-	static void Attach(GameObject go, GameObject parent)
-	{
-		if (parent == null)
-			return;
-		Transform t = go.transform;
-		t.parent = parent.transform;
-		t.localPosition = Vector3.zero;
-		t.localEulerAngles = Vector3.zero;
-		t.localScale = Vector3.one;
 	}
 
 	// A game object leaves its parent at once (grids stop counting it), then is destroyed at the end of the frame.

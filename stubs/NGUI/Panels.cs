@@ -143,8 +143,6 @@ public class SpringPanel : MonoBehaviour
 // Springs the draggable panel above it so that the child of this object nearest the view centre is centred.
 public class UICenterOnChild : MonoBehaviour
 {
-	public float springStrength = 8f;
-
 	GameObject mCenteredObject;
 
 	public GameObject centeredObject
@@ -176,7 +174,7 @@ public class UICenterOnChild : MonoBehaviour
 		}
 		mCenteredObject = closest != null ? closest.gameObject : null;
 		if (closest != null)
-			SpringPanel.Begin(drag.gameObject, drag.transform.localPosition + drag.MoveTo(drag.transform.InverseTransformPoint(closest.position)), springStrength);
+			SpringPanel.Begin(drag.gameObject, drag.transform.localPosition + drag.MoveTo(drag.transform.InverseTransformPoint(closest.position)), 8f);
 	}
 }
 

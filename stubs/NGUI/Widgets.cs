@@ -34,7 +34,6 @@ public class UIWidget : MonoBehaviour
 public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
-	UIFont mFont;
 
 	// The text as set, colour codes ([rrggbb], [-]) included.
 	public string text
@@ -43,16 +42,10 @@ public class UILabel : UIWidget
 		set { mText = value ?? ""; }
 	}
 
-	// Labels share one default font unless given another (fonts are assets, not scene objects).
+	// Labels share one default font (fonts are assets, not scene objects).
 	public UIFont font
 	{
-		get
-		{
-			if (mFont == null)
-				mFont = (UIFont)Resources.Load("NGUI/DefaultFont", typeof(UIFont));
-			return mFont;
-		}
-		set { mFont = value; }
+		get { return (UIFont)Resources.Load("NGUI/DefaultFont", typeof(UIFont)); }
 	}
 
 	// Whether a text longer than the label's line width goes on onto new lines (this stand-in prints no lines).
@@ -61,15 +54,13 @@ public class UILabel : UIWidget
 
 public class UIFont : MonoBehaviour
 {
-	// Line height in pixels; every printed character is half of it wide.
-	public int size = 20;
-
 	static readonly Regex sCodes = new Regex(@"\[([0-9a-fA-F]{6}|-)\]");
 
-	// The width in pixels of the text printed in this font (colour codes are not printed).
+	// The width in pixels of the text printed in this font (colour codes are not printed): lines are 20 pixels
+	// high and every character is half of that wide.
 	public int PrintedSize(string text)
 	{
-		return string.IsNullOrEmpty(text) ? 0 : sCodes.Replace(text, "").Length * size / 2;
+		return string.IsNullOrEmpty(text) ? 0 : sCodes.Replace(text, "").Length * 10;
 	}
 }
 
@@ -80,13 +71,8 @@ public class UIAtlas : MonoBehaviour
 public class UISprite : UIWidget
 {
 	[SerializeField] string mSpriteName = "";
-	UIAtlas mAtlas;
 
-	public UIAtlas atlas
-	{
-		get { return mAtlas; }
-		set { mAtlas = value; }
-	}
+	public UIAtlas atlas { get; set; }
 
 	public string spriteName
 	{
