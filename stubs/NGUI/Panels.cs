@@ -1,5 +1,4 @@
 // Stand-in for NGUI 2 (assembly NGUI): panels and scrolling (draggable panel, scroll bar, spring, centering), grids and tables.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
@@ -184,22 +183,12 @@ public class UIDraggableCamera : MonoBehaviour
 	public Vector2 scale = new Vector2(1f, 1f);
 }
 
-// Lays the active children out in cells of cellWidth x cellHeight, in child (or name) order.
-public class UIGrid : MonoBehaviour
+// Stand-in only, not an NGUI class: what UIGrid and UITable share. They lay out their active children in one row,
+// in child order, when they start, on Reposition and on the next frame after repositionNow is set; a draggable panel
+// above them then updates its scroll bars.
+public abstract class UILayout : MonoBehaviour
 {
-	public enum Arrangement
-	{
-		Horizontal,
-		Vertical,
-	}
-
-	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine = 0;
-	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	public bool repositionNow = false;
-	public bool sorted = false;
-	public bool hideInactive = true;
 
 	bool mStarted;
 
@@ -225,93 +214,37 @@ public class UIGrid : MonoBehaviour
 			repositionNow = true;
 			return;
 		}
-		int x = 0, y = 0;
-		foreach (Transform t in UITable.Children(transform, sorted, hideInactive))
-		{
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
-		}
+		float x = 0f;
+		foreach (Transform t in transform)
+			if (NGUITools.GetActive(t.gameObject))
+				x = Place(t, x);
 		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
 		if (drag != null)
 			drag.UpdateScrollbars(true);
+	}
+
+	// Places the child at x along the row; returns where the next one goes.
+	internal abstract float Place(Transform t, float x);
+}
+
+// Cells of NGUI's default size, 200 wide.
+public class UIGrid : UILayout
+{
+	internal override float Place(Transform t, float x)
+	{
+		t.localPosition = new Vector3(x, 0f, t.localPosition.z);
+		return x + 200f;
 	}
 }
 
-// Lays the active children out in rows of columns (0 = one row), each column as wide and each row as high as its
-// largest child's widgets, with padding around each; downwards from this object.
-public class UITable : MonoBehaviour
+// Each child as wide as its widgets, downwards from this object.
+public class UITable : UILayout
 {
-	public int columns = 0;
-	public Vector2 padding = new Vector2(0f, 0f);
-	public bool sorted = false;
-	public bool hideInactive = true;
-	public bool repositionNow = false;
-
-	bool mStarted;
-
-	void Start()
+	internal override float Place(Transform t, float x)
 	{
-		mStarted = true;
-		Reposition();
-	}
-
-	void Update()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
-	}
-
-	static internal List<Transform> Children(Transform parent, bool sorted, bool hideInactive)
-	{
-		List<Transform> list = new List<Transform>();
-		foreach (Transform t in parent)
-			if (!hideInactive || NGUITools.GetActive(t.gameObject))
-				list.Add(t);
-		if (sorted)
-			list.Sort((a, b) => string.Compare(a.name, b.name));
-		return list;
-	}
-
-	public void Reposition()
-	{
-		if (!mStarted)
-		{
-			repositionNow = true;
-			return;
-		}
-		List<Transform> list = Children(transform, sorted, hideInactive);
-		int cols = columns > 0 ? columns : list.Count;
-		int rows = cols > 0 ? (list.Count + cols - 1) / cols : 0;
-		Bounds[] b = new Bounds[list.Count];
-		float[] width = new float[cols], height = new float[rows];
-		for (int i = 0; i < list.Count; i++)
-		{
-			b[i] = NGUIMath.CalculateRelativeWidgetBounds(transform, list[i]);
-			b[i].center -= list[i].localPosition;
-			width[i % cols] = Mathf.Max(width[i % cols], b[i].size.x);
-			height[i / cols] = Mathf.Max(height[i / cols], b[i].size.y);
-		}
-		float x = 0f, y = 0f;
-		for (int i = 0; i < list.Count; i++)
-		{
-			list[i].localPosition = new Vector3(x + padding.x - b[i].min.x, -y - padding.y - b[i].max.y, list[i].localPosition.z);
-			x += width[i % cols] + padding.x * 2f;
-			if (i % cols == cols - 1)
-			{
-				x = 0f;
-				y += height[i / cols] + padding.y * 2f;
-			}
-		}
-		UIDraggablePanel drag = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
-		if (drag != null)
-			drag.UpdateScrollbars(true);
+		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, t);
+		b.center -= t.localPosition;
+		t.localPosition = new Vector3(x - b.min.x, -b.max.y, t.localPosition.z);
+		return x + b.size.x;
 	}
 }
