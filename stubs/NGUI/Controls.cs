@@ -32,13 +32,7 @@ public class UIInput : MonoBehaviour
 // A click (OnClick) turns it on or off.
 public class UICheckbox : MonoBehaviour
 {
-	[SerializeField] bool mChecked;
-
-	public bool isChecked
-	{
-		get { return mChecked; }
-		set { mChecked = value; }
-	}
+	public bool isChecked;
 
 	void OnClick()
 	{

@@ -4,25 +4,13 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	[SerializeField] Color mColor = Color.white;
-	[SerializeField] int mDepth;
-
-	public Color color
-	{
-		get { return mColor; }
-		set { mColor = value; }
-	}
+	public Color color = Color.white;
+	public int depth;
 
 	public float alpha
 	{
-		get { return mColor.a; }
-		set { mColor.a = value; }
-	}
-
-	public int depth
-	{
-		get { return mDepth; }
-		set { mDepth = value; }
+		get { return color.a; }
+		set { color.a = value; }
 	}
 
 	// Would scale the widget to its image's pixel size; the placeholder images have none.
