@@ -36,25 +36,15 @@ namespace UnityEngine
 			return from + (to - from) * Clamp01(t);
 		}
 
+		// One frame of a critically damped spring towards target (w = 2 / smoothTime) that stops at target rather than
+		// pass it: with d = current - target, d(t) = (d + (v + w d) t) e^(-wt) and v(t) = (v - w (v + w d) t) e^(-wt).
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-		}
-
-		// A critically damped spring towards target that never overshoots it.
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			smoothTime = Max(0.0001f, smoothTime);
-			float omega = 2f / smoothTime;
-			float x = omega * deltaTime;
-			float decay = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-			float maxChange = maxSpeed * smoothTime;
-			float change = Clamp(current - target, -maxChange, maxChange);
-			float goal = current - change;
-			float temp = (currentVelocity + omega * change) * deltaTime;
-			currentVelocity = (currentVelocity - omega * temp) * decay;
-			float result = goal + (change + temp) * decay;
-			if ((target - current > 0f) == (result > target))
+			float w = 2f / Max(0.0001f, smoothTime), t = Time.deltaTime, d = current - target;
+			float k = (currentVelocity + w * d) * t, e = (float)Math.Exp(-w * t);
+			float result = target + (d + k) * e;
+			currentVelocity = (currentVelocity - w * k) * e;
+			if ((current < target) == (result > target))
 			{
 				result = target;
 				currentVelocity = 0f;
@@ -125,7 +115,7 @@ namespace UnityEngine
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+		public override int GetHashCode() { return 0; }	// Equals allows rounding differences, so every vector hashes alike
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
