@@ -6,8 +6,8 @@ using System.Reflection;
 namespace UnityEngine
 {
 	// The fill rules (all of them, here):
-	// 1. When a component is added, its null serialized fields (public or [SerializeField]; not static, readonly or
-	//    [NonSerialized]; declared by script classes, not the engine) get what the scene would have held:
+	// 1. When a component is added, its null serialized fields (public or [SerializeField]; not static or readonly;
+	//    declared by script classes, not the engine) get what the scene would have held:
 	//    - GameObject: a blank child object named after the field;
 	//    - a concrete component type: a blank child named after the field with that component added (its Awake etc.
 	//      run as usual once active); a type that is already being filled further up is left null (no endless chain);
@@ -123,7 +123,7 @@ namespace UnityEngine
 
 		internal static bool IsSerialized(FieldInfo f)
 		{
-			return !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+			return !f.IsStatic && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
 				&& IsSerializableType(f.FieldType);
 		}
 
