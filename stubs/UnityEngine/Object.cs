@@ -74,11 +74,12 @@ namespace UnityEngine
 			World.DestroyNow(obj);
 		}
 
+		// Root objects only (a child goes with its scene, as in Unity).
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
-			if (go != null)
-				go.transform.root.gameObject.mDontDestroy = true;
+			if (go != null && go.transform.parent == null)
+				go.mDontDestroy = true;
 		}
 
 		public static Object FindObjectOfType(Type type)
