@@ -51,9 +51,11 @@ public enum ESKILLDODGE_TYPE {
   SDT_Immune
 }
 
+// No battle yet is one waiting to start: the simulator starts one from NONE (set on Awake, ClearData and before each
+// PvP round), which BattleScene only starts from WAIT or END.
 public enum EBATTLE_STATUS {
   EBTLSTATUS_NONE = 0,
-  EBTLSTATUS_WAIT,
+  EBTLSTATUS_WAIT = EBTLSTATUS_NONE,
   EBTLSTATUS_INBATTLE,
   EBTLSTATUS_INITIALIZE,
   EBTLSTATUS_INTROPROCESS,
