@@ -371,7 +371,7 @@ namespace StandIn
 			for (int d = 0; d < WantedDungeons; ++d)
 			{
 				brief.Dungeons.Add(new WantedDungeonBrief { nDungeonClear = user.WantedClears[d], nFloorClear = new List<int> { user.WantedFloors[d, 0], user.WantedFloors[d, 1], user.WantedFloors[d, 2] } });
-				brief.Quests.Add(new WantedQuestBrief { nQuestClear = user.WantedQuests[d], nQuestIndex = WantedQuest(d) });
+				brief.Quests.Add(new WantedQuestBrief { nQuestClear = user.WantedQuests[d], nQuestIndex = WantedQuest(d) < 0 ? 0 : (int)DataQuest.GetByID(WantedQuest(d)).GetWantedIndex() });
 			}
 			return mSender.SendPktRequestWantedClear(user.Rating, brief);
 		}
