@@ -17,6 +17,13 @@ namespace UnityEngine
 			World.sScenes[name] = build;
 		}
 
+		// The object's children are made by the scripts at run time (a grid's cards), none by the scene: Transform.Find
+		// invents no blank child under it, a missing one is null as in Unity.
+		public static void FilledByScripts(GameObject go)
+		{
+			go.mFilledByScripts = true;
+		}
+
 		// A fresh world: everything destroyed, scene registry, pending loads, coroutines and quit flag cleared, time 0.
 		public static void Reset()
 		{

@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal bool mBlank;			// made by SceneFill: answers GetComponent of a missing type by adding it
 		internal bool mPrefab;			// a root outside the scene (loaded asset) until Instantiate'd
 		internal bool mDontDestroy;
+		internal bool mFilledByScripts;	// its children are the scripts' own: Transform.Find invents none under it
 		internal bool mDying;
 
 		public string tag = "Untagged";

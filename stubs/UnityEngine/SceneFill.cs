@@ -12,7 +12,8 @@ namespace UnityEngine
 	//    - a concrete component type: a blank child named after the field with that component added (its Awake etc.
 	//      run as usual once active); a type that is already being filled further up is left null (no endless chain);
 	//    - string: ""; an array or List<> of a serializable element type: empty.
-	// 2. Transform.Find/FindChild of a missing path creates the blank children along it.
+	// 2. Transform.Find/FindChild of a missing path creates the blank children along it, except directly under an
+	//    object the host marked EngineHost.FilledByScripts (there it is null).
 	// 3. A blank object answers GetComponent<T>()/GetComponent(Type)/GetComponent(string) for a missing concrete
 	//    component type by adding it.
 	// 4. Resources.Load/LoadAll and AssetBundle.Load return a blank placeholder of the requested type (the same one for

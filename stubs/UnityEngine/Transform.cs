@@ -87,7 +87,12 @@ namespace UnityEngine
 		{
 			Transform t = this;
 			foreach (string part in name.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-				t = t.Child(part) ?? SceneFill.BlankChild(part, t).transform;
+			{
+				Transform c = t.Child(part);
+				if (c == null && t.gameObject.mFilledByScripts)
+					return null;
+				t = c ?? SceneFill.BlankChild(part, t).transform;
+			}
 			return t;
 		}
 
