@@ -54,21 +54,62 @@ public static class Scenes
 		foreach (GameObject hidden in new GameObject[] { scene.CardEffectObj, scene.LoadingPopupObj, scene.CardSellObj, scene.CardTradeObj })
 			hidden.SetActive(false);
 
+		Set(scene.DungeonScene1, "SlotGridGameObject", Scrolled(scene.DungeonScene1, "Panel_DungeonSelect"));
+		scene.DungeonScene1.SlotGridGameObject.transform.localPosition = new Vector3(1.5f * 419.9996f, 0f, 0f);	// its first card 2 steps right of the view: the first scroll counts from card -2
+		Set(scene.DungeonScene2, "SlotGridGameObject", Scrolled(scene.DungeonScene2, "Panel_StageSelect"));
+		Card(scene.DungeonScene1.SlotPrefab, "Image", 419.9996f);		// the width the screens scroll by, a card a step
+		Card(scene.DungeonScene1.WantedSlotPrefab, "Image", 419.9996f);
+		Card(scene.DungeonScene2.SlotPrefab, "Image_Stage", 419.5f);
+		Card(scene.DungeonScene2.WantedSlotPrefab, "Image_Stage", 419.5f);
+
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
 		GameObject triggers = Child(root, "Triggers");
-		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
-		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
+		GameObject[] all = System.Array.ConvertAll(screens, (s) => s.gameObject);
+		Button(triggers, "Trigger_Dungeon1", all, scene.DungeonScene1, "InitDungeon", scene.DeckSelectScene);
+		Set(scene.DungeonScene1, "TriggerNextDungeon2", Button(triggers, "Trigger_Dungeon2", all, scene.DungeonScene2, "InitFloorGrid", scene.DeckSelectScene));
+		Button(triggers, "Trigger_CloseMenu", all, null, null, null);
 		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
 		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(Child(menu, "07_Quest"), "Selected"), scene.questScene.gameObject);
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
-		Trigger(triggers, "Trigger_CloseMenu", DelayTargetList.ObjectActiveType.Disable, System.Array.ConvertAll(screens, (s) => s.gameObject));
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
-		Trigger(triggers, "Trigger_Enter_Dungeon", DelayTargetList.ObjectActiveType.OnlyActive);
-		Trigger(triggers, "Trigger_Enter_Wanted", DelayTargetList.ObjectActiveType.OnlyActive);
+		// the menu's dungeon and wanted buttons; the quests' jumps to them are triggers that click themselves
+		Button(menu, "02_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene);
+		Button(menu, "03_Wanted", all, scene.DungeonScene1, "InitWantedGrid", scene.DeckSelectScene);
+		GameObject enter = Button(triggers, "Trigger_Enter_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene);
+		Play(enter, DelayTargetList.ObjectActiveType.OnlyClick, enter);
+		enter = Button(triggers, "Trigger_Enter_Wanted", all, scene.DungeonScene1, "InitWantedGrid", scene.DeckSelectScene);
+		Play(enter, DelayTargetList.ObjectActiveType.OnlyClick, enter);
 		Popups();
+	}
+
+	// A button the code clicks (OnClick): it closes the other screens and opens its own (the dungeon screens with the
+	// deck choice beside them) with the screen's init message.
+	static GameObject Button(GameObject parent, string name, GameObject[] screens, MonoBehaviour screen, string message, MonoBehaviour beside)
+	{
+		SceneButton button = Child(parent, name).AddComponent<SceneButton>();
+		GameObject[] shown = screen != null ? new GameObject[] { screen.gameObject, beside.gameObject } : new GameObject[0];
+		Set(button, "Hide", System.Array.FindAll(screens, (s) => System.Array.IndexOf(shown, s) < 0));
+		Set(button, "Show", shown);
+		Set(button, "Target", screen != null ? screen.gameObject : null);
+		button.Message = message;
+		return button.gameObject;
+	}
+
+	// The grid of a screen's draggable panel, filled with cards by the screen.
+	static GameObject Scrolled(MonoBehaviour screen, string panel)
+	{
+		GameObject grid = screen.transform.Find(panel).gameObject.AddComponent<UIDraggablePanel>().transform.Find("UIGrid").gameObject;
+		EngineHost.FilledByScripts(grid);
+		return grid;
+	}
+
+	// A card's picture, as wide as the card (the screen's table lays its cards out by their widgets).
+	static void Card(GameObject card, string picture, float width)
+	{
+		card.transform.Find(picture).gameObject.AddComponent<UISprite>().transform.localScale = new Vector3(width, 1f, 1f);
 	}
 
 	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
@@ -111,7 +152,12 @@ public static class Scenes
 		Empty(scene, "DeckScene", "DeckSelectScene", "ShopScene", "DungeonScene1", "DungeonScene2", "RankingScene", "questScene",
 			"BasicBackScene", "resultScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
 		scene.battleScene.tag = "BattleMainPanel";
-		Set(Child(root, "UIBattleManager").AddComponent<UIBattleManager>(), "BattleScene", scene.battleScene);
+		UIBattleManager manager = Child(root, "UIBattleManager").AddComponent<UIBattleManager>();
+		Set(manager, "BattleScene", scene.battleScene);
+		Set(manager, "UIRedCards", Slots(scene.battleScene.gameObject, "RedCard"));
+		Set(manager, "UIBlueCards", Slots(scene.battleScene.gameObject, "BlueCard"));
+		Set(manager, "RedPhaseObject", Children(manager.gameObject, "RedPhase", 6));		// phases 0..5
+		Set(manager, "BluePhaseObject", Children(manager.gameObject, "BluePhase", 6));
 		Popups();
 	}
 
@@ -120,12 +166,33 @@ public static class Scenes
 		GameObject root = new GameObject("Result");
 		SceneInstance scene = root.AddComponent<SceneInstance>();
 		Empty(scene, "DeckScene", "DeckSelectScene", "ShopScene", "DungeonScene1", "DungeonScene2", "RankingScene", "questScene",
-			"BasicBackScene", "battleScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
+			"battleScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
 		scene.resultScene.tag = "ResultScene";
-		Set(scene.resultScene, "RedPlayerSlotObj", Children(scene.resultScene.gameObject, "RedPlayerSlot", 5));
-		Set(scene.resultScene, "BluePlayerSlotObj", Children(scene.resultScene.gameObject, "BluePlayerSlot", 5));
+		Set(scene.resultScene, "RedPlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "RedPlayerSlot"), (slot) => slot.gameObject));
+		Set(scene.resultScene, "BluePlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "BluePlayerSlot"), (slot) => slot.gameObject));
 		Set(scene.resultScene, "OutComeObjects", Children(scene.resultScene.gameObject, "OutCome", 3));		// best of three
+		for (int i = 1; i <= 4; i++)
+			Set(scene.resultScene, "GraphTab" + i, Tab(scene.resultScene, "GraphRadioButton/Checkbox" + i, "OnGraphTap" + i));
+		Set(scene.resultScene, "RedPlayerTab", Tab(scene.resultScene, "PlayerRadioButton/RedCheckbox", "OnRedPlayerTabClick"));
+		Set(scene.resultScene, "BluePlayerTab", Tab(scene.resultScene, "PlayerRadioButton/BlueCheckbox", "OnBluePlayerTabClick"));
 		Popups();
+	}
+
+	// A tab of a screen: a checkbox that tells the screen it was clicked.
+	static UICheckbox Tab(MonoBehaviour screen, string path, string message)
+	{
+		GameObject tab = screen.transform.Find(path).gameObject;
+		UICheckbox checkbox = tab.AddComponent<UICheckbox>();
+		SceneButton button = tab.AddComponent<SceneButton>();
+		Set(button, "Target", screen.gameObject);
+		button.Message = message;
+		return checkbox;
+	}
+
+	// A side's five card slots.
+	static UIBattleCardSlot[] Slots(GameObject parent, string name)
+	{
+		return System.Array.ConvertAll(Children(parent, name, 5), (slot) => slot.AddComponent<UIBattleCardSlot>());
 	}
 
 	// The popups of every scene (PopupScene, tagged as the web view and daily popups look it up), all closed; the dialog's
@@ -178,7 +245,11 @@ public static class Scenes
 	// An inactive trigger: activated, its Script_ObjectActiveSet plays on the targets.
 	static void Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
 	{
-		GameObject trigger = Child(triggers, name);
+		Play(Child(triggers, name), type, targets);
+	}
+
+	static void Play(GameObject trigger, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
+	{
 		DelayTargetList[] list = new DelayTargetList[targets.Length];
 		for (int i = 0; i < targets.Length; i++)
 			list[i] = new DelayTargetList { Target = targets[i], ActiveType = type };
@@ -195,5 +266,25 @@ public class SceneEvent : MonoBehaviour
 	void Start()
 	{
 		SendMessage(Message);
+	}
+}
+
+// What a scene's button did on a click (NGUI's UIButtonActivate and UIButtonMessage on one object): hides and shows
+// its objects, then sends its target the message.
+public class SceneButton : MonoBehaviour
+{
+	public GameObject[] Hide;
+	public GameObject[] Show;
+	public GameObject Target;
+	public string Message;
+
+	void OnClick()
+	{
+		foreach (GameObject go in Hide)
+			go.SetActive(false);
+		foreach (GameObject go in Show)
+			go.SetActive(true);
+		if (Target != null)
+			Target.SendMessage(Message, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
