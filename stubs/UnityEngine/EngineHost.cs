@@ -359,8 +359,9 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			foreach (GameObject root in sRoots.ToArray())
-				DestroyNow(root);
+			while (sRoots.Count > 0)			// a script's OnDisable/OnDestroy may make a new object (a singleton)
+				foreach (GameObject root in sRoots.ToArray())
+					DestroyNow(root);
 			SceneFill.Reset();
 			sRoots.Clear();
 			sBehaviours.Clear();
