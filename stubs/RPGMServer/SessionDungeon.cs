@@ -186,7 +186,8 @@ namespace StandIn
 			return mSender.SendPktCloseDungeonFloor();
 		}
 
-		// The current deck against the floor's monsters; a win clears the floor, the deck's cards gain exp.
+		// The current deck against the floor's monsters; the deck's cards gain exp. A win clears the floor once its reward is
+		// asked for (after the replay): a battle left before its end counts as lost.
 		bool OnPktDungeonBattle(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken);
@@ -204,22 +205,6 @@ namespace StandIn
 			run.Fought = true;
 			run.Won = record.Winner == BattleRecord.Red;
 			SendRecord(record.Lines);
-			int[] clears = Clears(user, run.DungeonId);
-			if (run.Won && run.Floor == clears[run.Difficulty])
-			{
-				clears[run.Difficulty]++;
-				run.FirstClear = true;
-			}
-			if (run.Won)
-			{
-				Progress(user, QuestFloorClear, (int)floor.GetID());
-			}
-			if (run.Won && run.Difficulty == Protocol.Define.Dungeon.Type.Limited && user.LimitRewards.Add(run.DungeonId))
-			{
-				DataDungeon dungeon = DataDungeon.GetByID(run.DungeonId);
-				GameUser.Add(user.CardPacks, (int)dungeon.GetRewardLimitPack(), (int)dungeon.GetRewardLimitQty());
-				mSender.SendPktLimitedDungeonCardPack((int)dungeon.GetRewardLimitPack(), (int)dungeon.GetRewardLimitQty(), run.DungeonId);
-			}
 			return GiveBattleExp(user, (run.Won ? 10 : 5) * (1 + floor.GetFloorNum() + 2 * run.Difficulty));
 		}
 
@@ -235,7 +220,8 @@ namespace StandIn
 			return mSender.SendPktCardExpNotice(cards);
 		}
 
-		// A won floor's gold, maybe an item of the dungeon's DataRewardTable row, and on its first clear its tickets back.
+		// A won floor is cleared: its gold, maybe an item of the dungeon's DataRewardTable row, and on its first clear its
+		// tickets back (the limit level's card pack once a dungeon).
 		bool OnPktRequestDungeonReward(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken);
@@ -250,6 +236,19 @@ namespace StandIn
 			}
 			DataDungeonFloor floor = Floor(run.DungeonId, run.Difficulty, run.Floor);
 			run.Rewarded = true;
+			int[] clears = Clears(user, run.DungeonId);
+			if (run.Floor == clears[run.Difficulty])
+			{
+				clears[run.Difficulty]++;
+				run.FirstClear = true;
+			}
+			Progress(user, QuestFloorClear, (int)floor.GetID());
+			if (run.Difficulty == Protocol.Define.Dungeon.Type.Limited && user.LimitRewards.Add(run.DungeonId))
+			{
+				DataDungeon dungeon = DataDungeon.GetByID(run.DungeonId);
+				GameUser.Add(user.CardPacks, (int)dungeon.GetRewardLimitPack(), (int)dungeon.GetRewardLimitQty());
+				mSender.SendPktLimitedDungeonCardPack((int)dungeon.GetRewardLimitPack(), (int)dungeon.GetRewardLimitQty(), run.DungeonId);
+			}
 			int gold = 50 * (floor.GetFloorNum() + 2 * run.Difficulty) * (user.Gold2xTick > World.Now ? 2 : 1);
 			DataRewardTable table = DataRewardTable.GetDataCount() == 0 ? null : DataRewardTable.GetByID(run.DungeonId % DataRewardTable.GetDataCount());
 			run.ItemId = Protocol.Define.Card.ItemEmpty;
