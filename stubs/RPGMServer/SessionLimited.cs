@@ -328,7 +328,7 @@ namespace StandIn
 			return mSender.SendPktLimitedPvEGiveUp();
 		}
 
-		// 100 gold a floor climbed and a normal card pack every three floors.
+		// 50 gold a floor climbed (the client's reward text counts so) and a normal card pack every three floors.
 		bool OnPktLimitedPvEGetModeReward(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken);
@@ -338,7 +338,7 @@ namespace StandIn
 				return true;
 			}
 			mode.Brief.nStage = Stage.RewardComplete;
-			int gold = 100 * mode.Brief.nFloor;
+			int gold = 50 * mode.Brief.nFloor;
 			List<CardPackBrief> packs = new List<CardPackBrief>();
 			if (mode.Brief.nFloor >= 3)
 			{
