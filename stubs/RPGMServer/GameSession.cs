@@ -81,6 +81,10 @@ namespace StandIn
 				if (mUser != null && mUser.Session == this)
 				{
 					mUser.Session = null;
+					if (mUser.Match != null && mUser.Match.Searching)
+					{
+						mUser.Match = null;			// gone from the queue
+					}
 				}
 			}
 			mClient.Close();

@@ -1,6 +1,7 @@
 // Stand-in game server: the PvP league: rating, league members, auto matching against a server-side rival, best-of-3 battles.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using Protocol;
 using Protocol.Define;
 using BattleState = Protocol.Define.Battle.State;
@@ -13,6 +14,8 @@ namespace StandIn
 		public long Id;
 		public GameUser Rival;
 		public CardDeckBrief Deck;
+		public bool Searching;
+		public Timer Wait;
 		public int BattleIdx;
 		public int State;
 		public int[] Winners = new int[3];
@@ -29,6 +32,7 @@ namespace StandIn
 	{
 		const int RatingWin = 20;
 		const int RatingDefeat = 15;
+		const int MatchWaitMs = 2000;
 		static long sNextMatchId = 1;
 
 		static int LeagueType(GameUser user)
@@ -67,7 +71,8 @@ namespace StandIn
 			return mSender.SendPktRequestLeagueUsers(members.ConvertAll((u) => new LeagueUserBrief { nGameId = u.GameId, nRating = u.Rating, szNickName = u.NickName, nWin = u.Win, nDefeat = u.Defeat }));
 		}
 
-		// Matched at once with the server-side rival nearest in rating (a match not yet started is replaced); battle 0 is prepared.
+		// The queue waits a while for a player; then the server-side rival nearest in rating steps in (a match not yet started
+		// is replaced) and battle 0 is prepared.
 		bool OnPktAutoMatching(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken);
@@ -91,11 +96,21 @@ namespace StandIn
 			{
 				return Error(ErrorCode.NotFoundMatchServer);
 			}
-			user.Match = new Match { Id = sNextMatchId++, Rival = rival, Deck = user.CurrentDeck, State = BattleState.BattlePrepared };
-			mSender.SendPktAutoMatching();
-			mSender.SendPktUpdateMatchingState(Protocol.Define.Match.State.Bot, 0);
-			mSender.SendPktAutoMatchingComplete(user.Match.Id);
-			return mSender.SendPktBroadCastBattleState(0, BattleState.BattlePrepared, 0);
+			Match match = user.Match = new Match { Id = sNextMatchId++, Rival = rival, Deck = user.CurrentDeck, State = BattleState.BattlePrepared, Searching = true };
+			match.Wait = new Timer((state) =>
+			{
+				lock (mWorld)
+				{
+					if (user.Match == match && match.Searching)
+					{
+						match.Searching = false;
+						mSender.SendPktUpdateMatchingState(Protocol.Define.Match.State.Bot, 0);
+						mSender.SendPktAutoMatchingComplete(match.Id);
+						mSender.SendPktBroadCastBattleState(0, BattleState.BattlePrepared, 0);
+					}
+				}
+			}, null, MatchWaitMs, Timeout.Infinite);
+			return mSender.SendPktAutoMatching();
 		}
 
 		// Only a match whose first battle has not started can be left.
@@ -190,7 +205,7 @@ namespace StandIn
 			return mSender.SendPktGetBattleBrief(match.BattleIdx, match.State, 0, user.GameId, match.Rival.GameId, match.Winners[0], match.Winners[1], match.Winners[2]);
 		}
 
-		// The match's winner; the rating moves once, the reward is told.
+		// The match's winner; the rating moves once and the reward tells the move (the client adds it to its rating).
 		bool OnPktGetBattleResult(int nAccessToken)
 		{
 			GameUser user = User(nAccessToken);
@@ -205,6 +220,7 @@ namespace StandIn
 			}
 			bool won = match.Wins(user) > match.Wins(match.Rival);
 			int exp = 10 * match.Wins(user);
+			int rating = user.Rating;
 			if (!match.Rated)
 			{
 				match.Rated = true;
@@ -225,7 +241,7 @@ namespace StandIn
 				}
 			}
 			mSender.SendPktGetBattleResult(won ? user.GameId : match.Rival.GameId);
-			return mSender.SendPktUpdateBattleReward(LeagueType(user), user.Rating, exp);
+			return mSender.SendPktUpdateBattleReward(LeagueType(user), user.Rating - rating, exp);
 		}
 
 		bool OnPktBattleOut(int nAccessToken)
