@@ -246,7 +246,7 @@ public class LimitedPVEScene : MonoBehaviour
     }
 
     private void StartFirstFloor() {
-        SceneManager.Instance.ShowLimitedPVEFloor();
+        StartCoroutine(SceneManager.Instance.ShowLimitedPVEFloor());
     }
 
     void OnCardPackClick1() {
