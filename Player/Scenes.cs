@@ -75,9 +75,12 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(Child(menu, "07_Quest"), "Selected"), scene.questScene.gameObject);
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
-		// the menu's dungeon and wanted buttons; the quests' jumps to them are triggers that click themselves
+		// the menu's dungeon, wanted, arena and challenge buttons; the quests' jumps to the first two are triggers that click themselves
 		Button(menu, "02_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene);
 		Button(menu, "03_Wanted", all, scene.DungeonScene1, "InitWantedGrid", scene.DeckSelectScene);
+		Button(menu, "04_Ranking", all, scene.RankingScene, null, null);
+		Button(menu, "06_ChallengeMode", all, scene.LimitedPVEScene, null, null);
+		Set(scene.LimitedPVEScene, "DeckObj", scene.DeckScene.gameObject);		// its deck is edited in the deck editor
 		GameObject enter = Button(triggers, "Trigger_Enter_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene);
 		Play(enter, DelayTargetList.ObjectActiveType.OnlyClick, enter);
 		enter = Button(triggers, "Trigger_Enter_Wanted", all, scene.DungeonScene1, "InitWantedGrid", scene.DeckSelectScene);
@@ -90,7 +93,7 @@ public static class Scenes
 	static GameObject Button(GameObject parent, string name, GameObject[] screens, MonoBehaviour screen, string message, MonoBehaviour beside)
 	{
 		SceneButton button = Child(parent, name).AddComponent<SceneButton>();
-		GameObject[] shown = screen != null ? new GameObject[] { screen.gameObject, beside.gameObject } : new GameObject[0];
+		GameObject[] shown = screen == null ? new GameObject[0] : beside == null ? new GameObject[] { screen.gameObject } : new GameObject[] { screen.gameObject, beside.gameObject };
 		Set(button, "Hide", System.Array.FindAll(screens, (s) => System.Array.IndexOf(shown, s) < 0));
 		Set(button, "Show", shown);
 		Set(button, "Target", screen != null ? screen.gameObject : null);
@@ -284,7 +287,7 @@ public class SceneButton : MonoBehaviour
 			go.SetActive(false);
 		foreach (GameObject go in Show)
 			go.SetActive(true);
-		if (Target != null)
+		if (Target != null && Message != null)
 			Target.SendMessage(Message, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
