@@ -36,6 +36,11 @@ namespace RPGM.Tests
 			Environment.SetEnvironmentVariable("RPGM_CDN", "http://127.0.0.1:" + sServer.HttpPort + "/cdn/");
 		}
 
+		internal static StandInServer Server
+		{
+			get { return sServer; }
+		}
+
 		public void Dispose()
 		{
 			Application.Quit();

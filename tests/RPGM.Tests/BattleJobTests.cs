@@ -1,0 +1,218 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using RPGM.UI;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace RPGM.Tests
+{
+	// The battle jobs from the start (Player) against the stand-in server, driven with the Player's own input lines:
+	// J7 dungeon, J8 wanted dungeons, J9 challenge mode, J10 PvP league.
+	[Collection("Engine")]
+	public class BattleJobTests : IClassFixture<DataFixture>, IDisposable
+	{
+		const string Floors = "MainScene/DungeonScene2/Panel_StageSelect/UIGrid/";
+
+		public void Dispose()
+		{
+			Application.Quit();
+			EngineHost.Frame(0.1f);
+			EngineHost.Reset();
+		}
+
+		// J7: a floor is fought to a winner; its reward, clear state and tickets come from the server; retry, next floor, abort.
+		[Fact]
+		public void ADungeonFloorIsFoughtRewardedRetriedAndTheNextOneAborted()
+		{
+			GameUser user = NewPlayer("Delver");
+			OpenFloors();
+			long gold = user.Gold;
+			EnterFloor("SlotPrefab0", " 1F");
+			Play(() => GameObject.Find("Battle") != null);
+			Play(() => Label("Result/GoldLabel") == user.Gold.ToString() && user.Gold > gold);		// won and rewarded
+			Assert.NotNull(GameObject.Find("Result/resultScene/OutCome0/Win"));
+			Assert.Equal(1, user.DungeonClears[0][0]);
+			Assert.Equal(user.NormalTicket.ToString(), Label("Result/TicketLabel"));			// the first clear's ticket
+
+			gold = user.Gold;
+			Lines("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// the floor again: no ticket, no new clear
+			Play(() => GameObject.Find("Battle") != null);
+			Play(() => user.Gold > gold && Label("Result/GoldLabel") == user.Gold.ToString());
+			Assert.Equal(1, user.DungeonClears[0][0]);
+
+			int tickets = user.NormalTicket;
+			Lines("send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button");
+			Play(() => GameObject.Find("Popup/Obj_Ticket_Popup") != null);
+			Lines("send Popup OnDungeonEnter");
+			Play(() => GameObject.Find("Battle/battleScene") != null && BattleSimulator.Instance.GetBattleStatus() == EBATTLE_STATUS.EBTLSTATUS_GAMEPROCESS);
+			Assert.Equal(tickets - 1, user.NormalTicket);
+			Lines("send Battle/battleScene OnClickCloseBattleScene");
+			Play(() => GameObject.Find("Popup/Obj_Popup") != null);
+			Lines("send Popup OnClickOK");
+			Play(() => GameObject.Find(Floors + "SlotPrefab1/Image_CardSelected") != null);	// back at the floors, the next one chosen
+			Assert.Equal(1, user.DungeonClears[0][0]);
+			Assert.Equal(user.NormalTicket.ToString(), Label("MainScene/TicketLabel"));
+		}
+
+		// J8: the wanted list, a wanted floor fought and won, its clear shown and the dungeon's reward taken.
+		[Fact]
+		public void AWantedFloorIsWonAndItsDungeonRewarded()
+		{
+			GameUser user = NewPlayer("Hunter");
+			OpenFloors();			// first a few floors: a new deck at level 2 beats any day's first wanted floor
+			EnterFloor("SlotPrefab0", " 1F");
+			Fight(user);
+			Fight(user, "send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");
+			Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
+			Fight(user, "send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button", "send Popup OnDungeonEnter");
+			Assert.All(user.Cards.FindAll((c) => user.CurrentDeck.nGid.Contains(c.B.nGid)), (c) => Assert.Equal(2, c.B.nLevel));
+			Lines("send Result/resultScene OnNextButtonClick");
+			Play(() => GameObject.Find(Floors + "SlotPrefab2/Image_CardSelected") != null);	// back at the floors, the next one chosen
+
+			Lines("click MainScene/MainMenu/03_Wanted");
+			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab7") != null);
+			Lines("send MainScene/DungeonScene1 OnClickWantedCard MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Image");
+			EnterFloor("WantedSlotPrefab0", "_GROUP01");
+			Play(() => GameObject.Find("Result/resultScene/OutCome0/Win") != null);
+			Assert.Equal(Protocol.Define.Wanted.FloorClearState.Clear, user.WantedFloors[0, 0]);
+			Lines("send Result/resultScene OnNextButtonClick");
+			Play(() => GameObject.Find(Floors + "WantedSlotPrefab0/Ribon_Clear") != null);
+
+			Lines("send SceneManager PopMenuLocation");
+			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Button_Reward_Normal") != null);
+			long gold = user.Gold;
+			Lines("send MainScene/DungeonScene1 OnClickWantedReward MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Button_Reward_Normal");
+			Play(() => user.Gold > gold && Label("MainScene/GoldLabel") == user.Gold.ToString());
+			Assert.NotNull(GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Complete/Normal"));
+		}
+
+		// J9: the challenge mode paid with runes, its card packs opened, its deck saved in the deck editor, floors fought until
+		// its lives are gone, the reward claimed and the mode left.
+		[Fact]
+		public void TheChallengeModeIsPlayedToItsRewardAndLeft()
+		{
+			GameUser user = NewPlayer("Climber");
+			long rune = user.Rune;
+			Lines("click MainScene/MainMenu/06_ChallengeMode");
+			Play(() => Label("MainScene/LimitedPVEScene/RuneLabel").Contains("30"));
+			Lines("send MainScene/LimitedPVEScene OnStartLimitedPVEMode");
+			for (int left = Protocol.Define.LimitedPvE.Create.CardPackCount - 1; left >= 0; left--)
+			{
+				Play(() => LimitedPVEScene.CardPackCount == left && GameObject.Find("MainScene/LimitedPVEScene/GetItemPackPopupObj/Button_Card8") != null);
+				for (int card = 1; card <= 8; card++)
+					Lines("send MainScene/LimitedPVEScene OnCardPackEffect" + card);
+				Lines("send MainScene/LimitedPVEScene OpenNextCardPack");
+				EngineHost.Frame(EngineHost.FrameTime);
+			}
+			Play(() => GameObject.Find("MainScene/DeckScene") != null);
+			Assert.Equal(rune - 30, user.Rune);
+			Assert.Equal(Protocol.Define.LimitedPvE.Create.CardPackCount * 8, user.Limited.Cards.Count);
+			Assert.Equal(Protocol.Define.LimitedPvE.Stage.DeckEditor, user.Limited.Brief.nStage);
+
+			Lines("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
+			Play(() => GameObject.Find("Popup/Obj_Popup") != null);
+			Lines("send Popup OnClickOK");			// saved, the first floor is fought at once
+			for (int fight = 1; fight <= Protocol.Define.LimitedPvE.Fail.Max; fight++)
+			{
+				Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Heart/Label_2") != null);
+				Assert.Equal("X" + (Protocol.Define.LimitedPvE.Fail.Max - fight), Label("Result/resultScene/challenge_Mode/Heart/Label_2"));
+				Assert.Equal(fight, user.Limited.Brief.nFailCount);
+				if (fight < Protocol.Define.LimitedPvE.Fail.Max)
+				{
+					Lines("send Result/resultScene OnClickLimitedPVEShowfloor");		// the next enemy, then the fight
+					Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Obj_Popup") != null);
+					Lines("send Result/resultScene OnClickStartLimitedPVE");
+					Play(() => GameObject.Find("Battle") != null);
+				}
+			}
+			Lines("send Result/resultScene OnClickLimitedPVEShowfloor");			// the reward
+			Play(() => Label("Result/resultScene/LimitedPVERewardObj/Label/Label3") != string.Empty);
+			Assert.Equal(Protocol.Define.LimitedPvE.Stage.RewardComplete, user.Limited.Brief.nStage);
+			Lines("send Result/resultScene OnClickLeaveLimitedPVE");
+			Play(() => Label("MainScene/LimitedPVEScene/RuneLabel").Contains("30"));	// back in the lobby, a new mode to pay for
+			Assert.Null(user.Limited);
+		}
+
+		// The menu's dungeon button, the first dungeon's normal floors.
+		static void OpenFloors()
+		{
+			Lines("click MainScene/MainMenu/02_Dungeon");
+			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image_CardSelected") != null);
+			Lines("send MainScene/DungeonScene1 OnClickDungeonNormal MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/01_Normal");
+		}
+
+		// A floor card brought to the middle (a click on another card scrolls the floors to it; the screen's title names the
+		// floor in the middle), then entered with a click.
+		static void EnterFloor(string card, string title)
+		{
+			Play(() => Label("MainScene/DungeonScene2/Label_DungeonName") != string.Empty);
+			if (!Label("MainScene/DungeonScene2/Label_DungeonName").EndsWith(title))
+			{
+				Lines("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
+				Play(() => Label("MainScene/DungeonScene2/Label_DungeonName").EndsWith(title));
+			}
+			Lines("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
+		}
+
+		// A dungeon floor entered with the lines (one a frame: a popup shows on the next), won and its reward shown.
+		static void Fight(GameUser user, params string[] lines)
+		{
+			foreach (string line in lines)
+			{
+				Lines(line);
+				EngineHost.Frame(EngineHost.FrameTime);
+			}
+			Play(() => GameObject.Find("Battle") != null);
+			Play(() => user.Run != null && user.Run.Rewarded && Label("Result/GoldLabel") == user.Gold.ToString());
+		}
+
+		// A new device's guest with the nickname, on the main menu.
+		static GameUser NewPlayer(string nick)
+		{
+			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
+			Player.Boot();
+			StandInServer server = StartTests.Server;
+			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Popup/Obj_SelectAuthType") != null; });
+			Lines("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Lines("input Popup/Obj_Popup/Dialog/Input " + nick, "send Popup OnClickOK");
+			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nick);
+			EngineHost.RunUntil(() => false, 2f);		// the profile comes in
+			return server.World.FindNickName(nick);
+		}
+
+		static void Lines(params string[] lines)
+		{
+			StringWriter output = new StringWriter();
+			foreach (string line in lines)
+				Assert.True(Player.Run(line, output));
+			Assert.Equal(string.Empty, output.ToString());
+		}
+
+		static string Label(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			return go != null ? go.GetComponent<UILabel>().text : string.Empty;
+		}
+
+		static void Until(Func<bool> done)
+		{
+			Assert.True(EngineHost.RunUntil(done, 30f));
+		}
+
+		// Frames faster than the wall clock (a battle takes a second or two), each given a millisecond for the server's answers.
+		static void Play(Func<bool> done)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (!done())
+			{
+				Assert.True(clock.Elapsed.TotalSeconds < 60, "timed out");
+				EngineHost.Frame(EngineHost.FrameTime);
+				Thread.Sleep(1);
+			}
+		}
+	}
+}
