@@ -136,6 +136,58 @@ namespace RPGM.Tests
 			Assert.Null(user.Limited);
 		}
 
+		// J10: the league opens after Act 1's hard floor 20; a search is cancelled, the next one matched with a rival, the
+		// connection lost after the first battle comes back to the match, which is played to its result and rating.
+		[Fact]
+		public void TheLeagueMatchIsPlayedToItsRatingAfterActOne()
+		{
+			GameUser user = NewPlayer("Duelist");
+			OpenFloors();
+			EnterFloor("SlotPrefab0", " 1F");
+			Fight(user);
+			for (int floor = 1; floor < 20; floor++)
+				Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
+			Lines("send Result/resultScene OnNextButtonClick");
+			Play(() => GameObject.Find("MainScene/DungeonScene2") != null);
+			Lines("send SceneManager PopMenuLocation");
+			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/02_Night") != null);
+			Lines("send MainScene/DungeonScene1 OnClickDungeonNight MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/02_Night");
+			EnterFloor("SlotPrefab0", " 1F");
+			Fight(user, "send Popup OnDungeonEnter");
+			for (int floor = 1; floor < 20; floor++)
+				Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
+			Assert.Equal(new int[] { 20, 20 }, new int[] { user.DungeonClears[0][0], user.DungeonClears[0][1] });
+			Lines("send Result/resultScene OnNextButtonClick");
+			Play(() => Label("MainScene/DeckSelectScene/DeckPick/Deck Name") != string.Empty);	// back at the floors and their deck choice
+
+			Lines("click MainScene/MainMenu/04_Ranking");
+			Play(() => Label("MainScene/RankingScene/Ranking01/Label_SubName") != string.Empty);		// the league came
+			Lines("send MainScene/RankingScene OnAutoMatching");
+			Play(() => Label("MainScene/RankingScene/AutoMatchingTimerLabel") != string.Empty);
+			Lines("send MainScene/RankingScene OnCancelMatching");
+			Play(() => Label("MainScene/RankingScene/AutoMatchingTimerLabel") == string.Empty);
+			Assert.Null(user.Match);
+			int rating = user.Rating;
+			Lines("send MainScene/RankingScene OnAutoMatching");
+			Play(() => GameObject.Find("Battle") != null);
+			Play(() => GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null);
+			GameObject result = GameObject.Find("Result");
+			user.Session.Close();			// the connection drops: the client comes back to the match, at its first battle's result
+			Play(() => GameObject.Find("Result") != result && GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null);
+			while (Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2") == string.Empty)
+			{
+				Lines("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// ready
+				Play(() => GameObject.Find("Battle") != null);
+				Play(() => GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null || Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2") != string.Empty);
+			}
+			Assert.Equal(1, user.Win + user.Defeat);
+			Assert.NotEqual(rating, user.Rating);
+			Assert.Equal(user.Rating.ToString(), Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2"));
+			Assert.Equal((user.Rating - rating).ToString(), Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating3"));
+			Lines("send Result/resultScene OnNextButtonClick");
+			Play(() => Label("MainScene/MainTopUIObj/Info/01_Rank/Label_RankScore") == user.Rating.ToString());
+		}
+
 		// The menu's dungeon button, the first dungeon's normal floors.
 		static void OpenFloors()
 		{
