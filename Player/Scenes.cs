@@ -57,6 +57,7 @@ public static class Scenes
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
+		DeckScreens(scene, menu);
 		GameObject triggers = Child(root, "Triggers");
 		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
 		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
@@ -69,6 +70,36 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Enter_Dungeon", DelayTargetList.ObjectActiveType.OnlyActive);
 		Trigger(triggers, "Trigger_Enter_Wanted", DelayTargetList.ObjectActiveType.OnlyActive);
 		Popups();
+	}
+
+	// The buttons that open the deck screens and their panels (and close them), the five rarity counts of the cards chosen
+	// to sell (shown once one is chosen) and the deck name field of the deck list's rename popup.
+	static void DeckScreens(SceneInstance scene, GameObject menu)
+	{
+		GameObject deck = scene.DeckScene.gameObject;
+		GameObject select = scene.DeckSelectScene.gameObject;
+		Open(Child(menu, "04_Deck"), deck);
+		Open(Child(deck, "Button_DeckSelect"), select, deck);
+		Open(Child(select, "Button_DeckEdit"), deck, select);
+		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);
+		Open(Child(scene.CardSellObj, "Button_Close"), null, scene.CardSellObj);
+		Open(Child(deck, "Button_Card_Trade"), scene.CardTradeObj);
+		Open(Child(scene.CardTradeObj, "Button_Close"), null, scene.CardTradeObj);
+		GameObject[] rarities = Children(deck, "RarityForSell", 5);
+		Set(scene.DeckScene, "RarityObjectForSell", rarities);
+		foreach (GameObject rarity in rarities)
+			rarity.SetActive(false);
+		GameObject name = select.transform.Find("Obj_Popup/Name/Label_DeckName").gameObject;
+		Set(name.AddComponent<UIInput>(), "label", Child(name, "Label_ItemName").AddComponent<UILabel>());
+	}
+
+	// A button that opens a screen (or none) and closes others.
+	static void Open(GameObject button, GameObject show, params GameObject[] hide)
+	{
+		SceneButton b = button.AddComponent<SceneButton>();
+		Set(b, "Hide", hide);
+		Set(b, "Show", show != null ? new GameObject[] { show } : new GameObject[0]);
+		Set(b, "Target", null);
 	}
 
 	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
@@ -195,5 +226,25 @@ public class SceneEvent : MonoBehaviour
 	void Start()
 	{
 		SendMessage(Message);
+	}
+}
+
+// What a scene's button did on a click (NGUI's UIButtonActivate and UIButtonMessage on one object): hides and shows
+// its objects, then sends its target the message.
+public class SceneButton : MonoBehaviour
+{
+	public GameObject[] Hide;
+	public GameObject[] Show;
+	public GameObject Target;
+	public string Message;
+
+	void OnClick()
+	{
+		foreach (GameObject go in Hide)
+			go.SetActive(false);
+		foreach (GameObject go in Show)
+			go.SetActive(true);
+		if (Target != null)
+			Target.SendMessage(Message, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using RPGM.UI;
+using StandIn;
+using UnityEngine;
+using Xunit;
+using static RPGM.Tests.StartTests;
+
+namespace RPGM.Tests
+{
+	// The card jobs from the start (Player) against the stand-in server, on the deck screens the main menu opens: J6 (deck
+	// edit, save, choice, rename), J5 (sell, trade). What a job needs beyond a new guest's start (a second deck case, ...) the server's world
+	// is given while the game is closed, and the device starts again.
+	[Collection("Engine")]
+	public class CardJobTests : IClassFixture<DataFixture>, IDisposable
+	{
+		const string DECK_LIST = "MainScene/DeckSelectScene/DeckList/UIGrid/CardDeck_GameObject";
+		const string RENAME = "MainScene/DeckSelectScene/Obj_Popup/Name/";
+
+		public void Dispose()
+		{
+			Close();
+			EngineHost.Reset();
+		}
+
+		[Fact]
+		public void ADeckEditedAndSavedIsTheServersAndTheChosenDeckIsRenamedWithItsBadWordsFiltered()
+		{
+			GameUser user = NewGuest("Decker");
+			Close();
+			sServer.World.NewDeck(user, (int)DataShopItem.eShopItemIds.SHOPITEM_DECK_ALL_LIGHT);		// a deck case bought
+			Start(user);
+
+			Input("click MainScene/MainMenu/04_Deck");
+			Until(() => Label("MainScene/DeckScene/Label_DeckName") == "DECK1");
+			Input("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Title") == RPGMLocalization.instance.Get(0, "STR_POPUP_TITL_SAVE_DECK"));
+			Input("send Popup OnClickOK");
+			Until(() => user.Decks[0].nDisposition == 1);
+
+			Input("click MainScene/DeckScene/Button_DeckSelect");
+			Until(() => GameObject.Find(DECK_LIST + "2") != null);
+			Input("send MainScene/DeckSelectScene OnClickDeckList " + DECK_LIST + "2");
+			Until(() => Label("MainScene/DeckSelectScene/DeckPick/Deck Name") == "DECK2");
+			Input("send MainScene/DeckSelectScene OnClickEditDeckName " + DECK_LIST + "2/DeckName",
+				"input " + RENAME + "Label_DeckName damn deck",
+				"send MainScene/DeckSelectScene OnClickConfirmChangeDeckName " + RENAME + "Button_Confirm");
+			Until(() => user.Decks[1].szDeckName == "**** deck" && Label(DECK_LIST + "2/DeckName") == "**** deck");
+
+			Input("click MainScene/DeckSelectScene/Button_DeckEdit");
+			Until(() => Label("MainScene/DeckScene/Label_DeckName") == "**** deck");
+		}
+
+		[Fact]
+		public void SoldCardsBringGoldAndSixTradedCardsAPremiumCardPackAndLeaveTheInventory()
+		{
+			GameUser user = NewGuest("Seller");
+			Close();
+			user.InventoryMax = Protocol.Define.Inventory.Max.Expansion3;		// the inventory expanded: trading opens
+			List<long> commons = new List<long>();
+			for (int i = 0; i < 6; i++)
+				commons.Add(sServer.World.NewCard(user, user.Cards[0].B.szCode).B.nGid);
+			long rare = sServer.World.NewCard(user, sServer.World.PlayerCards(1)[0].Code).B.nGid;
+			Start(user);
+			long gold = user.Gold;
+
+			Input("click MainScene/MainMenu/04_Deck");
+			Until(() => Item(rare) != null);
+			Input("click MainScene/DeckScene/Button_Cardsell", "send MainScene/DeckScene OnCallCardSellMenu", "send " + Item(rare) + " OnAddForSell");
+			Assert.Equal("30", Label("MainScene/DeckScene/Label_TotalCardSellPrice"));
+			Input("send MainScene/DeckScene OnCardSell");
+			Until(() => user.Gold == gold + 30 && Label("MainScene/GoldLabel") == user.Gold.ToString() && Item(rare) == null);
+			Assert.Null(user.FindCard(rare));
+
+			Input("send Popup OnClickOK", "click MainScene/CardSellObj/Button_Close", "click MainScene/DeckScene/Button_Card_Trade",
+				"send MainScene/DeckScene OnCallCardTradeMenu");
+			foreach (long gid in commons)
+				Input("send " + Item(gid) + " OnAddForSell");
+			Input("send MainScene/DeckScene OnCardTrade");
+			int pack = (int)DataShopCard.eShopCardIds.SHOPCARD_PREMIUM_SINGLE;
+			Until(() => user.CardPacks.ContainsKey(pack) && commons.TrueForAll((gid) => Item(gid) == null) && PlayerPawn.Instance.GetSpecialCardNum(pack) == 1);
+			Assert.True(commons.TrueForAll((gid) => user.FindCard(gid) == null));
+		}
+
+		// The deck screen's inventory item that shows the card.
+		static string Item(long gid)
+		{
+			const string GRID = "MainScene/DeckScene/Inventory/subcardpanel/Grid";
+			foreach (Transform item in GameObject.Find(GRID).transform)
+				if (item.gameObject.activeSelf && item.GetComponent<RPGMDragDropItem>().itemId == gid)
+					return GRID + "/" + item.name;
+			return null;
+		}
+
+		// A new device: touch to start, guest, the nickname; the main menu shows it.
+		static GameUser NewGuest(string nickName)
+		{
+			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
+			Player.Boot();
+			TouchToStart();
+			Input("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input " + nickName, "send Popup OnClickOK");
+			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nickName);
+			return sServer.World.FindNickName(nickName);
+		}
+
+		// The device starts again as its guest: the main menu with what the server holds now (its cards and decks all come).
+		static void Start(GameUser user)
+		{
+			Player.Boot();
+			TouchToStart();
+			Input("send Popup OnSelectAuthGuest");
+			Until(() => PlayerPawn.Instance.ServerDateTickTime > 0 && PlayerPawn.Instance.GetOwnedPlayerList().Count >= user.Cards.Count
+				&& PlayerPawn.Instance.IndexOfDeck(user.Decks[user.Decks.Count - 1].nDeckId) >= 0);
+		}
+
+		static void TouchToStart()
+		{
+			Until(() => Label("Intro/IntroScene/LogoObject/DownLoad/Label_Loading") == string.Format(RPGMLocalization.instance.Get(0, "STR_DOWNLOAD_ASSET_COMPLETE"), 0));
+			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Intro") == null; });
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
+		}
+
+		// The game quits (its connection closes).
+		static void Close()
+		{
+			Application.Quit();
+			EngineHost.Frame(0.1f);
+		}
+	}
+}
