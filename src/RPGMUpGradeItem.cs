@@ -17,11 +17,13 @@ namespace PacketDef
 
 // The card upgrade panel of the card back (tagged "UpGradeGroup"): its tabs choose what is done to the card shown on
 // the card back (tagged "CardBackPanel") and keep the material chosen; the stat, skill and grade tabs open the joker
-// list (RPGMSubMixCard), whose OK sends the upgrade with that material; the exp tab sends the exp up (OnExpUp).
+// list (RPGMSubMixCard), whose OK sends the upgrade with that material; the exp tab lists the player's other cards
+// (ListItemBox) to feed to it and sends the exp up (OnExpUp).
 [AddComponentMenu("RPGM/RPGMUpGradeItem")]
 public class RPGMUpGradeItem : MonoBehaviour
 {
 	public RPGMSubMixCard SubMixCard;
+	public Script_ListItemBox ListItemBox;
 
 	private UPGRADE_STATE CurrentState = UPGRADE_STATE.US_EXP;
 	private List<long> SelectItemList = new List<long>();
@@ -72,13 +74,19 @@ public class RPGMUpGradeItem : MonoBehaviour
 			return;
 
 		PlayerCard card = GetCard();
-		if (state == UPGRADE_STATE.US_EXP || card == null)
-		{
-			SubMixCard.gameObject.SetActive(false);
+		ListItemBox.gameObject.SetActive(state == UPGRADE_STATE.US_EXP && card != null);
+		SubMixCard.gameObject.SetActive(state != UPGRADE_STATE.US_EXP && card != null);
+		if (card == null)
 			return;
+		if (state == UPGRADE_STATE.US_EXP)
+		{
+			ListItemBox.RemoveAllGridItem();
+			ListItemBox.SetItemList(card.GetUniqueID());
 		}
-		SubMixCard.gameObject.SetActive(true);
-		SubMixCard.SetSubMixCard(card, state);
+		else
+		{
+			SubMixCard.SetSubMixCard(card, state);
+		}
 	}
 
 	// The list items under the panel report here (their ScriptObj). In the joker tabs the joker list hears of it too:
