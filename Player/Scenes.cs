@@ -102,22 +102,42 @@ public static class Scenes
 		Set(b, "Target", null);
 	}
 
-	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
+	// The card back scene (kept across scenes): the three card backs (cards, jokers, read-only), each a CardBackPanel of its
+	// type at the path SceneManager finds it, with the item slots and the five phases' power of its card, closed until a
+	// card is shown. The card back of cards holds the upgrade panel, whose two lists' items (not chosen yet) report to it.
 	static void CardBack()
 	{
-		foreach (string tag in new string[] { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" })
+		GameObject scene = new GameObject("2D UI_CardBack");
+		scene.AddComponent<CardBack>();
+		string[] tags = { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" };
+		ECARDBACK_TYPE[] types = { ECARDBACK_TYPE.ECBTYPE_CARD, ECARDBACK_TYPE.ECBTYPE_JOKERCARD, ECARDBACK_TYPE.ECBTYPE_SUBCARD };
+		for (int i = 0; i < tags.Length; i++)
 		{
-			GameObject root = new GameObject(tag);
-			root.tag = tag;
+			GameObject root = Child(scene, tags[i]);
+			root.tag = tags[i];
 			GameObject panel = root.transform.Find("BaseCardBack/CardBack/CardPopup/CardBackPanel").gameObject;
-			panel.AddComponent<CardBackPanel>();
-			if (tag == "CardBackObj")
+			CardBackPanel back = panel.AddComponent<CardBackPanel>();
+			back.CardBackType = types[i];
+			Set(back, "CardBackObj", root.transform.Find("BaseCardBack").gameObject);
+			Set(back.ItemSlotObj.AddComponent<ItemSlot>(), "CardBack", back);
+			for (int slot = 0; slot < ItemSlot.MAX_ITEM_SLOT; slot++)
+				back.ItemSlotObj.transform.Find("Obj_ItemSlot" + (slot + 1)).gameObject.AddComponent<UICommonParam>().SetIntParam(0, slot);
+			Set(back, "PowerPointObject", Children(panel, "PowerPoint", 5));
+			if (i == 0)
 			{
 				panel.tag = "CardBackPanel";
 				GameObject upgrade = Child(panel, "UpGradeGroup");
 				upgrade.tag = "UpGradeGroup";
-				upgrade.AddComponent<RPGMUpGradeItem>();
+				RPGMUpGradeItem up = upgrade.AddComponent<RPGMUpGradeItem>();
+				foreach (Script_ListItemBox box in new Script_ListItemBox[] { up.ListItemBox, up.SubMixCard.ListItemBox })
+				{
+					RPGMListItem item = box.Cardfreb.AddComponent<RPGMListItem>();
+					Empty(item, "CardBack", "JokerBack");
+					Set(item, "ScriptObj", upgrade);
+					item.SelectSpriteObj.SetActive(false);
+				}
 			}
+			back.CardBackObj.SetActive(false);
 		}
 	}
 

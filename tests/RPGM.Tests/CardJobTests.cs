@@ -10,8 +10,10 @@ using static RPGM.Tests.StartTests;
 namespace RPGM.Tests
 {
 	// The card jobs from the start (Player) against the stand-in server, on the deck screens the main menu opens: J6 (deck
-	// edit, save, choice, rename), J5 (sell, trade). What a job needs beyond a new guest's start (a second deck case, ...) the server's world
-	// is given while the game is closed, and the device starts again.
+	// edit, save, choice, rename), J5 (sell, trade), J3 (skills, exp x2, level 11, item slots) and J4 (upgrades) on the card
+	// back. A card back for changes is opened only by the result screen's card slots after a battle: these open it as they
+	// do (SceneManager.OnCardClick). What a job needs beyond a new guest's start (a second deck case, jokers, ...) the
+	// server's world is given while the game is closed, and the device starts again.
 	[Collection("Engine")]
 	public class CardJobTests : IClassFixture<DataFixture>, IDisposable
 	{
@@ -83,6 +85,106 @@ namespace RPGM.Tests
 			Assert.True(commons.TrueForAll((gid) => user.FindCard(gid) == null));
 		}
 
+		const string BACK = "CardBackObj/BaseCardBack/CardBack/CardPopup/CardBackPanel";
+		const string UPGRADE = BACK + "/UpGradeGroup";
+
+		[Fact]
+		public void SkillsExpBoostLevel11AndItemSlotsBoughtOnACardBackAreTheServersAndShown()
+		{
+			GameUser user = NewGuest("Carder");
+			Close();
+			Card card = user.Cards[0];
+			Card veteran = user.Cards[1];
+			veteran.B.nLevel = veteran.B.nSkillPoint = Protocol.Define.Card.MaxLevel;
+			user.Rune = 100;
+			Start(user);
+			Input("click MainScene/MainMenu/04_Deck");
+
+			Show(card);
+			Input("send " + BACK + " OnSkillButton1", "send " + BACK + " OnPopup_Confirm");
+			Until(() => card.B.nNormalSkillLevel[0] == 1 && Label(BACK + "/SkillPointLabel") == Points(0));
+			Input("send " + BACK + " OnResetClick");
+			Confirm("STR_POPUP_TITL_RESET_SKILL");
+			Until(() => card.B.nNormalSkillLevel[0] == 0 && Label(BACK + "/SkillPointLabel") == Points(1));
+			Input("send " + BACK + " OnExp2xClick");
+			Confirm("STR_POPUP_TITL_BUY");
+			Until(() => card.B.bExpBoost && GameObject.Find(BACK + "/BaseCardObj/Exp2xButton/Button_On") != null);
+
+			Show(veteran);
+			Input("send " + BACK + " OnLevel11Click");
+			Until(() => veteran.B.nLevel == Protocol.Define.Card.Level11 && Label(BACK + "/LevelLabel") == "11Lv");
+			Input("send " + BACK + "/ItemSlotObj OnItemSlotClick " + BACK + "/ItemSlotObj/Obj_ItemSlot2");
+			Confirm("STR_POPUP_TITL_BUY");
+			Until(() => veteran.B.nItemSlotExpansionCount == 1
+				&& Label(BACK + "/ItemSlotObj/Obj_ItemSlot2/Label_ItemSlot") == RPGMLocalization.instance.Get((int)LOCALIZE_TYPE.OPTION, "STR_TEXT_ITMESLOT"));
+			Input("send " + BACK + "/ItemSlotObj OnItemSlotClick " + BACK + "/ItemSlotObj/Obj_ItemSlot2");
+			Until(() => veteran.B.nItemSlotNumber == 1 && GameObject.Find(BACK + "/ItemSlotObj/Obj_ItemSlot2/OnSelect") != null);
+			Assert.Equal((100 - 3 - 50 - 20).ToString(), Label("MainScene/RuneLabel"));
+		}
+
+		[Fact]
+		public void StatRandomSkillAndGradeJokersAndAFedCardUpgradeTheCardOnItsCardBack()
+		{
+			GameUser user = NewGuest("Upgrader");
+			Close();
+			Card card = user.Cards[0];
+			long food = sServer.World.NewCard(user, user.Cards[1].B.szCode).B.nGid;
+			int[] jokers = { Protocol.Define.JokerCard.Type.StatStr, Protocol.Define.JokerCard.Type.Phase1, Protocol.Define.JokerCard.Type.GradeCommon };
+			foreach (int joker in jokers)
+				GameUser.Add(user.Jokers, joker, 2);		// a joker upgrade takes the joker and one more of its type
+			int skill = card.B.nRandomSkillIndex;
+			Start(user);
+			Input("click MainScene/MainMenu/04_Deck");
+			Show(card);
+
+			string[] tabs = { "OnStatClick", "OnSkillClick", "OnGradeClick" };
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				Input("send " + UPGRADE + " " + tabs[i]);
+				Until(() => GameObject.Find(UPGRADE + "/SubMixCard/ListItemBox/CardListGrid/Cardfreb(Clone)") != null);
+				Input("send " + UPGRADE + "/SubMixCard/ListItemBox/CardListGrid/Cardfreb(Clone) OnAdd", "send " + UPGRADE + "/SubMixCard OnUpGrade");
+				Until(() => user.JokerCount(jokers[i]) < 2 && PlayerPawn.Instance.GetSpecialCardNum(jokers[i]) == user.JokerCount(jokers[i]));
+			}
+			Assert.InRange(card.B.nStr, 1, 5);
+			Assert.NotEqual(skill, card.B.nRandomSkillIndex);
+			Until(() => Label(BACK + "/BaseCardObj/CardBase/Obj_Level/Label_Level_02Silver") == "1");		// the card of the next grade
+
+			Input("send " + UPGRADE + " OnExpClick");
+			Until(() => ListItem(food) != null);
+			ListItem(food).SendMessage("OnAdd");
+			Input("send " + UPGRADE + " OnExpUp");
+			Until(() => card.B.nLevel == 2 && user.FindCard(food) == null && Label(BACK + "/LevelLabel") == "2Lv" && ListItem(food) == null);
+		}
+
+		// The card's card back, as the result screen's card slots show it.
+		static void Show(Card card)
+		{
+			SceneManager.Instance.OnCardClick(PlayerPawn.Instance.GetOwnedPlayerCardByGID(card.B.nGid), false, false);
+			Until(() => Label(BACK + "/LevelLabel") == card.B.nLevel + "Lv");
+		}
+
+		static string Points(int points)
+		{
+			return string.Format(RPGMLocalization.instance.Get(9, "STR_CardInformation_Points"), points);
+		}
+
+		// The popup with the title is confirmed.
+		static void Confirm(string title)
+		{
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Title") == RPGMLocalization.instance.Get(0, title));
+			Input("send Popup OnClickOK");
+		}
+
+		// The exp tab's list item of the card.
+		static GameObject ListItem(long gid)
+		{
+			GameObject grid = GameObject.Find(UPGRADE + "/ListItemBox/CardListGrid");
+			foreach (Transform item in grid.transform)
+				if (item.GetComponent<RPGMListItem>().GID == gid.ToString())
+					return item.gameObject;
+			return null;
+		}
+
 		// The deck screen's inventory item that shows the card.
 		static string Item(long gid)
 		{
@@ -103,15 +205,23 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
 			Input("input Popup/Obj_Popup/Dialog/Input " + nickName, "send Popup OnClickOK");
 			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nickName);
-			return sServer.World.FindNickName(nickName);
+			GameUser user = sServer.World.FindNickName(nickName);
+			Loaded(user);
+			return user;
 		}
 
-		// The device starts again as its guest: the main menu with what the server holds now (its cards and decks all come).
+		// The device starts again as its guest: the main menu with what the server holds now.
 		static void Start(GameUser user)
 		{
 			Player.Boot();
 			TouchToStart();
 			Input("send Popup OnSelectAuthGuest");
+			Loaded(user);
+		}
+
+		// The game user, cards and decks have come.
+		static void Loaded(GameUser user)
+		{
 			Until(() => PlayerPawn.Instance.ServerDateTickTime > 0 && PlayerPawn.Instance.GetOwnedPlayerList().Count >= user.Cards.Count
 				&& PlayerPawn.Instance.IndexOfDeck(user.Decks[user.Decks.Count - 1].nDeckId) >= 0);
 		}
