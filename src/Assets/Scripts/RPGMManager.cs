@@ -3,8 +3,8 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables and the player's clear
-// records sized by them, the card list in the combat system, the battle event observer that RPGMStaticEventWrapper
+// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables, the shop's goods and
+// the player's clear records read from them, the card list in the combat system, the battle event observer that RPGMStaticEventWrapper
 // forwards to, and the network (NetworkManager signs in on its Start when the game was launched from the front end).
 public class RPGMManager : MonoBehaviour
 {
@@ -90,6 +90,7 @@ public class RPGMManager : MonoBehaviour
 		string path = FileUtility.GetStreamFilePath();
 		DatabaseHelper.LoadDatabase(path + "XmlData");
 		DatabaseManager.GetInstance();
+		ShopManager.Instance.LoadShopDataFromFile();
 		PlayerPawn.Instance.GetSavedData().Init();
 
 		RPGMCombatSystem.LoadXMLData(path);
