@@ -53,6 +53,9 @@ public static class Scenes
 		Child(scene.DeckScene.gameObject, "Label_TradeRewardItem").AddComponent<UILabel>().tag = "TradeRewardItem";
 		foreach (GameObject hidden in new GameObject[] { scene.CardEffectObj, scene.LoadingPopupObj, scene.CardSellObj, scene.CardTradeObj })
 			hidden.SetActive(false);
+		// the shop's goods item (its copies in the list tell the shop which goods were picked) and the description button's sprite
+		Set(scene.ShopScene.transform.Find("GridItem").gameObject.AddComponent<RPGMGridItem>(), "SceneObj", scene.ShopScene.gameObject);
+		scene.ShopScene.transform.Find("DescItem/Background").gameObject.AddComponent<UISlicedSprite>();
 
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
