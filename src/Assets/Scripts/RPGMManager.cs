@@ -3,9 +3,10 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables, the shop's goods and
-// the player's clear records read from them, the card list in the combat system, the battle event observer that RPGMStaticEventWrapper
-// forwards to, and the network (NetworkManager signs in on its Start when the game was launched from the front end).
+// The game's own start-up, once per run (the main menu's SceneInstance calls it): the data tables, the shop's lists read
+// from them and the player's clear records sized by them, the card list in the combat system, the battle event observer
+// that RPGMStaticEventWrapper forwards to, and the network (NetworkManager signs in on its Start when the game was
+// launched from the front end).
 public class RPGMManager : MonoBehaviour
 {
 	public const string CARD_LIST_FILE = "CardList.bytes";
