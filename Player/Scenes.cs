@@ -140,6 +140,14 @@ public static class Scenes
 		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
 		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
 		root.AddComponent<PopupScene>();
+		// the card pack popup's use, card and pack popups are the ones PopupScene opens
+		CardPackPopup packs = root.transform.Find("Obj_Card").gameObject.AddComponent<CardPackPopup>();
+		foreach (string[] popup in new string[][] { new string[] { "UseItemPopupObj", "Obj_BuyItemPopup" },
+			new string[] { "GetItemPopupObj", "Obj_GetItemPopup" }, new string[] { "GetItemPackPopupObj", "Obj_GetItemPackPopup" } })
+		{
+			Set(packs, popup[0], packs.transform.Find(popup[1]).gameObject);
+			packs.transform.Find(popup[1]).gameObject.SetActive(false);
+		}
 		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2" })
 			root.transform.Find(closed).gameObject.SetActive(false);
 	}
