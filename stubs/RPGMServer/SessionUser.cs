@@ -147,13 +147,13 @@ namespace StandIn
 			return user == null || mSender.SendPktInitTicketRegen(Regen(user), Protocol.Define.Ticket.Regen.RegenCount, user.NormalTicket);
 		}
 
-		// Also the client's heartbeat, sent once it holds its token (unanswered for a minute, it reconnects): before a game
-		// is opened there is nothing to regenerate.
+		// The client's heartbeat: it comes as soon as the session is open, also before its game is (a new account's
+		// nickname, the game opening), when no tickets regenerate.
 		bool OnPktTicketRegen(int nAccessToken, uint nSeq)
 		{
 			if (nAccessToken != 0 && nAccessToken == mToken && mUser == null)
 			{
-				return mSender.SendPktTicketRegen(nSeq, World.Now, 0, Protocol.Define.Ticket.Regen.RegenCount, 0, 0);
+				return mSender.SendPktTicketRegen(nSeq, World.Now, 0, Protocol.Define.Ticket.Regen.RegenCount, 0, Protocol.Define.Ticket.Regen.RegenSec);
 			}
 			GameUser user = User(nAccessToken);
 			if (user == null)
