@@ -56,6 +56,13 @@ public static class Scenes
 		// the shop's goods item (its copies in the list tell the shop which goods were picked) and the description button's sprite
 		Set(scene.ShopScene.transform.Find("GridItem").gameObject.AddComponent<RPGMGridItem>(), "SceneObj", scene.ShopScene.gameObject);
 		scene.ShopScene.transform.Find("DescItem/Background").gameObject.AddComponent<UISlicedSprite>();
+		// the quest screen's quests and books, as wide as it scrolls them, in grids in the panels it scrolls
+		QuestScene quests = scene.questScene;
+		Set(quests, "SlotGridGameObject", quests.transform.Find("Panel_QuestPage/UIGrid").gameObject);
+		Set(quests, "BookGridGameObject", quests.transform.Find("Panel_QuestBookSelect/UIGrid").gameObject);
+		quests.SlotPrefab.transform.Find("Background").gameObject.AddComponent<UISlicedSprite>().transform.localScale = new Vector3(422.5603f, 600f, 1f);
+		quests.BookPrefab.transform.Find("Background").gameObject.AddComponent<UISlicedSprite>().transform.localScale = new Vector3(339f, 100f, 1f);
+		quests.BookGridGameObject.transform.localPosition = new Vector3(852.4f - 169.5f, 0f, 0f);	// the first book where the first scroll (2.51 books) centres it
 
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
@@ -65,7 +72,13 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
 		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
-		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(Child(menu, "07_Quest"), "Selected"), scene.questScene.gameObject);
+		// the quest menu button opens the quest screen, which then fills itself; its trigger marks it and clicks it
+		GameObject quest = Child(menu, "07_Quest");
+		SceneButton questButton = quest.AddComponent<SceneButton>();
+		questButton.Show = new GameObject[] { scene.questScene.gameObject };
+		Set(questButton, "Target", scene.questScene.gameObject);
+		questButton.Message = "InitQuest";
+		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(quest, "Selected"), quest)[1].ActiveType = DelayTargetList.ObjectActiveType.OnlyClick;
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
 		Trigger(triggers, "Trigger_CloseMenu", DelayTargetList.ObjectActiveType.Disable, System.Array.ConvertAll(screens, (s) => s.gameObject));
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
@@ -139,6 +152,11 @@ public static class Scenes
 		root.tag = "MainPopupObj";
 		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
 		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		// the quest-complete popup opens and closes by its triggers
+		GameObject questPopup = root.transform.Find("Obj_Popup_Reward").gameObject;
+		GameObject rewardTriggers = root.transform.Find("ControllTower/Reward_controll").gameObject;
+		Trigger(rewardTriggers, "On_Reward", DelayTargetList.ObjectActiveType.OnlyActive, questPopup);
+		Trigger(rewardTriggers, "OFF_Reward", DelayTargetList.ObjectActiveType.Disable, questPopup);
 		root.AddComponent<PopupScene>();
 		// the card pack popup's use, card and pack popups are the ones PopupScene opens
 		CardPackPopup packs = root.transform.Find("Obj_Card").gameObject.AddComponent<CardPackPopup>();
@@ -187,7 +205,7 @@ public static class Scenes
 	}
 
 	// An inactive trigger: activated, its Script_ObjectActiveSet plays on the targets.
-	static void Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
+	static DelayTargetList[] Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
 	{
 		GameObject trigger = Child(triggers, name);
 		DelayTargetList[] list = new DelayTargetList[targets.Length];
@@ -195,6 +213,7 @@ public static class Scenes
 			list[i] = new DelayTargetList { Target = targets[i], ActiveType = type };
 		Set(trigger.AddComponent<Script_ObjectActiveSet>(), "Targets", list);
 		trigger.SetActive(false);
+		return list;
 	}
 }
 
@@ -206,5 +225,25 @@ public class SceneEvent : MonoBehaviour
 	void Start()
 	{
 		SendMessage(Message);
+	}
+}
+
+// What a scene's button did on a click (NGUI's UIButtonActivate and UIButtonMessage on one object): hides and shows
+// its objects, then sends its target the message.
+public class SceneButton : MonoBehaviour
+{
+	public GameObject[] Hide;
+	public GameObject[] Show;
+	public GameObject Target;
+	public string Message;
+
+	void OnClick()
+	{
+		foreach (GameObject go in Hide)
+			go.SetActive(false);
+		foreach (GameObject go in Show)
+			go.SetActive(true);
+		if (Target != null)
+			Target.SendMessage(Message, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
