@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using RPGM.UI;
+using StandIn;
+using UnityEngine;
+using Xunit;
+using static RPGM.Tests.StartTests;
+
+namespace RPGM.Tests
+{
+	// J11 (shop) and J12 (in-app purchase) from the Player against the stand-in server: a new guest past the tutorial
+	// opens the shop and buys.
+	[Collection("Engine")]
+	public class ShopJobTests : IClassFixture<DataFixture>, IDisposable
+	{
+		public void Dispose()
+		{
+			Application.Quit();
+			EngineHost.Frame(0.1f);
+			EngineHost.Reset();
+		}
+
+		// A new device signs in as a guest with the nickname and skips the tutorial; the server's user.
+		internal static GameUser Login(string nickName)
+		{
+			World world = sServer.World;		// the server up and the client pointed at it first
+			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
+			Player.Boot();
+			Until(() => Label("Intro/IntroScene/LogoObject/DownLoad/Label_Loading") == string.Format(RPGMLocalization.instance.Get(0, "STR_DOWNLOAD_ASSET_COMPLETE"), 0));
+			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Intro") == null; });
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
+			Input("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input " + nickName, "send Popup OnClickOK");
+			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nickName && Label("MainScene/GoldLabel") == "5000");
+			Input("send Popup ForceFinishTutorial");
+			lock (world)
+			{
+				return world.FindNickName(nickName);
+			}
+		}
+
+		// The shop's tab, then its goods at a place in the list, bought.
+		static void Buy(string tab, int item)
+		{
+			Input("click MainScene/ShopScene/Obj_ItemRadioButton/" + tab, "send MainScene/ShopScene OnItemRadioBtnClick",
+				"click MainScene/ShopScene/CardListGrid/GridItem" + item, "send MainScene/ShopScene OnBuyItemPopupOpen", "send MainScene/ShopScene OnBuyItem");
+		}
+
+		[Fact]
+		public void ThePlayerBuysACardPackForGoldAndATicketForRuneAndAJokerWithTooLittleRuneIsRefused()
+		{
+			GameUser user = Login("Shopper");
+			Input("send SceneManager TriggerMenu_Shop");
+			Until(() => GameObject.Find("MainScene/ShopScene") != null);
+
+			Buy("CheckBox_Card", 0);		// a single card pack, 1000 gold
+			Until(() => Label("MainScene/GoldLabel") == "4000" && GameObject.Find("Popup/Obj_Card/Obj_GetItemPopup") != null);
+			Input("send MainScene/ShopScene OnCardConfirmClick");
+			Buy("CheckBox_Item", 6);		// a normal ticket, 10 rune
+			Until(() => Label("MainScene/RuneLabel") == "40" && Label("MainScene/TicketLabel") == "51");
+			Buy("CheckBox_Card", 3);		// a joker, 50 rune
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_RECHARGE_RUNE"));
+
+			lock (sServer.World)
+			{
+				Assert.Equal(new long[] { 4000, 40, 51 }, new long[] { user.Gold, user.Rune, user.NormalTicket });
+				Assert.Equal(7, user.Cards.Count);		// five to start, the welcome card, the pack's
+				Assert.Empty(user.Jokers);
+			}
+		}
+
+		[Fact]
+		public void RuneBoughtInAppIsNotPaidAndGrantsNothingWhileGoldForRuneIs()
+		{
+			GameUser user = Login("Spender");
+			Input("send Popup ShowBuyPopupRune", "send Popup OnBuyGold");		// 10 rune for $0.99, through the store
+			Input("send Popup ShowBuyPopupGold", "send Popup OnBuyGold");		// 1000 gold for 10 rune, answered after it
+			Until(() => Label("MainScene/GoldLabel") == "6000");
+
+			Assert.Equal("40", Label("MainScene/RuneLabel"));
+			lock (sServer.World)
+			{
+				Assert.Equal(40, user.Rune);
+			}
+		}
+	}
+}
