@@ -14,7 +14,7 @@
 #define SIDE_RED 1
 #define SIDE_BLUE 2
 #define CATEGORY_SUMMON 91
-#define RACE_BOSS 8
+#define RACE_BOSS 9
 
 typedef struct { char Code[CODE_LEN]; int Attr, AggressiveType, Phase; } SkillDataBrief;
 typedef struct { SkillDataBrief Brief; } SkillData;

@@ -123,8 +123,8 @@ public enum ECARD_JOB {
 }
 
 public enum ECARD_RACE {
-  ECR_NONE = -1,
-  ECR_HUMAN = 0,
+  ECR_NONE = 0,
+  ECR_HUMAN,
   ECR_IMP,
   ECR_UNDEAD,
   ECR_MINOTA,
@@ -143,12 +143,12 @@ public enum ECARD_RACE {
   ECR_WRAITH,
   ECR_SUCCUBUS,
   ECR_NAGA,
+  ECR_OGRE,
   ECR_DWARF,
   ECR_TWINS,
   ECR_JOKER,
-  ECR_OGRE,
-  ECR_CARDPACK,
-  ECR_TICKET
+  ECR_TICKET,
+  ECR_CARDPACK = 26
 }
 
 public enum ECARD_RARITY {
