@@ -57,6 +57,7 @@ public static class Scenes
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
+		Set(Child(menu, "08_Friend").AddComponent<UIButtonActivate>(), "target", scene.FriendScene.gameObject);
 		GameObject triggers = Child(root, "Triggers");
 		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
 		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
@@ -90,11 +91,14 @@ public static class Scenes
 		}
 	}
 
+	// The chat window (SceneManager finds it under the tagged root) with its text fields: the message and a private channel's name.
 	static void Chatting()
 	{
 		GameObject root = new GameObject("ChattingScene");
 		root.tag = "ChattingScene";
-		root.AddComponent<ChattingScene>();
+		ChattingScene chat = root.transform.Find("Anchor/Window").gameObject.AddComponent<ChattingScene>();
+		chat.InputObj.AddComponent<UIInput>();
+		chat.transform.Find("channel/channel/Obj_Input").gameObject.AddComponent<UIInput>();
 	}
 
 	static void Help()

@@ -57,6 +57,19 @@ public class UIButton : MonoBehaviour
 {
 }
 
+// A click turns its target on (a menu button that opens its screen).
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null)
+			NGUITools.SetActive(target, state);
+	}
+}
+
 // Plays the tweens of its object; the stand-in's tweens have nothing to move, and NGUI's default is to leave the
 // object on or off as it is, so nothing changes.
 public class UIButtonTween : MonoBehaviour

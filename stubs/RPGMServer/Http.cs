@@ -227,7 +227,7 @@ namespace StandIn
 
 		// The chat server is only handed out while a broker listens: the client's chat would retry a dead one on a thread
 		// whose failure ends the program.
-		static bool BrokerListens()
+		internal static bool BrokerListens()
 		{
 			try
 			{

@@ -66,7 +66,8 @@ namespace StandIn
 			}
 		}
 
-		// An operator's line: "notice TEXT" to everyone online, "ban NICK MINUTES", "update NICK TYPE" (UpdateNotice 1..3).
+		// An operator's line: "notice TEXT" to everyone online (and to the chat, while its broker listens), "ban NICK MINUTES",
+		// "update NICK TYPE" (UpdateNotice 1..3).
 		public string Admin(string line)
 		{
 			string[] words = line.Split(new char[] { ' ' }, 3);
@@ -82,6 +83,10 @@ namespace StandIn
 						{
 							online.Session.Sender.SendPktSystemMessage(line.Substring(7));
 						}
+					}
+					if (HttpService.BrokerListens())
+					{
+						ChatNotice(line.Substring(7));
 					}
 					return "notice sent";
 				}
@@ -106,6 +111,17 @@ namespace StandIn
 				}
 				return words[0] + " " + user.NickName;
 			}
+		}
+
+		// The chat's admin notice, on the system exchange that every chat client listens to (RpgmMqClient), sent with the
+		// project's own MQ client.
+		static void ChatNotice(string text)
+		{
+			SimpleMQ.IMqClient mq = new SimpleMQ.SingleChannelMqClient();
+			mq.Init(HttpService.ChatUri + "rpgm");
+			mq.ExchangeDeclare("rpgm.system");
+			mq.Publish("rpgm.system", "system.ko.notice", new SimpleMQ.protocols.AdminMessage { Type = SimpleMQ.protocols.AdminMessageType.ADMIN_NOTICE, Message = text, MessageColor = "[ff8000]" });
+			mq.Shutdown();
 		}
 
 		static int FreePort()

@@ -15,7 +15,7 @@ namespace RPGM.Tests
 	public class StartTests : IClassFixture<DataFixture>, IDisposable
 	{
 		// One server for the run: the client keeps the first auth URL it is given; its game port is the client's fixed 4580.
-		static readonly StandInServer sServer = new StandInServer(StandInServer.DefaultDataPath);
+		internal static readonly StandInServer sServer = new StandInServer(StandInServer.DefaultDataPath);
 
 		static StartTests()
 		{
@@ -71,7 +71,7 @@ namespace RPGM.Tests
 				&& Label("MainScene/TicketLabel") == user.NormalTicket.ToString());
 		}
 
-		static void Input(params string[] lines)
+		internal static void Input(params string[] lines)
 		{
 			StringWriter output = new StringWriter();
 			foreach (string line in lines)
@@ -79,13 +79,13 @@ namespace RPGM.Tests
 			Assert.Equal(string.Empty, output.ToString());
 		}
 
-		static string Label(string path)
+		internal static string Label(string path)
 		{
 			GameObject go = GameObject.Find(path);
 			return go != null ? go.GetComponent<UILabel>().text : null;
 		}
 
-		static void Until(Func<bool> done)
+		internal static void Until(Func<bool> done)
 		{
 			Assert.True(EngineHost.RunUntil(done, 30f));
 		}

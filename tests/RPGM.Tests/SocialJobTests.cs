@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using RPGM.UI;
+using SimpleMQ;
+using SimpleMQ.protocols;
+using UnityEngine;
+using Xunit;
+using static RPGM.Tests.StartTests;
+
+namespace RPGM.Tests
+{
+	// J14 friends, J15 chat (over the RabbitMQ broker on 127.0.0.1:5672, vhost rpgm, that .ci/run starts), J16 options,
+	// J17 tutorial, J18 help: each from the Player's start against the stand-in server, driven with its input lines.
+	[Collection("Engine")]
+	public class SocialJobTests : IClassFixture<DataFixture>, IDisposable
+	{
+		const string CHAT = "ChattingScene/Anchor/Window";
+
+		static SocialJobTests()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(StartTests).TypeHandle);	// the server, RPGM_CDN
+		}
+
+		public void Dispose()
+		{
+			Application.Quit();
+			EngineHost.Frame(0.1f);
+			EngineHost.Reset();
+		}
+
+		// A new device: touch to start, agreement, guest, the nickname; the main menu shows it.
+		static void NewPlayer(string nick)
+		{
+			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
+			Player.Boot();
+			Until(() => Label("Intro/IntroScene/LogoObject/DownLoad/Label_Loading") == string.Format(RPGMLocalization.instance.Get(0, "STR_DOWNLOAD_ASSET_COMPLETE"), 0));
+			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Intro") == null; });
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
+			Input("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input " + nick, "send Popup OnClickOK");
+			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nick);
+		}
+
+		// Another chat client on the broker (another device): the project's own MQ client.
+		static IMqClient Device()
+		{
+			Assert.True(NetworkManager.Instance.ChatServer.IsOpen, "no RabbitMQ broker on 127.0.0.1:5672 with vhost rpgm (.ci/run starts one)");
+			IMqClient mq = new SingleChannelMqClient();
+			mq.Init(StandIn.HttpService.ChatUri + "rpgm");
+			return mq;
+		}
+
+		static void Say(string line)
+		{
+			Input("input " + CHAT + "/InputObj " + line, "send " + CHAT + " OnSendClick");
+		}
+
+		[Fact]
+		public void J14_AFriendIsAddedByNicknameAndAnUnknownNicknameIsRefused()
+		{
+			NewPlayer("Friendly");
+			Input("click MainScene/MainMenu/08_Friend");
+			Until(() => GameObject.Find("MainScene/FriendScene/Button_Find/Button_nickname/Label") != null);
+
+			Input("send MainScene/FriendScene FindNickName");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input Nobody", "send Popup OnClickOK");
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_FRIEND_NONE"));
+			Input("send Popup OnClickOK");
+
+			Input("send MainScene/FriendScene FindNickName");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input Rival1", "send Popup OnClickOK");
+			Until(() => Label("MainScene/FriendScene/FriendListItemBox/CardListGrid/Rival1/Label_User_ID") == "Rival1");
+			Assert.Equal(new[] { "Rival1" }, sServer.World.FindNickName("Friendly").Friends.ConvertAll((f) => f.NickName));
+		}
+
+		[Fact]
+		public void J15_AChatMessageComesBackThroughTheBrokerWithItsBadWordFiltered()
+		{
+			NewPlayer("Chatter");
+			Input("send " + CHAT + " OnChannel3");
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[583f81]" + string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_CHATTING_ENTER_CHANNEL"), 3) + "[-]");
+			Assert.True(NetworkManager.Instance.ChatServer.IsOpen, "no RabbitMQ broker on 127.0.0.1:5672 with vhost rpgm (.ci/run starts one)");
+
+			Say("hi damn you");
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[e4e3c7]Chatter : hi **** you[-]");
+		}
+
+		// The block commands are the strings STR_BLOCK/STR_UNBLOCK without their slash; a blocked player's lines are not shown.
+		[Fact]
+		public void J15_ABlockedPlayersMessagesAreHiddenUntilUnblocked()
+		{
+			NewPlayer("Blocker");
+			Input("send " + CHAT + " OnChannel4");
+			IMqClient other = Device();
+			Say("/block Spammer");
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[583f81]Spammer is blocked.[-]");
+
+			other.Publish("rpgm.chat", "public.ko.4", new ChatMessage { Name = "Spammer", Message = "0buy gold" });
+			Say("still here");
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[e4e3c7]Blocker : still here[-]");
+
+			Say("/unblock Spammer");
+			other.Publish("rpgm.chat", "public.ko.4", new ChatMessage { Name = "Spammer", Message = "0buy gold" });
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[989a84]Spammer : buy gold[-]");
+			other.Shutdown();
+		}
+
+		// The stand-in server's operator notice reaches the chat as the admin notice.
+		[Fact]
+		public void J15_TheOperatorsNoticeIsShownInTheChat()
+		{
+			NewPlayer("Listener");
+			Device().Shutdown();
+			Assert.Equal("notice sent", sServer.Admin("notice Maintenance at noon"));
+			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[ff8000]Maintenance at noon[-]");
+		}
+	}
+}
