@@ -58,6 +58,7 @@ public static class Scenes
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
 		Set(Child(menu, "08_Friend").AddComponent<UIButtonActivate>(), "target", scene.FriendScene.gameObject);
+		Set(Child(menu, "09_Option").AddComponent<UIButtonActivate>(), "target", Options(root));
 		GameObject triggers = Child(root, "Triggers");
 		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
 		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
@@ -70,6 +71,27 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Enter_Dungeon", DelayTargetList.ObjectActiveType.OnlyActive);
 		Trigger(triggers, "Trigger_Enter_Wanted", DelayTargetList.ObjectActiveType.OnlyActive);
 		Popups();
+	}
+
+	// The options window, closed. Each setting shows its state with one of its marks (contorl/<mark>, hidden until the window
+	// shows the current one); its choice buttons hold the value that GameOption's handlers read (chat invitations and frame
+	// rate: the option's index; language: its key).
+	static GameObject Options(GameObject parent)
+	{
+		GameObject options = Child(parent, "Option");
+		options.AddComponent<GameOption>();
+		string[][] settings = { new string[] { "sound/BGM", "on", "off" }, new string[] { "sound/Effect", "on", "off" },
+			new string[] { "social/Chat", "on", "off", "none" }, new string[] { "social/Frame", "30", "20" }, new string[] { "social/Language", "en", "ko", "fr" } };
+		foreach (string[] setting in settings)
+			for (int i = 1; i < setting.Length; i++)
+			{
+				options.transform.Find(setting[0] + "/contorl/" + setting[i]).gameObject.SetActive(false);
+				VariableStorage value = options.transform.Find(setting[0] + "/Button_" + setting[i]).gameObject.AddComponent<VariableStorage>();
+				value.IntType = i - 1;
+				value.StringType = setting[i];
+			}
+		options.SetActive(false);
+		return options;
 	}
 
 	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
@@ -138,10 +160,13 @@ public static class Scenes
 	{
 		GameObject root = new GameObject("Popup");
 		root.tag = "MainPopupObj";
-		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
-		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		foreach (string path in new string[] { "Obj_Popup/Dialog/Input", "Obj_Coupon/Panel/Input1" })
+		{
+			UIInput input = root.transform.Find(path).gameObject.AddComponent<UIInput>();
+			Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		}
 		root.AddComponent<PopupScene>();
-		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2" })
+		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2", "Obj_Coupon" })
 			root.transform.Find(closed).gameObject.SetActive(false);
 	}
 

@@ -233,7 +233,8 @@ namespace StandIn
 			{
 				using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient())
 				{
-					return client.ConnectAsync("127.0.0.1", 5672).Wait(500);
+					client.Connect("127.0.0.1", 5672);
+					return true;
 				}
 			}
 			catch (Exception)

@@ -29,13 +29,19 @@ namespace RPGM.Tests
 			EngineHost.Reset();
 		}
 
-		// A new device: touch to start, agreement, guest, the nickname; the main menu shows it.
-		static void NewPlayer(string nick)
+		// The start: once the intro has downloaded and checked, touch to start.
+		static void Start()
 		{
-			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
 			Player.Boot();
 			Until(() => Label("Intro/IntroScene/LogoObject/DownLoad/Label_Loading") == string.Format(RPGMLocalization.instance.Get(0, "STR_DOWNLOAD_ASSET_COMPLETE"), 0));
 			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Intro") == null; });
+		}
+
+		// A new device: the start, agreement, guest, the nickname; the main menu shows it.
+		static void NewPlayer(string nick)
+		{
+			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
+			Start();
 			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
 			Input("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
 			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
@@ -75,6 +81,34 @@ namespace RPGM.Tests
 			Input("input Popup/Obj_Popup/Dialog/Input Rival1", "send Popup OnClickOK");
 			Until(() => Label("MainScene/FriendScene/FriendListItemBox/CardListGrid/Rival1/Label_User_ID") == "Rival1");
 			Assert.Equal(new[] { "Rival1" }, sServer.World.FindNickName("Friendly").Friends.ConvertAll((f) => f.NickName));
+		}
+
+		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown.
+		[Fact]
+		public void J16_OptionsPersistAndACouponsRewardIsShown()
+		{
+			string config = FileUtility.GetStreamFilePathUserData() + "config.txt";
+			NewPlayer("Optioner");
+			Until(() => PlayerPawn.Instance.OPT_Chatting == EINVITE_OPTION.EIOPTION_CHANNEL);		// the server's config has come
+			Input("click MainScene/MainMenu/09_Option");
+			Until(() => GameObject.Find("MainScene/Option/social/Chat/contorl/on") != null);
+			Input("send MainScene/Option ChattingOption MainScene/Option/social/Chat/Button_off", "send MainScene/Option Frame MainScene/Option/social/Frame/Button_20",
+				"send MainScene/Option SaveOptionData");
+			Until(() => sServer.World.FindNickName("Optioner").Config.nChatting == (int)EINVITE_OPTION.EIOPTION_FRIEND);
+			Assert.Contains("Frame\t1", File.ReadAllText(config));
+
+			Input("send MainScene/Option OnClickCoupon", "input Popup/Obj_Coupon/Panel/Input1 rpgm-pack", "send Popup OnClickCouponSubmit");
+			Until(() => Label("Popup/Obj_Ticket_OK/Dialog/Label_Message") == string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_EVENT_BONUS_CARDPACK"), 1));
+
+			Dispose();
+			Start();		// the same device again
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
+			Input("send Popup OnSelectAuthGuest");
+			Until(() => PlayerPawn.Instance.OPT_Chatting == EINVITE_OPTION.EIOPTION_FRIEND);
+			Input("click MainScene/MainMenu/09_Option");
+			Until(() => GameObject.Find("MainScene/Option/social/Chat/contorl/off") != null && GameObject.Find("MainScene/Option/social/Frame/contorl/20") != null);
+			Assert.Null(GameObject.Find("MainScene/Option/social/Chat/contorl/on"));
+			File.Delete(config);
 		}
 
 		[Fact]
