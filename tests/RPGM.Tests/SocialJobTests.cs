@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using NetworkCoreWS;
+using Protocol;
 using RPGM.UI;
 using SimpleMQ;
 using SimpleMQ.protocols;
@@ -109,6 +113,36 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("MainScene/Option/social/Chat/contorl/off") != null && GameObject.Find("MainScene/Option/social/Frame/contorl/20") != null);
 			Assert.Null(GameObject.Find("MainScene/Option/social/Chat/contorl/on"));
 			File.Delete(config);
+		}
+
+		// J20: README's example, against the stand-in server.
+		[Fact]
+		public void J20_TheWebApiCallsMadeAreWrittenAsCsv()
+		{
+			string csv = Path.Combine(Path.GetTempPath(), "rpgm-calls-" + Guid.NewGuid() + ".csv");
+			AsyncQueueServer server = new AsyncQueueServer();
+			server.Initialize("http://127.0.0.1:" + sServer.HttpPort + "/auth/");
+			APIStatistic stats = new APIStatistic();
+			server.OnAPICall += (sequence, api) => stats.APICall(sequence, api, Environment.TickCount);
+			server.OnAPICallback += (sequence, api, info) => stats.APICallback(sequence, info, Environment.TickCount);
+
+			StatusSender status = new StatusSender(server.Sender);
+			status.Check(string.Empty);
+			status.Device("my-device");
+			DateTime end = DateTime.Now.AddSeconds(30);
+			while (stats.Records.Values.Any((r) => r.CallInfo == null) && DateTime.Now < end)
+			{
+				Thread.Sleep(10);
+				server.Update(10);
+			}
+			Assert.True(CSVFile.Create(csv, stats));
+
+			string[] lines = File.ReadAllLines(csv);
+			File.Delete(csv);
+			Assert.Equal("Sequence,Name,CallInfo.Size,CallInfo.ControllerTime,CallInfo.DatabaseTime,StartTick,EndTick,ElapsedTicks", lines[0]);
+			Assert.Equal(3, lines.Length);
+			Assert.StartsWith("0,status/check,", lines[1]);
+			Assert.StartsWith("1,status/device,", lines[2]);
 		}
 
 		[Fact]
