@@ -94,9 +94,11 @@ public static class Scenes
 		return options;
 	}
 
-	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
+	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it, and the card
+	// back's frame with the tutorial's exit button (found by name).
 	static void CardBack()
 	{
+		new GameObject("2D UI_CardBack").AddComponent<CardBack>();
 		foreach (string tag in new string[] { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" })
 		{
 			GameObject root = new GameObject(tag);

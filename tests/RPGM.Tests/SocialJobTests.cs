@@ -115,6 +115,40 @@ namespace RPGM.Tests
 			File.Delete(config);
 		}
 
+		// A new player's tutorial starts at the server's state (none: the first step); skipped, it is saved as done and does
+		// not come back.
+		[Fact]
+		public void J17_TheTutorialStateIsSavedOnTheServer()
+		{
+			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
+			NewPlayer("Pupil");
+			Until(() => GameObject.Find(STEP) != null);
+			Assert.NotNull(GameObject.Find("2D UI_CardBack/Anchor/Window/CardPopUp_MainMenu/TutorialExit"));
+			Input("send Popup ForceFinishTutorial");
+			Until(() => sServer.World.FindNickName("Pupil").TutorialState == "Done");
+			Assert.Null(GameObject.Find(STEP));
+
+			Dispose();
+			Start();
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null);
+			Input("send Popup OnSelectAuthGuest");
+			Until(() => Label("MainScene/GoldLabel") == sServer.World.FindNickName("Pupil").Gold.ToString());		// the game is open
+			Assert.Null(GameObject.Find(STEP));
+			Assert.Null(GameObject.Find("2D UI_CardBack/Anchor/Window/CardPopUp_MainMenu/TutorialExit"));
+		}
+
+		// The help button shows the page of the screen on show.
+		[Fact]
+		public void J18_HelpShowsThePageForTheCurrentScreen()
+		{
+			NewPlayer("Reader");
+			Input("send MainScene OnHelpClick");
+			Assert.NotNull(GameObject.Find("HelpScene/HelpMain(Main)"));
+			Input("send MainScene OnHelpClick", "click MainScene/MainMenu/08_Friend", "send MainScene OnHelpClick");
+			Assert.NotNull(GameObject.Find("HelpScene/HelpFriend(Friend)"));
+			Assert.Null(GameObject.Find("HelpScene/HelpMain(Main)"));
+		}
+
 		// J20: README's example, against the stand-in server.
 		[Fact]
 		public void J20_TheWebApiCallsMadeAreWrittenAsCsv()
