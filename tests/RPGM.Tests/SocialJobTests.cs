@@ -51,6 +51,7 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
 			Input("input Popup/Obj_Popup/Dialog/Input " + nick, "send Popup OnClickOK");
 			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nick);
+			Until(() => Label(CHAT + "/SmallChatObj/Label") != null);		// the game is open: the chat has joined its channel
 		}
 
 		// Another chat client on the broker (another device): the project's own MQ client.
@@ -85,6 +86,39 @@ namespace RPGM.Tests
 			Input("input Popup/Obj_Popup/Dialog/Input Rival1", "send Popup OnClickOK");
 			Until(() => Label("MainScene/FriendScene/FriendListItemBox/CardListGrid/Rival1/Label_User_ID") == "Rival1");
 			Assert.Equal(new[] { "Rival1" }, sServer.World.FindNickName("Friendly").Friends.ConvertAll((f) => f.NickName));
+		}
+
+		// What the invited device reads.
+		class InviteToChannel
+		{
+			public string Channel { get; set; }
+			public string UserName { get; set; }
+		}
+
+		// A friend online on the chat (its device answers the state request) is invited to the channel the player is in.
+		[Fact]
+		public void J14_AFriendOnTheChatIsInvitedToThePlayersChannel()
+		{
+			NewPlayer("Host");
+			Input("send " + CHAT + " OnChannel5");
+			int rival = sServer.World.FindNickName("Rival2").GameId;
+			IMqClient device = Device();
+			device.Bind(device.QueueDeclare(), "rpgm.system", "user.id." + rival);
+			InviteToChannel invite = null;
+			device.SetHandler<UserStateReq>((mq, msg) => mq.Publish("rpgm.system", "user.id." + msg.ToObject<UserStateReq>().From,
+				new UserStateAck { GameID = rival, NickName = "Rival2", State = true }));
+			device.SetHandler<InviteToChannel>((mq, msg) => invite = msg.ToObject<InviteToChannel>());
+
+			Input("click MainScene/MainMenu/08_Friend", "send MainScene/FriendScene FindNickName");
+			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
+			Input("input Popup/Obj_Popup/Dialog/Input Rival2", "send Popup OnClickOK");
+			const string BUTTON = "MainScene/FriendScene/FriendListItemBox/CardListGrid/Rival2/CardBack_Online/Button_invitation";
+			Until(() => { device.Process(); return GameObject.Find(BUTTON) != null; });
+			Input("send MainScene/FriendScene OnInvitationClick " + BUTTON);
+			Until(() => { device.Process(); return invite != null; });
+			Assert.Equal("5", invite.Channel);
+			Assert.Equal("Host", invite.UserName);
+			device.Shutdown();
 		}
 
 		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown.
