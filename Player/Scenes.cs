@@ -80,12 +80,14 @@ public static class Scenes
 	{
 		GameObject options = Child(parent, "Option");
 		options.AddComponent<GameOption>();
-		string[][] settings = { new string[] { "sound/BGM", "on", "off" }, new string[] { "sound/Effect", "on", "off" },
-			new string[] { "social/Chat", "on", "off", "none" }, new string[] { "social/Frame", "30", "20" }, new string[] { "social/Language", "en", "ko", "fr" } };
+		string[][] settings = { new string[] { "social/Chat", "on", "off", "none" }, new string[] { "social/Frame", "30", "20" },
+			new string[] { "social/Language", "en", "ko", "fr" }, new string[] { "sound/BGM", "on", "off" }, new string[] { "sound/Effect", "on", "off" } };
 		foreach (string[] setting in settings)
 			for (int i = 1; i < setting.Length; i++)
 			{
 				options.transform.Find(setting[0] + "/contorl/" + setting[i]).gameObject.SetActive(false);
+				if (setting[0].StartsWith("sound"))
+					continue;		// turned on and off by their own handlers (MainThemeOn ...)
 				VariableStorage value = options.transform.Find(setting[0] + "/Button_" + setting[i]).gameObject.AddComponent<VariableStorage>();
 				value.IntType = i - 1;
 				value.StringType = setting[i];

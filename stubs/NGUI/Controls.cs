@@ -61,12 +61,11 @@ public class UIButton : MonoBehaviour
 public class UIButtonActivate : MonoBehaviour
 {
 	public GameObject target;
-	public bool state = true;
 
 	void OnClick()
 	{
 		if (target != null)
-			NGUITools.SetActive(target, state);
+			NGUITools.SetActive(target, true);
 	}
 }
 
