@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -54,10 +53,15 @@ namespace RPGM.Tests
 			Until(() => Label(CHAT + "/SmallChatObj/Label") != null);		// the game is open: the chat has joined its channel
 		}
 
+		static void ChatIsOpen()
+		{
+			Assert.True(NetworkManager.Instance.ChatServer.IsOpen, "no RabbitMQ broker on 127.0.0.1:5672 with vhost rpgm (.ci/run starts one)");
+		}
+
 		// Another chat client on the broker (another device): the project's own MQ client.
 		static IMqClient Device()
 		{
-			Assert.True(NetworkManager.Instance.ChatServer.IsOpen, "no RabbitMQ broker on 127.0.0.1:5672 with vhost rpgm (.ci/run starts one)");
+			ChatIsOpen();
 			IMqClient mq = new SingleChannelMqClient();
 			mq.Init(StandIn.HttpService.ChatUri + "rpgm");
 			return mq;
@@ -219,8 +223,7 @@ namespace RPGM.Tests
 			NewPlayer("Chatter");
 			Input("send " + CHAT + " OnChannel3");
 			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[583f81]" + string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_CHATTING_ENTER_CHANNEL"), 3) + "[-]");
-			Assert.True(NetworkManager.Instance.ChatServer.IsOpen, "no RabbitMQ broker on 127.0.0.1:5672 with vhost rpgm (.ci/run starts one)");
-
+			ChatIsOpen();
 			Say("hi damn you");
 			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[e4e3c7]Chatter : hi **** you[-]");
 		}
@@ -250,7 +253,7 @@ namespace RPGM.Tests
 		public void J15_TheOperatorsNoticeIsShownInTheChat()
 		{
 			NewPlayer("Listener");
-			Device().Shutdown();
+			ChatIsOpen();
 			Assert.Equal("notice sent", sServer.Admin("notice Maintenance at noon"));
 			Until(() => Label(CHAT + "/SmallChatObj/Label") == "[ff8000]Maintenance at noon[-]");
 		}
