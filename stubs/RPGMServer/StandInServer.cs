@@ -72,6 +72,10 @@ namespace StandIn
 		{
 			string[] words = line.Split(new char[] { ' ' }, 3);
 			int value = 0;
+			if (words[0] == "notice" && words.Length > 1 && HttpService.BrokerListens())
+			{
+				ChatNotice(line.Substring(7));
+			}
 			lock (World)
 			{
 				GameUser user = words.Length == 3 ? World.FindNickName(words[1]) : null;
@@ -83,10 +87,6 @@ namespace StandIn
 						{
 							online.Session.Sender.SendPktSystemMessage(line.Substring(7));
 						}
-					}
-					if (HttpService.BrokerListens())
-					{
-						ChatNotice(line.Substring(7));
 					}
 					return "notice sent";
 				}
