@@ -68,6 +68,8 @@ public static class Scenes
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
 		DeckScreens(scene, menu);
+		Open(Child(menu, "08_Friend"), scene.FriendScene.gameObject);
+		Open(Child(menu, "09_Option"), Options(root));
 		GameObject triggers = Child(root, "Triggers");
 		Trigger(triggers, "Trigger_Dungeon1", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene1.gameObject);
 		Trigger(triggers, "Trigger_Dungeon2", DelayTargetList.ObjectActiveType.OnlyActive, scene.DungeonScene2.gameObject);
@@ -86,6 +88,29 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Enter_Dungeon", DelayTargetList.ObjectActiveType.OnlyActive);
 		Trigger(triggers, "Trigger_Enter_Wanted", DelayTargetList.ObjectActiveType.OnlyActive);
 		Popups();
+	}
+
+	// The options window, closed. Each setting shows its state with one of its marks (contorl/<mark>, hidden until the window
+	// shows the current one); its choice buttons hold the value that GameOption's handlers read (chat invitations and frame
+	// rate: the option's index; language: its key).
+	static GameObject Options(GameObject parent)
+	{
+		GameObject options = Child(parent, "Option");
+		options.AddComponent<GameOption>();
+		string[][] settings = { new string[] { "social/Chat", "on", "off", "none" }, new string[] { "social/Frame", "30", "20" },
+			new string[] { "social/Language", "en", "ko", "fr" }, new string[] { "sound/BGM", "on", "off" }, new string[] { "sound/Effect", "on", "off" } };
+		foreach (string[] setting in settings)
+			for (int i = 1; i < setting.Length; i++)
+			{
+				options.transform.Find(setting[0] + "/contorl/" + setting[i]).gameObject.SetActive(false);
+				if (setting[0].StartsWith("sound"))
+					continue;		// turned on and off by their own handlers (MainThemeOn ...)
+				VariableStorage value = options.transform.Find(setting[0] + "/Button_" + setting[i]).gameObject.AddComponent<VariableStorage>();
+				value.IntType = i - 1;
+				value.StringType = setting[i];
+			}
+		options.SetActive(false);
+		return options;
 	}
 
 	// The buttons that open the deck screens and their panels (and close them), the five rarity counts of the cards chosen
@@ -157,11 +182,14 @@ public static class Scenes
 		}
 	}
 
+	// The chat window (SceneManager finds it under the tagged root) with its text fields: the message and a private channel's name.
 	static void Chatting()
 	{
 		GameObject root = new GameObject("ChattingScene");
 		root.tag = "ChattingScene";
-		root.AddComponent<ChattingScene>();
+		ChattingScene chat = root.transform.Find("Anchor/Window").gameObject.AddComponent<ChattingScene>();
+		chat.InputObj.AddComponent<UIInput>();
+		chat.transform.Find("channel/channel/Obj_Input").gameObject.AddComponent<UIInput>();
 	}
 
 	static void Help()
@@ -201,8 +229,11 @@ public static class Scenes
 	{
 		GameObject root = new GameObject("Popup");
 		root.tag = "MainPopupObj";
-		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
-		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		foreach (string path in new string[] { "Obj_Popup/Dialog/Input", "Obj_Coupon/Panel/Input1" })
+		{
+			UIInput input = root.transform.Find(path).gameObject.AddComponent<UIInput>();
+			Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		}
 		// the quest-complete popup opens and closes by its triggers
 		GameObject questPopup = root.transform.Find("Obj_Popup_Reward").gameObject;
 		GameObject rewardTriggers = root.transform.Find("ControllTower/Reward_controll").gameObject;
@@ -217,7 +248,7 @@ public static class Scenes
 			Set(packs, popup[0], packs.transform.Find(popup[1]).gameObject);
 			packs.transform.Find(popup[1]).gameObject.SetActive(false);
 		}
-		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2" })
+		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2", "Obj_Coupon" })
 			root.transform.Find(closed).gameObject.SetActive(false);
 	}
 

@@ -22,7 +22,7 @@ namespace RPGM.Tests
 		[Fact]
 		public void TheDailyRewardsAreShownAndTheOperatorsNoticeAndBanReachThePlayer()
 		{
-			GameUser user = ShopJobTests.Login("Listener");
+			GameUser user = ShopJobTests.Login("Noticer");
 			Until(() => GameObject.Find("Popup/Obj_AccessBonus/Window/Day_Eff/1") != null && GameObject.Find("Popup/Obj_AccessBonus/Check/2") == null);
 			Assert.Equal(string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_EVENT_BONUS_GOLD"), 1000), Label("Popup/Obj_Ticket_OK/Dialog/Label_Message"));
 			// the first heartbeat, sent while the nickname was asked, was answered: none waits (a minute unanswered reconnects)
@@ -31,7 +31,7 @@ namespace RPGM.Tests
 			sServer.Admin("notice The server restarts at noon");
 			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == "The server restarts at noon");
 			Input("send Popup OnClickOK");
-			sServer.Admin("ban Listener 5");
+			sServer.Admin("ban Noticer 5");
 			string until = DateTimeOffset.FromUnixTimeSeconds(user.BanTick).UtcDateTime.AddHours(9).ToString("yyyy-MM-dd HH:mm");
 			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_NOTICE_BAN"), until));
 			Input("send Popup OnClickOK");
