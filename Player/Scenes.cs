@@ -53,6 +53,16 @@ public static class Scenes
 		Child(scene.DeckScene.gameObject, "Label_TradeRewardItem").AddComponent<UILabel>().tag = "TradeRewardItem";
 		foreach (GameObject hidden in new GameObject[] { scene.CardEffectObj, scene.LoadingPopupObj, scene.CardSellObj, scene.CardTradeObj })
 			hidden.SetActive(false);
+		// the shop's goods item (its copies in the list tell the shop which goods were picked) and the description button's sprite
+		Set(scene.ShopScene.transform.Find("GridItem").gameObject.AddComponent<RPGMGridItem>(), "SceneObj", scene.ShopScene.gameObject);
+		scene.ShopScene.transform.Find("DescItem/Background").gameObject.AddComponent<UISlicedSprite>();
+		// the quest screen's quests and books, as wide as it scrolls them, in grids in the panels it scrolls
+		QuestScene quests = scene.questScene;
+		Set(quests, "SlotGridGameObject", quests.transform.Find("Panel_QuestPage/UIGrid").gameObject);
+		Set(quests, "BookGridGameObject", quests.transform.Find("Panel_QuestBookSelect/UIGrid").gameObject);
+		quests.SlotPrefab.transform.Find("Background").gameObject.AddComponent<UISlicedSprite>().transform.localScale = new Vector3(422.5603f, 600f, 1f);
+		quests.BookPrefab.transform.Find("Background").gameObject.AddComponent<UISlicedSprite>().transform.localScale = new Vector3(339f, 100f, 1f);
+		quests.BookGridGameObject.transform.localPosition = new Vector3(852.4f - 169.5f, 0f, 0f);	// the first book where the first scroll (2.51 books) centres it
 
 		Set(scene.DungeonScene1, "SlotGridGameObject", Scrolled(scene.DungeonScene1, "Panel_DungeonSelect"));
 		scene.DungeonScene1.SlotGridGameObject.transform.localPosition = new Vector3(1.5f * 419.9996f, 0f, 0f);	// its first card 2 steps right of the view: the first scroll counts from card -2
@@ -65,6 +75,9 @@ public static class Scenes
 		GameObject menu = Child(root, "MainMenu");
 		menu.tag = "MainMenu";
 		menu.AddComponent<MenuMainNewMark>();
+		DeckScreens(scene, menu);
+		Open(Child(menu, "08_Friend"), scene.FriendScene.gameObject);
+		Open(Child(menu, "09_Option"), Options(root));
 		GameObject triggers = Child(root, "Triggers");
 		GameObject[] all = System.Array.ConvertAll(screens, (s) => s.gameObject);
 		Button(triggers, "Trigger_Dungeon1", all, scene.DungeonScene1, "InitDungeon", scene.DeckSelectScene);
@@ -72,7 +85,13 @@ public static class Scenes
 		Button(triggers, "Trigger_CloseMenu", all, null, null, null);
 		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
-		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(Child(menu, "07_Quest"), "Selected"), scene.questScene.gameObject);
+		// the quest menu button opens the quest screen, which then fills itself; its trigger marks it and clicks it
+		GameObject quest = Child(menu, "07_Quest");
+		SceneButton questButton = quest.AddComponent<SceneButton>();
+		questButton.Show = new GameObject[] { scene.questScene.gameObject };
+		Set(questButton, "Target", scene.questScene.gameObject);
+		questButton.Message = "InitQuest";
+		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(quest, "Selected"), quest)[1].ActiveType = DelayTargetList.ObjectActiveType.OnlyClick;
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
 		// the menu's dungeon, wanted, arena and challenge buttons; the quests' jumps to the first two are triggers that click themselves
@@ -115,30 +134,106 @@ public static class Scenes
 		card.transform.Find(picture).gameObject.AddComponent<UISprite>().transform.localScale = new Vector3(width, 1f, 1f);
 	}
 
-	// The three card backs (cards, jokers, read-only), each a CardBackPanel at the path SceneManager finds it.
+	// The options window, closed. Each setting shows its state with one of its marks (contorl/<mark>, hidden until the window
+	// shows the current one); its choice buttons hold the value that GameOption's handlers read (chat invitations and frame
+	// rate: the option's index; language: its key).
+	static GameObject Options(GameObject parent)
+	{
+		GameObject options = Child(parent, "Option");
+		options.AddComponent<GameOption>();
+		string[][] settings = { new string[] { "social/Chat", "on", "off", "none" }, new string[] { "social/Frame", "30", "20" },
+			new string[] { "social/Language", "en", "ko", "fr" }, new string[] { "sound/BGM", "on", "off" }, new string[] { "sound/Effect", "on", "off" } };
+		foreach (string[] setting in settings)
+			for (int i = 1; i < setting.Length; i++)
+			{
+				options.transform.Find(setting[0] + "/contorl/" + setting[i]).gameObject.SetActive(false);
+				if (setting[0].StartsWith("sound"))
+					continue;		// turned on and off by their own handlers (MainThemeOn ...)
+				VariableStorage value = options.transform.Find(setting[0] + "/Button_" + setting[i]).gameObject.AddComponent<VariableStorage>();
+				value.IntType = i - 1;
+				value.StringType = setting[i];
+			}
+		options.SetActive(false);
+		return options;
+	}
+
+	// The buttons that open the deck screens and their panels (and close them), the five rarity counts of the cards chosen
+	// to sell (shown once one is chosen) and the deck name field of the deck list's rename popup.
+	static void DeckScreens(SceneInstance scene, GameObject menu)
+	{
+		GameObject deck = scene.DeckScene.gameObject;
+		GameObject select = scene.DeckSelectScene.gameObject;
+		Open(Child(menu, "04_Deck"), deck);
+		Open(Child(deck, "Button_DeckSelect"), select, deck);
+		Open(Child(select, "Button_DeckEdit"), deck, select);
+		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);
+		Open(Child(scene.CardSellObj, "Button_Close"), null, scene.CardSellObj);
+		Open(Child(deck, "Button_Card_Trade"), scene.CardTradeObj);
+		Open(Child(scene.CardTradeObj, "Button_Close"), null, scene.CardTradeObj);
+		GameObject[] rarities = Children(deck, "RarityForSell", 5);
+		Set(scene.DeckScene, "RarityObjectForSell", rarities);
+		foreach (GameObject rarity in rarities)
+			rarity.SetActive(false);
+		GameObject name = select.transform.Find("Obj_Popup/Name/Label_DeckName").gameObject;
+		Set(name.AddComponent<UIInput>(), "label", Child(name, "Label_ItemName").AddComponent<UILabel>());
+	}
+
+	// A button that opens a screen (or none) and closes others.
+	static void Open(GameObject button, GameObject show, params GameObject[] hide)
+	{
+		SceneButton b = button.AddComponent<SceneButton>();
+		Set(b, "Hide", hide);
+		Set(b, "Show", show != null ? new GameObject[] { show } : new GameObject[0]);
+		Set(b, "Target", null);
+	}
+
+	// The card back scene (kept across scenes): the three card backs (cards, jokers, read-only), each a CardBackPanel of its
+	// type at the path SceneManager finds it, with the item slots and the five phases' power of its card, closed until a
+	// card is shown. The card back of cards holds the upgrade panel, whose two lists' items (not chosen yet) report to it.
 	static void CardBack()
 	{
-		foreach (string tag in new string[] { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" })
+		GameObject scene = new GameObject("2D UI_CardBack");
+		scene.AddComponent<CardBack>();
+		string[] tags = { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" };
+		ECARDBACK_TYPE[] types = { ECARDBACK_TYPE.ECBTYPE_CARD, ECARDBACK_TYPE.ECBTYPE_JOKERCARD, ECARDBACK_TYPE.ECBTYPE_SUBCARD };
+		for (int i = 0; i < tags.Length; i++)
 		{
-			GameObject root = new GameObject(tag);
-			root.tag = tag;
+			GameObject root = Child(scene, tags[i]);
+			root.tag = tags[i];
 			GameObject panel = root.transform.Find("BaseCardBack/CardBack/CardPopup/CardBackPanel").gameObject;
-			panel.AddComponent<CardBackPanel>();
-			if (tag == "CardBackObj")
+			CardBackPanel back = panel.AddComponent<CardBackPanel>();
+			back.CardBackType = types[i];
+			Set(back, "CardBackObj", root.transform.Find("BaseCardBack").gameObject);
+			Set(back.ItemSlotObj.AddComponent<ItemSlot>(), "CardBack", back);
+			for (int slot = 0; slot < ItemSlot.MAX_ITEM_SLOT; slot++)
+				back.ItemSlotObj.transform.Find("Obj_ItemSlot" + (slot + 1)).gameObject.AddComponent<UICommonParam>().SetIntParam(0, slot);
+			Set(back, "PowerPointObject", Children(panel, "PowerPoint", 5));
+			if (i == 0)
 			{
 				panel.tag = "CardBackPanel";
 				GameObject upgrade = Child(panel, "UpGradeGroup");
 				upgrade.tag = "UpGradeGroup";
-				upgrade.AddComponent<RPGMUpGradeItem>();
+				RPGMUpGradeItem up = upgrade.AddComponent<RPGMUpGradeItem>();
+				foreach (Script_ListItemBox box in new Script_ListItemBox[] { up.ListItemBox, up.SubMixCard.ListItemBox })
+				{
+					RPGMListItem item = box.Cardfreb.AddComponent<RPGMListItem>();
+					Empty(item, "CardBack", "JokerBack");
+					Set(item, "ScriptObj", upgrade);
+					item.SelectSpriteObj.SetActive(false);
+				}
 			}
+			back.CardBackObj.SetActive(false);
 		}
 	}
 
+	// The chat window (SceneManager finds it under the tagged root) with its text fields: the message and a private channel's name.
 	static void Chatting()
 	{
 		GameObject root = new GameObject("ChattingScene");
 		root.tag = "ChattingScene";
-		root.AddComponent<ChattingScene>();
+		ChattingScene chat = root.transform.Find("Anchor/Window").gameObject.AddComponent<ChattingScene>();
+		chat.InputObj.AddComponent<UIInput>();
+		chat.transform.Find("channel/channel/Obj_Input").gameObject.AddComponent<UIInput>();
 	}
 
 	static void Help()
@@ -204,10 +299,26 @@ public static class Scenes
 	{
 		GameObject root = new GameObject("Popup");
 		root.tag = "MainPopupObj";
-		UIInput input = root.transform.Find("Obj_Popup/Dialog/Input").gameObject.AddComponent<UIInput>();
-		Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		foreach (string path in new string[] { "Obj_Popup/Dialog/Input", "Obj_Coupon/Panel/Input1" })
+		{
+			UIInput input = root.transform.Find(path).gameObject.AddComponent<UIInput>();
+			Set(input, "label", Child(input.gameObject, "Label_Input").AddComponent<UILabel>());
+		}
+		// the quest-complete popup opens and closes by its triggers
+		GameObject questPopup = root.transform.Find("Obj_Popup_Reward").gameObject;
+		GameObject rewardTriggers = root.transform.Find("ControllTower/Reward_controll").gameObject;
+		Trigger(rewardTriggers, "On_Reward", DelayTargetList.ObjectActiveType.OnlyActive, questPopup);
+		Trigger(rewardTriggers, "OFF_Reward", DelayTargetList.ObjectActiveType.Disable, questPopup);
 		root.AddComponent<PopupScene>();
-		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2" })
+		// the card pack popup's use, card and pack popups are the ones PopupScene opens
+		CardPackPopup packs = root.transform.Find("Obj_Card").gameObject.AddComponent<CardPackPopup>();
+		foreach (string[] popup in new string[][] { new string[] { "UseItemPopupObj", "Obj_BuyItemPopup" },
+			new string[] { "GetItemPopupObj", "Obj_GetItemPopup" }, new string[] { "GetItemPackPopupObj", "Obj_GetItemPackPopup" } })
+		{
+			Set(packs, popup[0], packs.transform.Find(popup[1]).gameObject);
+			packs.transform.Find(popup[1]).gameObject.SetActive(false);
+		}
+		foreach (string closed in new string[] { "Obj_Popup", "Obj_Notice", "Obj_Popup_Reward", "Obj_SelectAuthType", "Obj_AccountRestoreOrBindNew", "Web_Notice", "Web_Notice2", "Obj_Coupon" })
 			root.transform.Find(closed).gameObject.SetActive(false);
 	}
 
@@ -246,18 +357,19 @@ public static class Scenes
 	}
 
 	// An inactive trigger: activated, its Script_ObjectActiveSet plays on the targets.
-	static void Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
+	static DelayTargetList[] Trigger(GameObject triggers, string name, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
 	{
-		Play(Child(triggers, name), type, targets);
+		return Play(Child(triggers, name), type, targets);
 	}
 
-	static void Play(GameObject trigger, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
+	static DelayTargetList[] Play(GameObject trigger, DelayTargetList.ObjectActiveType type, params GameObject[] targets)
 	{
 		DelayTargetList[] list = new DelayTargetList[targets.Length];
 		for (int i = 0; i < targets.Length; i++)
 			list[i] = new DelayTargetList { Target = targets[i], ActiveType = type };
 		Set(trigger.AddComponent<Script_ObjectActiveSet>(), "Targets", list);
 		trigger.SetActive(false);
+		return list;
 	}
 }
 

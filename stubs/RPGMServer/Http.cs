@@ -227,13 +227,14 @@ namespace StandIn
 
 		// The chat server is only handed out while a broker listens: the client's chat would retry a dead one on a thread
 		// whose failure ends the program.
-		static bool BrokerListens()
+		internal static bool BrokerListens()
 		{
 			try
 			{
 				using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient())
 				{
-					return client.ConnectAsync("127.0.0.1", 5672).Wait(500);
+					client.Connect("127.0.0.1", 5672);
+					return true;
 				}
 			}
 			catch (Exception)
