@@ -95,7 +95,22 @@ namespace NetworkCore
 		}
 
 		protected virtual void Complete(SocketAsyncEventArgs e)
-		{ }
+		{ Open(e); }
+
+		// a connection carries sends and receives once its completion is handed on (the owner resets its stream
+		// first); one connected for an older Connect() is closed
+		protected void Open(SocketAsyncEventArgs e)
+		{
+			lock (mLock)
+			{
+				if (e.LastOperation != SocketAsyncOperation.Connect || e.SocketError != SocketError.Success)
+				{ return; }
+				if (e.UserToken == mConnection)
+				{ mSocket = e.ConnectSocket; }
+				else
+				{ e.ConnectSocket.Close(); }
+			}
+		}
 
 		private SocketAsyncEventArgs CreateArgs(object connection)
 		{
@@ -126,14 +141,7 @@ namespace NetworkCore
 			lock (mLock)
 			{
 				bool current = (e.UserToken == mConnection);
-				if (e.LastOperation == SocketAsyncOperation.Connect && e.SocketError == SocketError.Success)
-				{
-					if (current)
-					{ mSocket = e.ConnectSocket; }
-					else
-					{ e.ConnectSocket.Close(); }
-				}
-				else if (e.LastOperation == SocketAsyncOperation.Receive && e.SocketError == SocketError.Success && e.BytesTransferred == 0)
+				if (e.LastOperation == SocketAsyncOperation.Receive && e.SocketError == SocketError.Success && e.BytesTransferred == 0)
 				{
 					// the server closed the connection
 					e.SocketError = SocketError.Shutdown;

@@ -28,6 +28,7 @@ namespace NetworkCore
 
 			foreach (SocketAsyncEventArgs e in completes)
 			{
+				Open(e);
 				if (IsCurrent(e) && OnSynchronizedComplete != null)
 				{ OnSynchronizedComplete(e); }
 				e.Dispose();
