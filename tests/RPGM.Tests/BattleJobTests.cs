@@ -142,23 +142,13 @@ namespace RPGM.Tests
 		public void TheLeagueMatchIsPlayedToItsRatingAfterActOne()
 		{
 			GameUser user = NewPlayer("Duelist");
-			OpenFloors();
-			EnterFloor("SlotPrefab0", " 1F");
-			Fight(user);
-			for (int floor = 1; floor < 20; floor++)
-				Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
-			Lines("send Result/resultScene OnNextButtonClick");
-			Play(() => GameObject.Find("MainScene/DungeonScene2") != null);
-			Lines("send SceneManager PopMenuLocation");
-			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/02_Night") != null);
-			Lines("send MainScene/DungeonScene1 OnClickDungeonNight MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/02_Night");
-			EnterFloor("SlotPrefab0", " 1F");
-			Fight(user, "send Popup OnDungeonEnter");
-			for (int floor = 1; floor < 20; floor++)
-				Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
-			Assert.Equal(new int[] { 20, 20 }, new int[] { user.DungeonClears[0][0], user.DungeonClears[0][1] });
-			Lines("send Result/resultScene OnNextButtonClick");
-			Play(() => Label("MainScene/DeckSelectScene/DeckPick/Deck Name") != string.Empty);	// back at the floors and their deck choice
+			lock (StartTests.Server.World)
+			{
+				user.DungeonClears[0] = new int[] { 20, 20, 0, 0, 0 };		// Act 1 cleared (J7 fights its floors)
+				user.Rating += 100;				// above the lowest, where a defeat loses nothing
+			}
+			user.Session.Close();			// the client reconnects and reads its clears again
+			Play(() => PlayerPawn.Instance.IsClearDungeonFloor(0, 1, 19));
 
 			Lines("click MainScene/MainMenu/04_Ranking");
 			Play(() => Label("MainScene/RankingScene/Ranking01/Label_SubName") != string.Empty);		// the league came
