@@ -87,10 +87,7 @@ public static class Scenes
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
 		// the quest menu button opens the quest screen, which then fills itself; its trigger marks it and clicks it
 		GameObject quest = Child(menu, "07_Quest");
-		SceneButton questButton = quest.AddComponent<SceneButton>();
-		questButton.Show = new GameObject[] { scene.questScene.gameObject };
-		Set(questButton, "Target", scene.questScene.gameObject);
-		questButton.Message = "InitQuest";
+		Press(quest, new GameObject[] { scene.questScene.gameObject }, new GameObject[0], scene.questScene.gameObject, "InitQuest");
 		Trigger(triggers, "Trigger_Quest", DelayTargetList.ObjectActiveType.OnlyActive, Child(quest, "Selected"), quest)[1].ActiveType = DelayTargetList.ObjectActiveType.OnlyClick;
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
@@ -111,13 +108,19 @@ public static class Scenes
 	// deck choice beside them) with the screen's init message.
 	static GameObject Button(GameObject parent, string name, GameObject[] screens, MonoBehaviour screen, string message, MonoBehaviour beside)
 	{
-		SceneButton button = Child(parent, name).AddComponent<SceneButton>();
 		GameObject[] shown = screen == null ? new GameObject[0] : beside == null ? new GameObject[] { screen.gameObject } : new GameObject[] { screen.gameObject, beside.gameObject };
-		Set(button, "Hide", System.Array.FindAll(screens, (s) => System.Array.IndexOf(shown, s) < 0));
-		Set(button, "Show", shown);
-		Set(button, "Target", screen != null ? screen.gameObject : null);
+		return Press(Child(parent, name), shown, System.Array.FindAll(screens, (s) => System.Array.IndexOf(shown, s) < 0), screen != null ? screen.gameObject : null, message);
+	}
+
+	// What a click on the object does (SceneButton): hide, show, then the message to the target.
+	static GameObject Press(GameObject go, GameObject[] show, GameObject[] hide, GameObject target, string message)
+	{
+		SceneButton button = go.AddComponent<SceneButton>();
+		button.Hide = hide;
+		button.Show = show;
+		Set(button, "Target", target);
 		button.Message = message;
-		return button.gameObject;
+		return go;
 	}
 
 	// The grid of a screen's draggable panel, filled with cards by the screen.
@@ -181,10 +184,7 @@ public static class Scenes
 	// A button that opens a screen (or none) and closes others.
 	static void Open(GameObject button, GameObject show, params GameObject[] hide)
 	{
-		SceneButton b = button.AddComponent<SceneButton>();
-		Set(b, "Hide", hide);
-		Set(b, "Show", show != null ? new GameObject[] { show } : new GameObject[0]);
-		Set(b, "Target", null);
+		Press(button, show != null ? new GameObject[] { show } : new GameObject[0], hide, null, null);
 	}
 
 	// The card back scene (kept across scenes): the three card backs (cards, jokers, read-only), each a CardBackPanel of its
@@ -281,9 +281,7 @@ public static class Scenes
 	{
 		GameObject tab = screen.transform.Find(path).gameObject;
 		UICheckbox checkbox = tab.AddComponent<UICheckbox>();
-		SceneButton button = tab.AddComponent<SceneButton>();
-		Set(button, "Target", screen.gameObject);
-		button.Message = message;
+		Press(tab, new GameObject[0], new GameObject[0], screen.gameObject, message);
 		return checkbox;
 	}
 
