@@ -6,6 +6,7 @@ using RPGM.UI;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
@@ -27,7 +28,7 @@ namespace RPGM.Tests
 		[Fact]
 		public void ADungeonFloorIsFoughtRewardedRetriedAndTheNextOneAborted()
 		{
-			GameUser user = NewPlayer("Delver");
+			GameUser user = ShopJobTests.Login("Delver");
 			OpenFloors();
 			long gold = user.Gold;
 			EnterFloor("SlotPrefab0", " 1F");
@@ -38,20 +39,20 @@ namespace RPGM.Tests
 			Assert.Equal(user.NormalTicket.ToString(), Label("Result/TicketLabel"));			// the first clear's ticket
 
 			gold = user.Gold;
-			Lines("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// the floor again: no ticket, no new clear
+			Input("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// the floor again: no ticket, no new clear
 			Play(() => GameObject.Find("Battle") != null);
 			Play(() => user.Gold > gold && Label("Result/GoldLabel") == user.Gold.ToString());
 			Assert.Equal(1, user.DungeonClears[0][0]);
 
 			int tickets = user.NormalTicket;
-			Lines("send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button");
+			Input("send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button");
 			Play(() => GameObject.Find("Popup/Obj_Ticket_Popup") != null);
-			Lines("send Popup OnDungeonEnter");
+			Input("send Popup OnDungeonEnter");
 			Play(() => GameObject.Find("Battle/battleScene") != null && BattleSimulator.Instance.GetBattleStatus() == EBATTLE_STATUS.EBTLSTATUS_GAMEPROCESS);
 			Assert.Equal(tickets - 1, user.NormalTicket);
-			Lines("send Battle/battleScene OnClickCloseBattleScene");
+			Input("send Battle/battleScene OnClickCloseBattleScene");
 			Play(() => GameObject.Find("Popup/Obj_Popup") != null);
-			Lines("send Popup OnClickOK");
+			Input("send Popup OnClickOK");
 			Play(() => GameObject.Find(Floors + "SlotPrefab1/Image_CardSelected") != null);	// back at the floors, the next one chosen
 			Assert.Equal(1, user.DungeonClears[0][0]);
 			Assert.Equal(user.NormalTicket.ToString(), Label("MainScene/TicketLabel"));
@@ -61,7 +62,7 @@ namespace RPGM.Tests
 		[Fact]
 		public void AWantedFloorIsWonAndItsDungeonRewarded()
 		{
-			GameUser user = NewPlayer("Hunter");
+			GameUser user = ShopJobTests.Login("Hunter");
 			OpenFloors();			// first a few floors: a new deck at level 2 beats any day's first wanted floor
 			EnterFloor("SlotPrefab0", " 1F");
 			Fight(user);
@@ -69,22 +70,22 @@ namespace RPGM.Tests
 			Fight(user, "send Result/resultScene OnNextFloorClick Result/resultScene/Obj_Button/Next_Button", "send Popup OnDungeonEnter");
 			Fight(user, "send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button", "send Popup OnDungeonEnter");
 			Assert.All(user.Cards.FindAll((c) => user.CurrentDeck.nGid.Contains(c.B.nGid)), (c) => Assert.Equal(2, c.B.nLevel));
-			Lines("send Result/resultScene OnNextButtonClick");
+			Input("send Result/resultScene OnNextButtonClick");
 			Play(() => GameObject.Find(Floors + "SlotPrefab2/Image_CardSelected") != null);	// back at the floors, the next one chosen
 
-			Lines("click MainScene/MainMenu/03_Wanted");
+			Input("click MainScene/MainMenu/03_Wanted");
 			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab7") != null);
-			Lines("send MainScene/DungeonScene1 OnClickWantedCard MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Image");
+			Input("send MainScene/DungeonScene1 OnClickWantedCard MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Image");
 			EnterFloor("WantedSlotPrefab0", "_GROUP01");
 			Play(() => GameObject.Find("Result/resultScene/OutCome0/Win") != null);
 			Assert.Equal(Protocol.Define.Wanted.FloorClearState.Clear, user.WantedFloors[0, 0]);
-			Lines("send Result/resultScene OnNextButtonClick");
+			Input("send Result/resultScene OnNextButtonClick");
 			Play(() => GameObject.Find(Floors + "WantedSlotPrefab0/Ribon_Clear") != null);
 
-			Lines("send SceneManager PopMenuLocation");
+			Input("send SceneManager PopMenuLocation");
 			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Button_Reward_Normal") != null);
 			long gold = user.Gold;
-			Lines("send MainScene/DungeonScene1 OnClickWantedReward MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Button_Reward_Normal");
+			Input("send MainScene/DungeonScene1 OnClickWantedReward MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Button_Reward_Normal");
 			Play(() => user.Gold > gold && Label("MainScene/GoldLabel") == user.Gold.ToString());
 			Assert.NotNull(GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Complete/Normal"));
 		}
@@ -94,17 +95,17 @@ namespace RPGM.Tests
 		[Fact]
 		public void TheChallengeModeIsPlayedToItsRewardAndLeft()
 		{
-			GameUser user = NewPlayer("Climber");
+			GameUser user = ShopJobTests.Login("Climber");
 			long rune = user.Rune;
-			Lines("click MainScene/MainMenu/06_ChallengeMode");
+			Input("click MainScene/MainMenu/06_ChallengeMode");
 			Play(() => Label("MainScene/LimitedPVEScene/RuneLabel").Contains("30"));
-			Lines("send MainScene/LimitedPVEScene OnStartLimitedPVEMode");
+			Input("send MainScene/LimitedPVEScene OnStartLimitedPVEMode");
 			for (int left = Protocol.Define.LimitedPvE.Create.CardPackCount - 1; left >= 0; left--)
 			{
 				Play(() => LimitedPVEScene.CardPackCount == left && GameObject.Find("MainScene/LimitedPVEScene/GetItemPackPopupObj/Button_Card8") != null);
 				for (int card = 1; card <= 8; card++)
-					Lines("send MainScene/LimitedPVEScene OnCardPackEffect" + card);
-				Lines("send MainScene/LimitedPVEScene OpenNextCardPack");
+					Input("send MainScene/LimitedPVEScene OnCardPackEffect" + card);
+				Input("send MainScene/LimitedPVEScene OpenNextCardPack");
 				EngineHost.Frame(EngineHost.FrameTime);
 			}
 			Play(() => GameObject.Find("MainScene/DeckScene") != null);
@@ -112,9 +113,9 @@ namespace RPGM.Tests
 			Assert.Equal(Protocol.Define.LimitedPvE.Create.CardPackCount * 8, user.Limited.Cards.Count);
 			Assert.Equal(Protocol.Define.LimitedPvE.Stage.DeckEditor, user.Limited.Brief.nStage);
 
-			Lines("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
+			Input("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
 			Play(() => GameObject.Find("Popup/Obj_Popup") != null);
-			Lines("send Popup OnClickOK");			// saved, the first floor is fought at once
+			Input("send Popup OnClickOK");			// saved, the first floor is fought at once
 			for (int fight = 1; fight <= Protocol.Define.LimitedPvE.Fail.Max; fight++)
 			{
 				Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Heart/Label_2") != null);
@@ -122,16 +123,16 @@ namespace RPGM.Tests
 				Assert.Equal(fight, user.Limited.Brief.nFailCount);
 				if (fight < Protocol.Define.LimitedPvE.Fail.Max)
 				{
-					Lines("send Result/resultScene OnClickLimitedPVEShowfloor");		// the next enemy, then the fight
+					Input("send Result/resultScene OnClickLimitedPVEShowfloor");		// the next enemy, then the fight
 					Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Obj_Popup") != null);
-					Lines("send Result/resultScene OnClickStartLimitedPVE");
+					Input("send Result/resultScene OnClickStartLimitedPVE");
 					Play(() => GameObject.Find("Battle") != null);
 				}
 			}
-			Lines("send Result/resultScene OnClickLimitedPVEShowfloor");			// the reward
+			Input("send Result/resultScene OnClickLimitedPVEShowfloor");			// the reward
 			Play(() => Label("Result/resultScene/LimitedPVERewardObj/Label/Label3") != string.Empty);
 			Assert.Equal(Protocol.Define.LimitedPvE.Stage.RewardComplete, user.Limited.Brief.nStage);
-			Lines("send Result/resultScene OnClickLeaveLimitedPVE");
+			Input("send Result/resultScene OnClickLeaveLimitedPVE");
 			Play(() => Label("MainScene/LimitedPVEScene/RuneLabel").Contains("30"));	// back in the lobby, a new mode to pay for
 			Assert.Null(user.Limited);
 		}
@@ -141,7 +142,7 @@ namespace RPGM.Tests
 		[Fact]
 		public void TheLeagueMatchIsPlayedToItsRatingAfterActOne()
 		{
-			GameUser user = NewPlayer("Duelist");
+			GameUser user = ShopJobTests.Login("Duelist");
 			lock (StartTests.Server.World)
 			{
 				user.DungeonClears[0] = new int[] { 20, 20, 0, 0, 0 };		// Act 1 cleared (J7 fights its floors)
@@ -150,15 +151,15 @@ namespace RPGM.Tests
 			user.Session.Close();			// the client reconnects and reads its clears again
 			Play(() => PlayerPawn.Instance.IsClearDungeonFloor(0, 1, 19));
 
-			Lines("click MainScene/MainMenu/04_Ranking");
+			Input("click MainScene/MainMenu/04_Ranking");
 			Play(() => Label("MainScene/RankingScene/Ranking01/Label_SubName") != string.Empty);		// the league came
-			Lines("send MainScene/RankingScene OnAutoMatching");
+			Input("send MainScene/RankingScene OnAutoMatching");
 			Play(() => Label("MainScene/RankingScene/AutoMatchingTimerLabel") != string.Empty);
-			Lines("send MainScene/RankingScene OnCancelMatching");
+			Input("send MainScene/RankingScene OnCancelMatching");
 			Play(() => Label("MainScene/RankingScene/AutoMatchingTimerLabel") == string.Empty);
 			Assert.Null(user.Match);
 			int rating = user.Rating;
-			Lines("send MainScene/RankingScene OnAutoMatching");
+			Input("send MainScene/RankingScene OnAutoMatching");
 			Play(() => GameObject.Find("Battle") != null);
 			Play(() => GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null);
 			GameObject result = GameObject.Find("Result");
@@ -166,7 +167,7 @@ namespace RPGM.Tests
 			Play(() => GameObject.Find("Result") != result && GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null);
 			while (Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2") == string.Empty)
 			{
-				Lines("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// ready
+				Input("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// ready
 				Play(() => GameObject.Find("Battle") != null);
 				Play(() => GameObject.Find("Result/resultScene/Obj_Button/Onemore_Button") != null || Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2") != string.Empty);
 			}
@@ -174,16 +175,16 @@ namespace RPGM.Tests
 			Assert.NotEqual(rating, user.Rating);
 			Assert.Equal(user.Rating.ToString(), Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating2"));
 			Assert.Equal((user.Rating - rating).ToString(), Label("Result/resultScene/PVPResultUIObj/Object/Rating/Label_Rating3"));
-			Lines("send Result/resultScene OnNextButtonClick");
+			Input("send Result/resultScene OnNextButtonClick");
 			Play(() => Label("MainScene/MainTopUIObj/Info/01_Rank/Label_RankScore") == user.Rating.ToString());
 		}
 
 		// The menu's dungeon button, the first dungeon's normal floors.
 		static void OpenFloors()
 		{
-			Lines("click MainScene/MainMenu/02_Dungeon");
+			Input("click MainScene/MainMenu/02_Dungeon");
 			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image_CardSelected") != null);
-			Lines("send MainScene/DungeonScene1 OnClickDungeonNormal MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/01_Normal");
+			Input("send MainScene/DungeonScene1 OnClickDungeonNormal MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image/01_Normal");
 		}
 
 		// A floor card brought to the middle (a click on another card scrolls the floors to it; the screen's title names the
@@ -193,10 +194,10 @@ namespace RPGM.Tests
 			Play(() => Label("MainScene/DungeonScene2/Label_DungeonName") != string.Empty);
 			if (!Label("MainScene/DungeonScene2/Label_DungeonName").EndsWith(title))
 			{
-				Lines("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
+				Input("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
 				Play(() => Label("MainScene/DungeonScene2/Label_DungeonName").EndsWith(title));
 			}
-			Lines("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
+			Input("send MainScene/DungeonScene2 OnClickDungeon " + Floors + card);
 		}
 
 		// A dungeon floor entered with the lines (one a frame: a popup shows on the next), won and its reward shown.
@@ -204,45 +205,17 @@ namespace RPGM.Tests
 		{
 			foreach (string line in lines)
 			{
-				Lines(line);
+				Input(line);
 				EngineHost.Frame(EngineHost.FrameTime);
 			}
 			Play(() => GameObject.Find("Battle") != null);
 			Play(() => user.Run != null && user.Run.Rewarded && Label("Result/GoldLabel") == user.Gold.ToString());
 		}
 
-		// A new device's guest with the nickname, on the main menu.
-		static GameUser NewPlayer(string nick)
-		{
-			File.Delete(FileUtility.GetStreamFilePathUserData() + "session.dat");
-			Player.Boot();
-			StandInServer server = StartTests.Server;
-			Until(() => { Player.Run("click Intro/IntroScene", TextWriter.Null); return GameObject.Find("Popup/Obj_SelectAuthType") != null; });
-			Lines("send Popup OnCloseNotice2", "send Popup OnSelectAuthGuest");
-			Until(() => GameObject.Find("Popup/Obj_Popup/Dialog/Input") != null);
-			Lines("input Popup/Obj_Popup/Dialog/Input " + nick, "send Popup OnClickOK");
-			Until(() => Label("MainScene/MainTopUIObj/Info/Label_Nick") == nick);
-			EngineHost.RunUntil(() => false, 2f);		// the profile comes in
-			return server.World.FindNickName(nick);
-		}
-
-		static void Lines(params string[] lines)
-		{
-			StringWriter output = new StringWriter();
-			foreach (string line in lines)
-				Assert.True(Player.Run(line, output));
-			Assert.Equal(string.Empty, output.ToString());
-		}
-
+		// A label's text; a label not on show reads as empty.
 		static string Label(string path)
 		{
-			GameObject go = GameObject.Find(path);
-			return go != null ? go.GetComponent<UILabel>().text : string.Empty;
-		}
-
-		static void Until(Func<bool> done)
-		{
-			Assert.True(EngineHost.RunUntil(done, 30f));
+			return StartTests.Label(path) ?? string.Empty;
 		}
 
 		// Frames faster than the wall clock (a battle takes a second or two), each given a millisecond for the server's answers.
