@@ -41,7 +41,7 @@ namespace RPGM.Tests
 		}
 
 		// The shop's tab, then its goods at a place in the list, bought.
-		static void Buy(string tab, int item)
+		internal static void Buy(string tab, int item)
 		{
 			Input("click MainScene/ShopScene/Obj_ItemRadioButton/" + tab, "send MainScene/ShopScene OnItemRadioBtnClick",
 				"click MainScene/ShopScene/CardListGrid/GridItem" + item, "send MainScene/ShopScene OnBuyItemPopupOpen", "send MainScene/ShopScene OnBuyItem");

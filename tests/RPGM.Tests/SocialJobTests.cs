@@ -7,6 +7,7 @@ using Protocol;
 using RPGM.UI;
 using SimpleMQ;
 using SimpleMQ.protocols;
+using StandIn;
 using UnityEngine;
 using Xunit;
 using static RPGM.Tests.StartTests;
@@ -153,16 +154,28 @@ namespace RPGM.Tests
 			File.Delete(config);
 		}
 
-		// A new player's tutorial starts at the server's state (none: the first step); skipped, it is saved as done and does
-		// not come back.
+		// A new player's tutorial starts at the server's state (none: the first step); its pack (the card shop's row 2) is
+		// bought for gold; skipped, the tutorial is saved as done and does not come back.
 		[Fact]
-		public void J17_TheTutorialStateIsSavedOnTheServer()
+		public void J17_TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
 		{
 			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
 			NewPlayer("Pupil");
 			Until(() => GameObject.Find(STEP) != null);
 			Assert.NotNull(GameObject.Find("2D UI_CardBack/Anchor/Window/CardPopUp_MainMenu/TutorialExit"));
-			Input("send Popup ForceFinishTutorial");
+			Until(() => Label("MainScene/GoldLabel") == "5000");		// the welcome messages granted
+			GameUser user = sServer.World.FindNickName("Pupil");
+			int cards = user.Cards.Count;
+			Input("send SceneManager TriggerMenu_Shop");
+			Until(() => GameObject.Find("MainScene/ShopScene") != null);
+			ShopJobTests.Buy("CheckBox_Card", 2);
+			Until(() => Label("MainScene/GoldLabel") == (5000 - Protocol.Define.TutorialCardPack.SilverPack.Gold).ToString()
+				&& GameObject.Find("Popup/Obj_Card/Obj_GetItemPackPopup/Button_Card8") != null);
+			Assert.Equal(5000 - Protocol.Define.TutorialCardPack.SilverPack.Gold, user.Gold);
+			Assert.Equal(new string[] { "DfTh0201", "HuHt0101", "HuWz0101", "DfWl0101", "HuTh0101", "DfPa0101", "ImSh0201", "HuWa0203" },
+				user.Cards.Skip(cards).Select((c) => c.B.szCode));
+			Assert.All(user.Cards, (c) => Assert.NotNull(PlayerPawn.Instance.GetOwnedPlayerCardByGID(c.B.nGid)));
+			Input("send MainScene/ShopScene OnCardConfirmClick", "send Popup ForceFinishTutorial");
 			Until(() => sServer.World.FindNickName("Pupil").TutorialState == "Done");
 			Assert.Null(GameObject.Find(STEP));
 
