@@ -59,6 +59,9 @@ namespace RPGM.Tests
 			Input("send MainScene/ShopScene OnCardConfirmClick");
 			Buy("CheckBox_Item", 6);		// a normal ticket, 10 rune
 			Until(() => Label("MainScene/RuneLabel") == "40" && Label("MainScene/TicketLabel") == "51");
+			Transform list = GameObject.Find("MainScene/ShopScene/CardListGrid").transform;
+			for (int i = 0; i < list.childCount; i++)
+				Assert.NotEqual(9000, list.GetChild(i).GetComponent<RPGMGridItem>().itemType);		// rune is bought in the rune popup
 			Buy("CheckBox_Card", 3);		// a joker, 50 rune
 			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_RECHARGE_RUNE"));
 
