@@ -211,7 +211,7 @@ namespace RPGM.Tests
 		}
 
 		// The device starts again as its guest: the main menu with what the server holds now.
-		static void Start(GameUser user)
+		internal static void Start(GameUser user)
 		{
 			Player.Boot();
 			TouchToStart();
@@ -234,7 +234,7 @@ namespace RPGM.Tests
 		}
 
 		// The game quits (its connection closes).
-		static void Close()
+		internal static void Close()
 		{
 			Application.Quit();
 			EngineHost.Frame(0.1f);

@@ -48,7 +48,7 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void ThePlayerBuysACardPackForGoldAndATicketForRuneAndAJokerWithTooLittleRuneIsRefused()
+		public void ThePlayerBuysACardPackForGoldAndATicketForRuneAJokerWithTooLittleRuneIsRefusedAndAFullInventoryIsExpandedAsItsRowSays()
 		{
 			GameUser user = Login("Shopper");
 			Input("send SceneManager TriggerMenu_Shop");
@@ -71,6 +71,23 @@ namespace RPGM.Tests
 				Assert.Equal(7, user.Cards.Count);		// five to start, the welcome card, the pack's
 				Assert.Empty(user.Jokers);
 			}
+
+			// the inventory full: a pack asks for the expansion that its shop row tells, which is granted and then the pack bought
+			CardJobTests.Close();
+			while (user.Cards.Count < user.InventoryMax)
+				sServer.World.NewCard(user, user.Cards[0].B.szCode);
+			CardJobTests.Start(user);
+			DataShopItem expansion = DataShopItem.GetByID((int)DataShopItem.eShopItemIds.SHOPITEM_EXPANSION_1);
+			int max = user.InventoryMax;
+			Input("send SceneManager TriggerMenu_Shop");
+			Until(() => GameObject.Find("MainScene/ShopScene") != null);
+			Buy("CheckBox_Card", 0);
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_INVEN_EXTEND"),
+				max, max, max + 1, max + expansion.GetValue(), expansion.GetRune()));
+			Input("send Popup OnClickOK");
+			Until(() => Label("MainScene/GoldLabel") == "3000" && Label("MainScene/RuneLabel") == "30");
+			Assert.Equal(new int[] { max + expansion.GetValue(), max + expansion.GetValue(), max + 1 },
+				new int[] { user.InventoryMax, PlayerPawn.Instance.MaxInventoryCount, user.Cards.Count });
 		}
 
 		[Fact]
