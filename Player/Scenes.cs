@@ -85,6 +85,9 @@ public static class Scenes
 		Button(triggers, "Trigger_CloseMenu", all, null, null, null);
 		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
+		// the menu's shop button opens the shop by its trigger (SceneManager.TriggerMenu_Shop) and marks the shop seen
+		Press(Child(menu, "05_Shop"), new GameObject[] { triggers.transform.Find("Trigger_Shop").gameObject },
+			System.Array.FindAll(all, (s) => s != scene.ShopScene.gameObject), menu, "OnShopMenuClick");
 		// the quest menu button opens the quest screen, which then fills itself; its trigger marks it and clicks it
 		GameObject quest = Child(menu, "07_Quest");
 		Press(quest, new GameObject[] { scene.questScene.gameObject }, new GameObject[0], scene.questScene.gameObject, "InitQuest");

@@ -51,8 +51,8 @@ namespace RPGM.Tests
 		public void ThePlayerBuysACardPackForGoldAndATicketForRuneAndAJokerWithTooLittleRuneIsRefused()
 		{
 			GameUser user = Login("Shopper");
-			Input("send SceneManager TriggerMenu_Shop");
-			Until(() => GameObject.Find("MainScene/ShopScene") != null);
+			Input("click MainScene/MainMenu/05_Shop");
+			Until(() => GameObject.Find("MainScene/ShopScene") != null && GameObject.Find("MainScene/MainMenu/ShopNewMark") == null);
 
 			Buy("CheckBox_Card", 0);		// a single card pack, 1000 gold
 			Until(() => Label("MainScene/GoldLabel") == "4000" && GameObject.Find("Popup/Obj_Card/Obj_GetItemPopup") != null);
