@@ -180,6 +180,17 @@ public static class Scenes
 		Set(scene.DeckScene, "RarityObjectForSell", rarities);
 		foreach (GameObject rarity in rarities)
 			rarity.SetActive(false);
+		// the inventory's filter buttons (all, the five rarities, jokers, tickets, card packs): each shows it is chosen by its mark,
+		// turned on or off by its SelectOn and SelectOff triggers
+		GameObject[] filters = Children(deck.transform.Find("Inventory").gameObject, "Filter_Rarity", 9);
+		Set(scene.DeckScene, "RarityBtnObject", filters);
+		for (int i = 0; i < filters.Length; i++)
+		{
+			GameObject mark = Child(filters[i], "Selected");
+			mark.SetActive(i < 6);
+			Trigger(filters[i], "SelectOn", DelayTargetList.ObjectActiveType.OnlyActive, mark);
+			Trigger(filters[i], "SelectOff", DelayTargetList.ObjectActiveType.Disable, mark);
+		}
 		GameObject name = select.transform.Find("Obj_Popup/Name/Label_DeckName").gameObject;
 		Set(name.AddComponent<UIInput>(), "label", Child(name, "Label_ItemName").AddComponent<UILabel>());
 	}

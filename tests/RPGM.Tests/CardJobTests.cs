@@ -19,6 +19,8 @@ namespace RPGM.Tests
 	{
 		const string DECK_LIST = "MainScene/DeckSelectScene/DeckList/UIGrid/CardDeck_GameObject";
 		const string RENAME = "MainScene/DeckSelectScene/Obj_Popup/Name/";
+		const string GRID = "MainScene/DeckScene/Inventory/subcardpanel/Grid";
+		const string FILTER = "MainScene/DeckScene/Inventory/Filter_Rarity";		// all, the five rarities, jokers, tickets, card packs
 
 		public void Dispose()
 		{
@@ -77,12 +79,16 @@ namespace RPGM.Tests
 
 			Input("send Popup OnClickOK", "click MainScene/CardSellObj/Button_Close", "click MainScene/DeckScene/Button_Card_Trade",
 				"send MainScene/DeckScene OnCallCardTradeMenu");
+			Until(() => GameObject.Find(FILTER + "1/Selected") != null && GameObject.Find(FILTER + "0/Selected") == null);		// commons shown
 			foreach (long gid in commons)
 				Input("send " + Item(gid) + " OnAddForSell");
 			Input("send MainScene/DeckScene OnCardTrade");
 			int pack = (int)DataShopCard.eShopCardIds.SHOPCARD_PREMIUM_SINGLE;
 			Until(() => user.CardPacks.ContainsKey(pack) && commons.TrueForAll((gid) => Item(gid) == null) && PlayerPawn.Instance.GetSpecialCardNum(pack) == 1);
 			Assert.True(commons.TrueForAll((gid) => user.FindCard(gid) == null));
+			Input("click MainScene/CardTradeObj/Button_Close", "send MainScene/DeckScene OnSortRarityCardPack");
+			Until(() => GameObject.Find(FILTER + "8/Selected") != null
+				&& GameObject.Find(GRID + "/subcard_0")?.GetComponent<RPGMDragDropItem>().itemType == DeckEditScene.EDeckEditorItemType.CardPack);
 		}
 
 		const string BACK = "CardBackObj/BaseCardBack/CardBack/CardPopup/CardBackPanel";
@@ -188,7 +194,6 @@ namespace RPGM.Tests
 		// The deck screen's inventory item that shows the card.
 		static string Item(long gid)
 		{
-			const string GRID = "MainScene/DeckScene/Inventory/subcardpanel/Grid";
 			foreach (Transform item in GameObject.Find(GRID).transform)
 				if (item.gameObject.activeSelf && item.GetComponent<RPGMDragDropItem>().itemId == gid)
 					return GRID + "/" + item.name;
