@@ -322,6 +322,9 @@ public static class Scenes
 		Trigger(rewardTriggers, "On_Reward", DelayTargetList.ObjectActiveType.OnlyActive, questPopup);
 		Trigger(rewardTriggers, "OFF_Reward", DelayTargetList.ObjectActiveType.Disable, questPopup);
 		root.AddComponent<PopupScene>();
+		// the notice's end (its animation's event), played when PopupScene turns it on
+		GameObject noticeEnd = Press(Child(root, "Trigger_Notice_End"), new GameObject[0], new GameObject[0], root, "OnEndOfNoticeAnim");
+		Play(noticeEnd, DelayTargetList.ObjectActiveType.OnlyClick, noticeEnd);
 		// the card pack popup's use, card and pack popups are the ones PopupScene opens
 		CardPackPopup packs = root.transform.Find("Obj_Card").gameObject.AddComponent<CardPackPopup>();
 		foreach (string[] popup in new string[][] { new string[] { "UseItemPopupObj", "Obj_BuyItemPopup" },

@@ -125,7 +125,8 @@ namespace RPGM.Tests
 			device.Shutdown();
 		}
 
-		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown.
+		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown;
+		// the account is bound and logged out.
 		[Fact]
 		public void J16_OptionsPersistAndACouponsRewardIsShown()
 		{
@@ -151,6 +152,14 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("MainScene/Option/social/Chat/contorl/off") != null && GameObject.Find("MainScene/Option/social/Frame/contorl/20") != null);
 			Assert.Null(GameObject.Find("MainScene/Option/social/Chat/contorl/on"));
 			File.Delete(config);
+
+			Input("send MainScene/Option OnLoginFacebookClick");		// bound to Facebook, then logged out: the notice closes after each
+			Until(() => GameObject.Find("Popup/Obj_Notice") != null);
+			Until(() => GameObject.Find("Popup/Obj_Notice") == null && sServer.World.FindNickName("Optioner").Account.BindType == bindSocialUserType.Facebook);
+			Input("click MainScene/MainMenu/09_Option", "send MainScene/Option OnLogOutClick");
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_TEXT_OPTION_LOGOUT"));
+			Input("send Popup OnClickOK");
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null && GameObject.Find("Popup/Obj_Notice") == null);
 		}
 
 		// A new player's tutorial starts at the server's state (none: the first step); skipped, it is saved as done and does
