@@ -208,6 +208,7 @@ public static class Scenes
 	{
 		GameObject scene = new GameObject("2D UI_CardBack");
 		scene.AddComponent<CardBack>();
+		Press(scene.transform.Find("Anchor/Window/CardPopUp_MainMenu/TutorialExit").gameObject, new GameObject[0], new GameObject[0], scene, "OnTutorialExitClick");
 		string[] tags = { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" };
 		ECARDBACK_TYPE[] types = { ECARDBACK_TYPE.ECBTYPE_CARD, ECARDBACK_TYPE.ECBTYPE_JOKERCARD, ECARDBACK_TYPE.ECBTYPE_SUBCARD };
 		for (int i = 0; i < tags.Length; i++)

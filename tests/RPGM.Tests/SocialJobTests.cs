@@ -162,16 +162,17 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null && GameObject.Find("Popup/Obj_Notice") == null);
 		}
 
-		// A new player's tutorial starts at the server's state (none: the first step); skipped, it is saved as done and does
-		// not come back.
+		// A new player's tutorial starts at the server's state (none: the first step); left by its exit button, it is saved as
+		// done and does not come back.
 		[Fact]
 		public void J17_TheTutorialStateIsSavedOnTheServer()
 		{
 			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
 			NewPlayer("Pupil");
 			Until(() => GameObject.Find(STEP) != null);
-			Assert.NotNull(GameObject.Find("2D UI_CardBack/Anchor/Window/CardPopUp_MainMenu/TutorialExit"));
-			Input("send Popup ForceFinishTutorial");
+			Input("click Anchor/Window/CardPopUp_MainMenu/TutorialExit");		// the card back scene's (its root's name has a space)
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_TUTORIAL_EXIT"));
+			Input("send Popup OnClickOK");
 			Until(() => sServer.World.FindNickName("Pupil").TutorialState == "Done");
 			Assert.Null(GameObject.Find(STEP));
 
