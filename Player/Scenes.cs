@@ -169,7 +169,7 @@ public static class Scenes
 	{
 		GameObject deck = scene.DeckScene.gameObject;
 		GameObject select = scene.DeckSelectScene.gameObject;
-		Open(Child(menu, "04_Deck"), deck);
+		Press(Child(menu, "04_Deck"), new GameObject[] { deck }, new GameObject[0], deck, "ChangeMainDeck");	// the main deck's tab: its help page
 		Open(Child(deck, "Button_DeckSelect"), select, deck);
 		Open(Child(select, "Button_DeckEdit"), deck, select);
 		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);

@@ -195,6 +195,8 @@ namespace RPGM.Tests
 			Input("send MainScene OnHelpClick", "click MainScene/MainMenu/08_Friend", "send MainScene OnHelpClick");
 			Assert.NotNull(GameObject.Find("HelpScene/HelpFriend(Friend)"));
 			Assert.Null(GameObject.Find("HelpScene/HelpMain(Main)"));
+			Input("send MainScene OnHelpClick", "click MainScene/MainMenu/04_Deck", "send MainScene OnHelpClick");
+			Assert.NotNull(GameObject.Find("HelpScene/HelpEditor(Deck1)"));
 		}
 
 		// J20: README's example, against the stand-in server.
