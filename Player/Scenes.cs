@@ -85,6 +85,9 @@ public static class Scenes
 		Button(triggers, "Trigger_CloseMenu", all, null, null, null);
 		Trigger(triggers, "Trigger_Ranking", DelayTargetList.ObjectActiveType.OnlyActive, scene.RankingScene.gameObject);
 		Trigger(triggers, "Trigger_Shop", DelayTargetList.ObjectActiveType.OnlyActive, scene.ShopScene.gameObject);
+		// the menu's shop button opens the shop by its trigger (SceneManager.TriggerMenu_Shop) and marks the shop seen
+		Press(Child(menu, "05_Shop"), new GameObject[] { triggers.transform.Find("Trigger_Shop").gameObject },
+			System.Array.FindAll(all, (s) => s != scene.ShopScene.gameObject), menu, "OnShopMenuClick");
 		// the quest menu button opens the quest screen, which then fills itself; its trigger marks it and clicks it
 		GameObject quest = Child(menu, "07_Quest");
 		Press(quest, new GameObject[] { scene.questScene.gameObject }, new GameObject[0], scene.questScene.gameObject, "InitQuest");
@@ -166,7 +169,7 @@ public static class Scenes
 	{
 		GameObject deck = scene.DeckScene.gameObject;
 		GameObject select = scene.DeckSelectScene.gameObject;
-		Open(Child(menu, "04_Deck"), deck);
+		Press(Child(menu, "04_Deck"), new GameObject[] { deck }, new GameObject[0], deck, "ChangeMainDeck");	// the main deck's tab: its help page
 		Open(Child(deck, "Button_DeckSelect"), select, deck);
 		Open(Child(select, "Button_DeckEdit"), deck, select);
 		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);
@@ -177,6 +180,17 @@ public static class Scenes
 		Set(scene.DeckScene, "RarityObjectForSell", rarities);
 		foreach (GameObject rarity in rarities)
 			rarity.SetActive(false);
+		// the inventory's filter buttons (all, the five rarities, jokers, tickets, card packs): each shows it is chosen by its mark,
+		// turned on or off by its SelectOn and SelectOff triggers
+		GameObject[] filters = Children(deck.transform.Find("Inventory").gameObject, "Filter_Rarity", 9);
+		Set(scene.DeckScene, "RarityBtnObject", filters);
+		for (int i = 0; i < filters.Length; i++)
+		{
+			GameObject mark = Child(filters[i], "Selected");
+			mark.SetActive(i < 6);
+			Trigger(filters[i], "SelectOn", DelayTargetList.ObjectActiveType.OnlyActive, mark);
+			Trigger(filters[i], "SelectOff", DelayTargetList.ObjectActiveType.Disable, mark);
+		}
 		GameObject name = select.transform.Find("Obj_Popup/Name/Label_DeckName").gameObject;
 		Set(name.AddComponent<UIInput>(), "label", Child(name, "Label_ItemName").AddComponent<UILabel>());
 	}
@@ -194,6 +208,7 @@ public static class Scenes
 	{
 		GameObject scene = new GameObject("2D UI_CardBack");
 		scene.AddComponent<CardBack>();
+		Press(scene.transform.Find("Anchor/Window/CardPopUp_MainMenu/TutorialExit").gameObject, new GameObject[0], new GameObject[0], scene, "OnTutorialExitClick");
 		string[] tags = { "CardBackObj", "CardBackJokerObj", "CardBackReadOnlyObj" };
 		ECARDBACK_TYPE[] types = { ECARDBACK_TYPE.ECBTYPE_CARD, ECARDBACK_TYPE.ECBTYPE_JOKERCARD, ECARDBACK_TYPE.ECBTYPE_SUBCARD };
 		for (int i = 0; i < tags.Length; i++)
@@ -308,6 +323,9 @@ public static class Scenes
 		Trigger(rewardTriggers, "On_Reward", DelayTargetList.ObjectActiveType.OnlyActive, questPopup);
 		Trigger(rewardTriggers, "OFF_Reward", DelayTargetList.ObjectActiveType.Disable, questPopup);
 		root.AddComponent<PopupScene>();
+		// the notice's end (its animation's event), played when PopupScene turns it on
+		GameObject noticeEnd = Press(Child(root, "Trigger_Notice_End"), new GameObject[0], new GameObject[0], root, "OnEndOfNoticeAnim");
+		Play(noticeEnd, DelayTargetList.ObjectActiveType.OnlyClick, noticeEnd);
 		// the card pack popup's use, card and pack popups are the ones PopupScene opens
 		CardPackPopup packs = root.transform.Find("Obj_Card").gameObject.AddComponent<CardPackPopup>();
 		foreach (string[] popup in new string[][] { new string[] { "UseItemPopupObj", "Obj_BuyItemPopup" },

@@ -126,7 +126,8 @@ namespace RPGM.Tests
 			device.Shutdown();
 		}
 
-		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown.
+		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown;
+		// the account is bound and logged out.
 		[Fact]
 		public void J16_OptionsPersistAndACouponsRewardIsShown()
 		{
@@ -152,17 +153,24 @@ namespace RPGM.Tests
 			Until(() => GameObject.Find("MainScene/Option/social/Chat/contorl/off") != null && GameObject.Find("MainScene/Option/social/Frame/contorl/20") != null);
 			Assert.Null(GameObject.Find("MainScene/Option/social/Chat/contorl/on"));
 			File.Delete(config);
+
+			Input("send MainScene/Option OnLoginFacebookClick");		// bound to Facebook, then logged out: the notice closes after each
+			Until(() => GameObject.Find("Popup/Obj_Notice") != null);
+			Until(() => GameObject.Find("Popup/Obj_Notice") == null && sServer.World.FindNickName("Optioner").Account.BindType == bindSocialUserType.Facebook);
+			Input("click MainScene/MainMenu/09_Option", "send MainScene/Option OnLogOutClick");
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_TEXT_OPTION_LOGOUT"));
+			Input("send Popup OnClickOK");
+			Until(() => GameObject.Find("Popup/Obj_SelectAuthType") != null && GameObject.Find("Popup/Obj_Notice") == null);
 		}
 
 		// A new player's tutorial starts at the server's state (none: the first step); its pack (the card shop's row 2) is
-		// bought for gold; skipped, the tutorial is saved as done and does not come back.
+		// bought for gold; left by its exit button, the tutorial is saved as done and does not come back.
 		[Fact]
 		public void J17_TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
 		{
 			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
 			NewPlayer("Pupil");
 			Until(() => GameObject.Find(STEP) != null);
-			Assert.NotNull(GameObject.Find("2D UI_CardBack/Anchor/Window/CardPopUp_MainMenu/TutorialExit"));
 			Until(() => Label("MainScene/GoldLabel") == "5000");		// the welcome messages granted
 			GameUser user = sServer.World.FindNickName("Pupil");
 			int cards = user.Cards.Count;
@@ -175,7 +183,10 @@ namespace RPGM.Tests
 			Assert.Equal(new string[] { "DfTh0201", "HuHt0101", "HuWz0101", "DfWl0101", "HuTh0101", "DfPa0101", "ImSh0201", "HuWa0203" },
 				user.Cards.Skip(cards).Select((c) => c.B.szCode));
 			Assert.All(user.Cards, (c) => Assert.NotNull(PlayerPawn.Instance.GetOwnedPlayerCardByGID(c.B.nGid)));
-			Input("send MainScene/ShopScene OnCardConfirmClick", "send Popup ForceFinishTutorial");
+			Input("send MainScene/ShopScene OnCardConfirmClick");
+			Input("click Anchor/Window/CardPopUp_MainMenu/TutorialExit");		// the card back scene's (its root's name has a space)
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_TUTORIAL_EXIT"));
+			Input("send Popup OnClickOK");
 			Until(() => sServer.World.FindNickName("Pupil").TutorialState == "Done");
 			Assert.Null(GameObject.Find(STEP));
 
@@ -198,6 +209,8 @@ namespace RPGM.Tests
 			Input("send MainScene OnHelpClick", "click MainScene/MainMenu/08_Friend", "send MainScene OnHelpClick");
 			Assert.NotNull(GameObject.Find("HelpScene/HelpFriend(Friend)"));
 			Assert.Null(GameObject.Find("HelpScene/HelpMain(Main)"));
+			Input("send MainScene OnHelpClick", "click MainScene/MainMenu/04_Deck", "send MainScene OnHelpClick");
+			Assert.NotNull(GameObject.Find("HelpScene/HelpEditor(Deck1)"));
 		}
 
 		// J20: README's example, against the stand-in server.
