@@ -95,7 +95,7 @@ public static class Scenes
 		Trigger(triggers, "Trigger_ChallengeMode", DelayTargetList.ObjectActiveType.OnlyActive, scene.LimitedPVEScene.gameObject);
 		Trigger(triggers, "Trigger_Off_MainPanel", DelayTargetList.ObjectActiveType.Disable, menu);
 		// the menu's dungeon, wanted, arena and challenge buttons; the quests' jumps to the first two are triggers that click themselves
-		Button(menu, "02_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene);
+		Press(Button(menu, "02_Dungeon", all, scene.DungeonScene1, "InitDungeonGrid", scene.DeckSelectScene), new GameObject[0], new GameObject[0], menu, "OnDungeonMenuClick");	// marked seen
 		Button(menu, "03_Wanted", all, scene.DungeonScene1, "InitWantedGrid", scene.DeckSelectScene);
 		Button(menu, "04_Ranking", all, scene.RankingScene, null, null);
 		Button(menu, "06_ChallengeMode", all, scene.LimitedPVEScene, null, null);
@@ -170,6 +170,7 @@ public static class Scenes
 		GameObject deck = scene.DeckScene.gameObject;
 		GameObject select = scene.DeckSelectScene.gameObject;
 		Press(Child(menu, "04_Deck"), new GameObject[] { deck }, new GameObject[0], deck, "ChangeMainDeck");	// the main deck's tab: its help page
+		Press(menu.transform.Find("04_Deck").gameObject, new GameObject[0], new GameObject[0], menu, "OnDeckMenuClick");	// marked seen
 		Open(Child(deck, "Button_DeckSelect"), select, deck);
 		Open(Child(select, "Button_DeckEdit"), deck, select);
 		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);
