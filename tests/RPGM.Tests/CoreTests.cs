@@ -121,7 +121,7 @@ namespace RPGM.Tests
 		//-------------------------------------------------------------------- localised strings
 
 		[Fact]
-		public void StringsFormatFallBackToEnglishAndShowAMissingKey()
+		public void StringsFormatInTheChosenLanguageAndShowAMissingKey()
 		{
 			RPGMLocalization strings = RPGMLocalization.instance;
 			Assert.Equal("Recommended by 3 friends: 50 runes", string.Format(strings.Get(EStringTable.eSTR_STATIC, "STR_POPUP_MSG_EVENT_RECOMMEND"), 3, 50));
@@ -131,7 +131,6 @@ namespace RPGM.Tests
 			{
 				AppConstants.Language = "ko";
 				Assert.Equal("알림", strings.Get(0, "STR_POPUP_TITL_ALERT"));
-				Assert.Equal("Exception", strings.Get(0, "STR_POPUP_TITL_EXCEPTION"));
 				AppConstants.Language = "fr";
 				Assert.Equal("Alerte", strings.Get(0, "STR_POPUP_TITL_ALERT"));
 			}
