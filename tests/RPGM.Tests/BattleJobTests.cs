@@ -76,7 +76,7 @@ namespace RPGM.Tests
 			Input("click MainScene/MainMenu/03_Wanted");
 			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab7") != null);
 			Input("send MainScene/DungeonScene1 OnClickWantedCard MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Image");
-			EnterFloor("WantedSlotPrefab0", "_GROUP01");
+			EnterFloor("WantedSlotPrefab0", RPGMLocalization.instance.Get(0, "STR_GUILD_NAME_ORGANIZATION01_GROUP01"));
 			Play(() => GameObject.Find("Result/resultScene/OutCome0/Win") != null);
 			Assert.Equal(Protocol.Define.Wanted.FloorClearState.Clear, user.WantedFloors[0, 0]);
 			Input("send Result/resultScene OnNextButtonClick");
