@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace RPGM.Tests
@@ -116,6 +118,24 @@ namespace RPGM.Tests
 			{
 				Assert.Contains(DataShopItem.m_ShopItemObjects, item => item.GetItemType() == 1001 && item.GetValue() == package.GetID());
 			}
+		}
+
+		// A key with no row shows as the key itself: every key a table row, the card list or a "STR_..." literal of the scripts
+		// names has its text in English, Korean and French.
+		[Fact]
+		public void EveryKeyOfTheTablesAndScriptsHasItsTextInTheThreeLanguages()
+		{
+			string src = Path.Combine(Path.GetDirectoryName(SourceFile()), "../../src/");
+			HashSet<string> texts = new HashSet<string>(File.ReadLines(src + "Data/StreamingAssets/Localization.txt").Select(l => l.Split('\t'))
+				.Where(c => c.Length == 5 && c.Skip(2).All(t => t.Length > 0)).Select(c => c[0]));
+			IEnumerable<string> keys = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories).SelectMany(f => Regex.Matches(File.ReadAllText(f), "\"(STR_\\w+)\"(?!\\s*\\+)").Select(m => m.Groups[1].Value))
+				.Concat(Directory.GetFiles(src + "Data/Tables", "*.txt").Append(src + "Data/StreamingAssets/CardList.bytes").SelectMany(f => Regex.Matches(File.ReadAllText(f), @"\bSTR_\w+").Select(m => m.Value)));
+			Assert.Empty(keys.Where(k => !texts.Contains(k)).Distinct());
+		}
+
+		static string SourceFile([CallerFilePath] string path = null)
+		{
+			return path;
 		}
 
 		[Fact]
