@@ -147,12 +147,14 @@ namespace UnityEngine
 		Escape = 27,
 	}
 
-	// No keyboard or pointer: nothing is ever pressed.
+	// No keyboard: no key is ever pressed. The pointer is where the host puts it (EngineHost.Pointer).
 	public static class Input
 	{
+		internal static Vector3 sMousePosition;
+
 		public static Vector3 mousePosition
 		{
-			get { return Vector3.zero; }
+			get { return sMousePosition; }
 		}
 
 		public static bool GetKeyDown(KeyCode key)

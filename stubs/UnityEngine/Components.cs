@@ -52,7 +52,9 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		// The world-space box around the corners of the unit box (the collider's size) on the object.
+		public Vector3 size = Vector3.one;
+
+		// The world-space box around the corners of the box of the collider's size on the object.
 		public override Bounds bounds
 		{
 			get
@@ -61,7 +63,7 @@ namespace UnityEngine
 				for (int i = 0; i < 8; i++)
 				{
 					Vector3 corner = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
-					b.Encapsulate(transform.TransformPoint(corner));
+					b.Encapsulate(transform.TransformPoint(Vector3.Scale(corner, size)));
 				}
 				return b;
 			}

@@ -70,6 +70,13 @@ namespace UnityEngine
 			return World.sRoots.ToArray();
 		}
 
+		// The pointer's point on the screen (Input.mousePosition), in pixels from the bottom left.
+		public static Vector3 Pointer
+		{
+			get { return Input.sMousePosition; }
+			set { Input.sMousePosition = value; }
+		}
+
 		// Set by Application.Quit().
 		public static bool QuitRequested
 		{
@@ -373,6 +380,7 @@ namespace UnityEngine
 			sQuitSent = false;
 			Time.Reset();
 			Application.Reset();
+			Input.sMousePosition = Vector3.zero;
 			Social.Active = null;
 		}
 	}
