@@ -53,7 +53,7 @@ public static class Player
 		string[] words = line.Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return true;
-		GameObject go = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
 		switch (words[0])
 		{
 			case "quit":
@@ -82,6 +82,13 @@ public static class Player
 						go.SendMessage(call[0], Argument(call[1]));
 				}
 				break;
+			case "drag":
+				GameObject target = words.Length > 2 ? Find(words[2]) : null;
+				if (go != null && target != null)
+					Drag(go, target);
+				else
+					go = null;
+				break;
 			case "input":
 				UIInput input = go != null ? Own<UIInput>(go) : null;
 				if (input != null && words.Length > 2)
@@ -90,7 +97,7 @@ public static class Player
 					go = null;
 				break;
 			default:
-				output.WriteLine("? click PATH | send PATH METHOD [ARG] | input PATH TEXT | show [PATH] | wait SECONDS | quit");
+				output.WriteLine("? click PATH | drag PATH TARGET | send PATH METHOD [ARG] | input PATH TEXT | show [PATH] | wait SECONDS | quit");
 				return true;
 		}
 		if (go == null && words.Length > 1)
@@ -107,7 +114,44 @@ public static class Player
 			return i;
 		if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
 			return f;
-		return GameObject.Find(arg);
+		return Find(arg);
+	}
+
+	// The active object at a GameObject.Find path, in which NAME#N is the Nth (from 1) of the active children so named.
+	static GameObject Find(string path)
+	{
+		string[] parts = path.Split('/');
+		int i = Array.FindIndex(parts, (part) => part.Contains("#"));
+		GameObject go = GameObject.Find(i < 0 ? path : string.Join("/", parts, 0, i));
+		for (; i > 0 && i < parts.Length && go != null; i++)
+		{
+			string[] name = parts[i].Split('#');
+			int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+			GameObject next = null;
+			foreach (Transform child in go.transform)
+				if (next == null && child.gameObject.activeSelf && child.name == name[0] && --n == 0)
+					next = child.gameObject;
+			go = next;
+		}
+		return go;
+	}
+
+	// What NGUI's camera does for a drag with the pointer: a press on the object, the pointer moved onto the target, the release.
+	static void Drag(GameObject go, GameObject target)
+	{
+		EngineHost.Pointer = ScreenPoint(go);
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Vector3 from = EngineHost.Pointer;
+		EngineHost.Pointer = ScreenPoint(target);
+		go.SendMessage("OnDrag", new Vector2(EngineHost.Pointer.x - from.x, EngineHost.Pointer.y - from.y), SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The object's point on the screen: the inverse of the camera's ScreenPointToRay.
+	static Vector3 ScreenPoint(GameObject go)
+	{
+		Vector3 p = Camera.allCameras[0].transform.InverseTransformPoint(go.transform.position);
+		return new Vector3((p.x * Screen.height + Screen.width) / 2f, (p.y + 1f) * Screen.height / 2f, 0f);
 	}
 
 	// The screen: the active hierarchy, with the labels' texts.
