@@ -49,6 +49,8 @@ public static class Scenes
 		foreach (MonoBehaviour screen in screens)
 			screen.gameObject.SetActive(false);
 		scene.DeckScene.tag = "DeckEditScene";
+		DeckSlots(scene, scene.DeckScene, "MainDeck/Panel_deck/Grid/subcard", 5, 200f);
+		DeckSlots(scene, scene.DeckScene, "SubDeck/Panel_deck/Grid/subcard", 5, 200f);		// shown instead of the main deck
 		Child(scene.DeckScene.gameObject, "Label_TotalCardSellPrice").AddComponent<UILabel>().tag = "TotalCardSellPrice";
 		Child(scene.DeckScene.gameObject, "Label_TradeRewardItem").AddComponent<UILabel>().tag = "TradeRewardItem";
 		foreach (GameObject hidden in new GameObject[] { scene.CardEffectObj, scene.LoadingPopupObj, scene.CardSellObj, scene.CardTradeObj })
@@ -267,6 +269,8 @@ public static class Scenes
 			"battleScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
 		scene.resultScene.tag = "ResultScene";
 		Set(scene.resultScene, "RedPlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "RedPlayerSlot"), (slot) => slot.gameObject));
+		DeckSlots(scene, scene.resultScene, "RedPlayerSlot", 5, 200f);
+		DeckSlots(scene, scene.resultScene, "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard", 3, 60f);
 		Set(scene.resultScene, "BluePlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "BluePlayerSlot"), (slot) => slot.gameObject));
 		Set(scene.resultScene, "OutComeObjects", Children(scene.resultScene.gameObject, "OutCome", 3));		// best of three
 		for (int i = 1; i <= 4; i++)
@@ -274,6 +278,20 @@ public static class Scenes
 		Set(scene.resultScene, "RedPlayerTab", Tab(scene.resultScene, "PlayerRadioButton/RedCheckbox", "OnRedPlayerTabClick"));
 		Set(scene.resultScene, "BluePlayerTab", Tab(scene.resultScene, "PlayerRadioButton/BlueCheckbox", "OnBluePlayerTabClick"));
 		Popups();
+	}
+
+	// A deck's card slots (PATH0, PATH1, ... under the screen) that a card is dragged onto: a row at the height above the middle
+	// of the screen, each with a collider of its size, that FindDeckIndex finds under the pointer through the view camera,
+	// which shows the screen a unit a pixel.
+	static void DeckSlots(SceneInstance scene, MonoBehaviour screen, string path, int count, float height)
+	{
+		scene.ViewCamera.transform.localScale = new Vector3(Screen.height / 2f, Screen.height / 2f, 1f);
+		for (int i = 0; i < count; i++)
+		{
+			Transform slot = screen.transform.Find(path + i);
+			slot.localPosition = new Vector3((i - 2) * 90f, height, 0f);
+			slot.gameObject.AddComponent<BoxCollider>().size = new Vector3(80f, 110f, 1f);
+		}
 	}
 
 	// A tab of a screen: a checkbox that tells the screen it was clicked.
