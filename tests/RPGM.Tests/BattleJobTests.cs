@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using RPGM.UI;
 using StandIn;
@@ -90,8 +92,8 @@ namespace RPGM.Tests
 			Assert.NotNull(GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Complete/Normal"));
 		}
 
-		// J9: the challenge mode paid with runes, its card packs opened, its deck saved in the deck editor, floors fought until
-		// its lives are gone, the reward claimed and the mode left.
+		// J9: the challenge mode paid with runes, its card packs opened, the sturdiest of its cards dragged into its deck in the deck
+		// editor and saved, floors fought until its lives are gone, the reward for the floors won claimed and the mode left.
 		[Fact]
 		public void TheChallengeModeIsPlayedToItsRewardAndLeft()
 		{
@@ -113,25 +115,33 @@ namespace RPGM.Tests
 			Assert.Equal(Protocol.Define.LimitedPvE.Create.CardPackCount * 8, user.Limited.Cards.Count);
 			Assert.Equal(Protocol.Define.LimitedPvE.Stage.DeckEditor, user.Limited.Brief.nStage);
 
-			Input("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
+			List<Card> sturdiest = user.Limited.Cards.OrderByDescending((c) => c.Data.HP).Take(5).ToList();		// the opened cards with the most health
+			for (int slot = 0; slot < sturdiest.Count; slot++)
+				Input("drag " + CardJobTests.Item(sturdiest[slot].B.nGid) + " " + CardJobTests.SLOT + slot);
+			Input("send MainScene/DeckScene OnClickDeckSave");
 			Play(() => GameObject.Find("Popup/Obj_Popup") != null);
 			Input("send Popup OnClickOK");			// saved, the first floor is fought at once
-			for (int fight = 1; fight <= Protocol.Define.LimitedPvE.Fail.Max; fight++)
+			while (true)
 			{
 				Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Heart/Label_2") != null);
-				Assert.Equal("X" + (Protocol.Define.LimitedPvE.Fail.Max - fight), Label("Result/resultScene/challenge_Mode/Heart/Label_2"));
-				Assert.Equal(fight, user.Limited.Brief.nFailCount);
-				if (fight < Protocol.Define.LimitedPvE.Fail.Max)
-				{
-					Input("send Result/resultScene OnClickLimitedPVEShowfloor");		// the next enemy, then the fight
-					Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Obj_Popup") != null);
-					Input("send Result/resultScene OnClickStartLimitedPVE");
-					Play(() => GameObject.Find("Battle") != null);
-				}
+				Assert.Equal("X" + (Protocol.Define.LimitedPvE.Fail.Max - user.Limited.Brief.nFailCount), Label("Result/resultScene/challenge_Mode/Heart/Label_2"));
+				if (user.Limited.Brief.nFailCount == Protocol.Define.LimitedPvE.Fail.Max)
+					break;
+				Input("send Result/resultScene OnClickLimitedPVEShowfloor");		// the next enemy, then the fight
+				Play(() => GameObject.Find("Result/resultScene/challenge_Mode/Obj_Popup") != null);
+				Input("send Result/resultScene OnClickStartLimitedPVE");
+				Play(() => GameObject.Find("Battle") != null);
 			}
+			Assert.Equal(sturdiest.ConvertAll((c) => c.B.nGid), user.Limited.Deck.nGid.GetRange(0, 5));
+			int floors = user.Limited.Brief.nFloor;
+			Assert.True(floors > 0);				// the first floor was won
+			long gold = user.Gold;
 			Input("send Result/resultScene OnClickLimitedPVEShowfloor");			// the reward
 			Play(() => Label("Result/resultScene/LimitedPVERewardObj/Label/Label3") != string.Empty);
 			Assert.Equal(Protocol.Define.LimitedPvE.Stage.RewardComplete, user.Limited.Brief.nStage);
+			Assert.Equal(string.Format(RPGMLocalization.instance.Get(0, "STR_Result_LimitedChallengeMode_Text_NormalReward"), 50, floors, 50 * floors),
+				Label("Result/resultScene/LimitedPVERewardObj/Label/Label3"));
+			Assert.Equal(gold + 50 * floors, user.Gold);
 			Input("send Result/resultScene OnClickLeaveLimitedPVE");
 			Play(() => Label("MainScene/LimitedPVEScene/RuneLabel").Contains("30"));	// back in the lobby, a new mode to pay for
 			Assert.Null(user.Limited);

@@ -19,6 +19,7 @@ namespace RPGM.Tests
 	{
 		const string DECK_LIST = "MainScene/DeckSelectScene/DeckList/UIGrid/CardDeck_GameObject";
 		const string RENAME = "MainScene/DeckSelectScene/Obj_Popup/Name/";
+		internal const string SLOT = "MainScene/DeckScene/MainDeck/Panel_deck/Grid/subcard";
 
 		public void Dispose()
 		{
@@ -36,13 +37,23 @@ namespace RPGM.Tests
 
 			Input("click MainScene/MainMenu/04_Deck");
 			Until(() => Label("MainScene/DeckScene/Label_DeckName") == "DECK1");
+			Card card = null;		// the welcome message's card, not in the deck
+			Until(() => (card = user.Cards.Find((c) => !user.Decks[0].nGid.Contains(c.B.nGid))) != null && Item(card.B.nGid) != null);
+			long spare = card.B.nGid, first = user.Decks[0].nGid[0];
+			Input("drag " + Item(spare) + " " + SLOT + "0", "drag " + Item(first) + " " + SLOT + "1");	// the spare card in, the first one a slot on
 			Input("send MainScene/DeckScene OnDispositionRight", "send MainScene/DeckScene OnClickDeckSave");
 			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Title") == RPGMLocalization.instance.Get(0, "STR_POPUP_TITL_SAVE_DECK"));
 			Input("send Popup OnClickOK");
-			Until(() => user.Decks[0].nDisposition == 1);
+			Until(() => user.Decks[0].nDisposition == 1 && user.Decks[0].nGid[0] == spare && user.Decks[0].nGid[1] == first);
 
+			Close();
+			Start(user);			// the deck list of the game started again shows them
+			Input("click MainScene/MainMenu/04_Deck");
+			Until(() => Label("MainScene/DeckScene/Label_DeckName") == "DECK1");
 			Input("click MainScene/DeckScene/Button_DeckSelect");
 			Until(() => GameObject.Find(DECK_LIST + "2") != null);
+			Assert.Equal(JobIcon(spare), GameObject.Find(DECK_LIST + "1/JobIcon/JobIcon1").GetComponent<UISprite>().spriteName);
+			Assert.Equal(JobIcon(first), GameObject.Find(DECK_LIST + "1/JobIcon/JobIcon2").GetComponent<UISprite>().spriteName);
 			Input("send MainScene/DeckSelectScene OnClickDeckList " + DECK_LIST + "2");
 			Until(() => Label("MainScene/DeckSelectScene/DeckPick/Deck Name") == "DECK2");
 			Input("send MainScene/DeckSelectScene OnClickEditDeckName " + DECK_LIST + "2/DeckName",
@@ -151,8 +162,7 @@ namespace RPGM.Tests
 
 			Input("send " + UPGRADE + " OnExpClick");
 			Until(() => ListItem(food) != null);
-			ListItem(food).SendMessage("OnAdd");
-			Input("send " + UPGRADE + " OnExpUp");
+			Input("send " + ListItem(food) + " OnAdd", "send " + UPGRADE + " OnExpUp");
 			Until(() => card.B.nLevel == 2 && user.FindCard(food) == null && Label(BACK + "/LevelLabel") == "2Lv" && ListItem(food) == null);
 		}
 
@@ -175,18 +185,25 @@ namespace RPGM.Tests
 			Input("send Popup OnClickOK");
 		}
 
-		// The exp tab's list item of the card.
-		static GameObject ListItem(long gid)
+		// The exp tab's list item of the card, by its place in the list.
+		static string ListItem(long gid)
 		{
-			GameObject grid = GameObject.Find(UPGRADE + "/ListItemBox/CardListGrid");
-			foreach (Transform item in grid.transform)
-				if (item.GetComponent<RPGMListItem>().GID == gid.ToString())
-					return item.gameObject;
+			Transform grid = GameObject.Find(UPGRADE + "/ListItemBox/CardListGrid").transform;
+			for (int i = 0; i < grid.childCount; i++)
+				if (grid.GetChild(i).GetComponent<RPGMListItem>().GID == gid.ToString())
+					return UPGRADE + "/ListItemBox/CardListGrid/Cardfreb(Clone)#" + (i + 1);
 			return null;
 		}
 
+		// The deck list's icon of the card: its job's, of its grade.
+		static string JobIcon(long gid)
+		{
+			PlayerCard card = PlayerPawn.Instance.GetOwnedPlayerCardByGID(gid);
+			return DatabaseManager.Instance.GetDataCardJobByUID(card.GetJobGroup()).GetJobIconName() + (card.GetRarity() + 1);
+		}
+
 		// The deck screen's inventory item that shows the card.
-		static string Item(long gid)
+		internal static string Item(long gid)
 		{
 			const string GRID = "MainScene/DeckScene/Inventory/subcardpanel/Grid";
 			foreach (Transform item in GameObject.Find(GRID).transform)
