@@ -171,8 +171,7 @@ public static class Scenes
 	{
 		GameObject deck = scene.DeckScene.gameObject;
 		GameObject select = scene.DeckSelectScene.gameObject;
-		Press(Child(menu, "04_Deck"), new GameObject[] { deck }, new GameObject[0], deck, "ChangeMainDeck");	// the main deck's tab: its help page
-		Press(menu.transform.Find("04_Deck").gameObject, new GameObject[0], new GameObject[0], menu, "OnDeckMenuClick");	// marked seen
+		Press(Press(Child(menu, "04_Deck"), new GameObject[] { deck }, new GameObject[0], deck, "ChangeMainDeck"), new GameObject[0], new GameObject[0], menu, "OnDeckMenuClick");	// the main deck's tab (its help page); marked seen
 		Open(Child(deck, "Button_DeckSelect"), select, deck);
 		Open(Child(select, "Button_DeckEdit"), deck, select);
 		Open(Child(deck, "Button_Cardsell"), scene.CardSellObj);
