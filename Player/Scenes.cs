@@ -286,6 +286,18 @@ public static class Scenes
 		Set(scene.resultScene, "RedPlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "RedPlayerSlot"), (slot) => slot.gameObject));
 		DeckSlots(scene, scene.resultScene, "RedPlayerSlot", 5, 200f);
 		DeckSlots(scene, scene.resultScene, "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard", 3, 60f);
+		// each slot a card item at its place in the screen's DeckSlots (red, then sub deck), moved at once by a drag; a sub
+		// deck slot clicked opens its card
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject slot = scene.resultScene.transform.Find(i < 5 ? "RedPlayerSlot" + i : "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard" + (i - 5)).gameObject;
+			RPGMDragDropItem item = slot.AddComponent<RPGMDragDropItem>();
+			item.itemType = DeckEditScene.EDeckEditorItemType.Card;
+			item.StaticIndex = i;
+			item.bStaticMoving = true;
+			if (i >= 5)
+				Press(slot, new GameObject[0], new GameObject[0], scene.resultScene.gameObject, "OnSubSlotClick");
+		}
 		Set(scene.resultScene, "BluePlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "BluePlayerSlot"), (slot) => slot.gameObject));
 		Set(scene.resultScene, "OutComeObjects", Children(scene.resultScene.gameObject, "OutCome", 3));		// best of three
 		for (int i = 1; i <= 4; i++)

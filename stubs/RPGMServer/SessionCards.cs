@@ -80,7 +80,7 @@ namespace StandIn
 			return briefs;
 		}
 
-		// A deck from the client checked against the user's cards; the deck case type stays the server's.
+		// A deck from the client checked against the user's cards (a card named twice is refused); the deck case type stays the server's.
 		int CheckDeck(GameUser user, CardDeckBrief deck)
 		{
 			int index = user.DeckIndex(deck.nDeckId);
@@ -90,9 +90,13 @@ namespace StandIn
 			}
 			for (int i = 0; i < deck.nGid.Count; ++i)
 			{
-				if (deck.nGid[i] != 0 && (user.FindCard(deck.nGid[i]) == null || deck.nGid.IndexOf(deck.nGid[i]) != i))
+				if (deck.nGid[i] != 0 && deck.nGid.LastIndexOf(deck.nGid[i]) != i)
 				{
 					return ErrorCode.Invalid_Cards;
+				}
+				if (user.FindCard(deck.nGid[i]) == null)
+				{
+					deck.nGid[i] = 0;		// a card no longer held (fed, sold) is out of the deck, as the server's own decks have it
 				}
 			}
 			deck.nDeckType = user.Decks[index].nDeckType;

@@ -40,9 +40,14 @@ namespace RPGM.Tests
 			Assert.Equal(1, user.DungeonClears[0][0]);
 			Assert.Equal(user.NormalTicket.ToString(), Label("Result/TicketLabel"));			// the first clear's ticket
 
+			long first = user.CurrentDeck.nGid[0], third = user.CurrentDeck.nGid[2];
+			Input("click Result/resultScene/GraphRadioButton/Checkbox1", "drag Result/resultScene/RedPlayerSlot0 Result/resultScene/RedPlayerSlot2");	// the deck shown, two cards swapped
 			gold = user.Gold;
 			Input("send Result/resultScene OnOneMoreClick Result/resultScene/Obj_Button/Onemore_Button");	// the floor again: no ticket, no new clear
-			Play(() => GameObject.Find("Battle") != null);
+			Play(() => GameObject.Find("Battle/battleScene") != null && BattleSimulator.Instance.GetBattleStatus() == EBATTLE_STATUS.EBTLSTATUS_GAMEPROCESS);
+			Assert.Equal(new long[] { third, first }, new long[] { user.CurrentDeck.nGid[0], user.CurrentDeck.nGid[2] });	// saved before the battle, fought in it
+			Assert.Equal(third, BattleSimulator.Instance.GetAvatar(ETEAM_SIDE.ETEAMSIDE_RED).GetPlayerCard(0).GetUniqueID());
+			Assert.Equal(first, BattleSimulator.Instance.GetAvatar(ETEAM_SIDE.ETEAMSIDE_RED).GetPlayerCard(2).GetUniqueID());
 			Play(() => user.Gold > gold && Label("Result/GoldLabel") == user.Gold.ToString());
 			Assert.Equal(1, user.DungeonClears[0][0]);
 
@@ -190,7 +195,7 @@ namespace RPGM.Tests
 		}
 
 		// The menu's dungeon button, the first dungeon's normal floors.
-		static void OpenFloors()
+		internal static void OpenFloors()
 		{
 			Input("click MainScene/MainMenu/02_Dungeon");
 			Play(() => GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/SlotPrefab0/Image_CardSelected") != null);
@@ -199,7 +204,7 @@ namespace RPGM.Tests
 
 		// A floor card brought to the middle (a click on another card scrolls the floors to it; the screen's title names the
 		// floor in the middle), then entered with a click.
-		static void EnterFloor(string card, string title)
+		internal static void EnterFloor(string card, string title)
 		{
 			Play(() => Label("MainScene/DungeonScene2/Label_DungeonName") != string.Empty);
 			if (!Label("MainScene/DungeonScene2/Label_DungeonName").EndsWith(title))
@@ -229,7 +234,7 @@ namespace RPGM.Tests
 		}
 
 		// Frames faster than the wall clock (a battle takes a second or two), each given a millisecond for the server's answers.
-		static void Play(Func<bool> done)
+		internal static void Play(Func<bool> done)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
 			while (!done())

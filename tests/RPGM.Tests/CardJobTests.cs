@@ -12,8 +12,8 @@ namespace RPGM.Tests
 	// The card jobs from the start (Player) against the stand-in server, on the deck screens the main menu opens: J6 (deck
 	// edit, save, choice, rename), J5 (sell, trade), J3 (skills, exp x2, level 11, item slots) and J4 (upgrades) on the card
 	// back. A card back for changes is opened only by the result screen's card slots after a battle: these open it as they
-	// do (SceneManager.OnCardClick). What a job needs beyond a new guest's start (a second deck case, jokers, ...) the
-	// server's world is given while the game is closed, and the device starts again.
+	// do (SceneManager.OnCardClick), J4's exp up by a battle's result screen itself. What a job needs beyond a new guest's
+	// start (a second deck case, jokers, ...) the server's world is given while the game is closed, and the device starts again.
 	[Collection("Engine")]
 	public class CardJobTests : IClassFixture<DataFixture>, IDisposable
 	{
@@ -104,6 +104,7 @@ namespace RPGM.Tests
 
 		const string BACK = "CardBackObj/BaseCardBack/CardBack/CardPopup/CardBackPanel";
 		const string UPGRADE = BACK + "/UpGradeGroup";
+		const string SUB_SLOT = "Result/resultScene/Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard0";
 
 		[Fact]
 		public void SkillsExpBoostLevel11AndItemSlotsBoughtOnACardBackAreTheServersAndShown()
@@ -142,10 +143,10 @@ namespace RPGM.Tests
 		[Fact]
 		public void StatRandomSkillAndGradeJokersAndAFedCardUpgradeTheCardOnItsCardBack()
 		{
-			GameUser user = NewGuest("Upgrader");
+			GameUser user = ShopJobTests.Login("Upgrader");
 			Close();
 			Card card = user.Cards[0];
-			long food = sServer.World.NewCard(user, user.Cards[1].B.szCode).B.nGid;
+			long food = user.Decks[0].nGid[1];		// a card of the deck
 			int[] jokers = { Protocol.Define.JokerCard.Type.StatStr, Protocol.Define.JokerCard.Type.Phase1, Protocol.Define.JokerCard.Type.GradeCommon };
 			foreach (int joker in jokers)
 				GameUser.Add(user.Jokers, joker, 2);		// a joker upgrade takes the joker and one more of its type
@@ -166,10 +167,20 @@ namespace RPGM.Tests
 			Assert.NotEqual(skill, card.B.nRandomSkillIndex);
 			Until(() => Label(BACK + "/BaseCardObj/CardBase/Obj_Level/Label_Level_02Silver") == "1");		// the card of the next grade
 
+			// after a floor, the result screen's card back: the card dragged from its red slot into a sub deck slot, which opens it
+			Input("send " + BACK + " OnExit");
+			BattleJobTests.OpenFloors();
+			BattleJobTests.EnterFloor("SlotPrefab0", " 1F");
+			BattleJobTests.Play(() => GameObject.Find("Result/resultScene/OutCome0/Win") != null);
+			Input("click Result/resultScene/GraphRadioButton/Checkbox1", "drag Result/resultScene/RedPlayerSlot0 " + SUB_SLOT, "click " + SUB_SLOT);
 			Input("send " + UPGRADE + " OnExpClick");
 			Until(() => ListItem(food) != null);
+			List<long> deck = user.Decks[0].nGid;
 			Input("send " + ListItem(food) + " OnAdd", "send " + UPGRADE + " OnExpUp");
 			Until(() => card.B.nLevel == 2 && user.FindCard(food) == null && Label(BACK + "/LevelLabel") == "2Lv" && ListItem(food) == null);
+			Until(() => user.Decks[0].nGid != deck);		// the deck the client saves after the feed, still naming the fed card, is stored
+			Assert.Equal(new long[] { 0, 0, card.B.nGid }, new long[] { user.Decks[0].nGid[0], user.Decks[0].nGid[1], user.Decks[0].nGid[5] });
+			Assert.Null(GameObject.Find("Popup/Obj_Popup"));
 		}
 
 		// The card's card back, as the result screen's card slots show it.

@@ -302,6 +302,8 @@ public class SceneManager : MonoBehaviour
 	void Awake ()
 	{
 		DontDestroyOnLoad (gameObject);
+		GameScreenWidth = Screen.width;
+		GameScreenHeight = Screen.height;
 	}
 
     // Use this for initialization
