@@ -284,13 +284,13 @@ public static class Scenes
 			"battleScene", "FriendScene", "LimitedPVEScene", "CardBack", "JokerBack", "ReadOnlyBack", "ChattingSceneObj", "HelpSceneObj");
 		scene.resultScene.tag = "ResultScene";
 		Set(scene.resultScene, "RedPlayerSlotObj", System.Array.ConvertAll(Slots(scene.resultScene.gameObject, "RedPlayerSlot"), (slot) => slot.gameObject));
-		DeckSlots(scene, scene.resultScene, "RedPlayerSlot", 5, 200f);
-		DeckSlots(scene, scene.resultScene, "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard", 3, 60f);
+		GameObject[] red = DeckSlots(scene, scene.resultScene, "RedPlayerSlot", 5, 200f);
+		GameObject[] sub = DeckSlots(scene, scene.resultScene, "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard", 3, 60f);
 		// each slot a card item at its place in the screen's DeckSlots (red, then sub deck), moved at once by a drag; a sub
 		// deck slot clicked opens its card
 		for (int i = 0; i < 8; i++)
 		{
-			GameObject slot = scene.resultScene.transform.Find(i < 5 ? "RedPlayerSlot" + i : "Graph1Back_GameObject/SubDeck/Panel_deck/Grid/subcard" + (i - 5)).gameObject;
+			GameObject slot = i < 5 ? red[i] : sub[i - 5];
 			RPGMDragDropItem item = slot.AddComponent<RPGMDragDropItem>();
 			item.itemType = DeckEditScene.EDeckEditorItemType.Card;
 			item.StaticIndex = i;
@@ -309,16 +309,19 @@ public static class Scenes
 
 	// A deck's card slots (PATH0, PATH1, ... under the screen) that a card is dragged onto: a row at the height above the middle
 	// of the screen, each with a collider of its size, that FindDeckIndex finds under the pointer through the view camera,
-	// which shows the screen a unit a pixel.
-	static void DeckSlots(SceneInstance scene, MonoBehaviour screen, string path, int count, float height)
+	// which shows the screen a unit a pixel. Returns the slots.
+	static GameObject[] DeckSlots(SceneInstance scene, MonoBehaviour screen, string path, int count, float height)
 	{
 		scene.ViewCamera.transform.localScale = new Vector3(Screen.height / 2f, Screen.height / 2f, 1f);
+		GameObject[] slots = new GameObject[count];
 		for (int i = 0; i < count; i++)
 		{
 			Transform slot = screen.transform.Find(path + i);
 			slot.localPosition = new Vector3((i - 2) * 90f, height, 0f);
 			slot.gameObject.AddComponent<BoxCollider>().size = new Vector3(80f, 110f, 1f);
+			slots[i] = slot.gameObject;
 		}
+		return slots;
 	}
 
 	// A tab of a screen: a checkbox that tells the screen it was clicked.
