@@ -130,6 +130,15 @@ namespace NetworkCoreWS
 					{
 						final.AddRange(GetFieldValues(value));
 					}
+					else
+					{
+						var ft = field.FieldType;
+						int count = (ft.IsValueType || ft == typeof(string)) ? 1
+							: (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) ? 0
+							: GetFieldNames(ft).Length;
+						for(int i = 0; i < count; ++i)
+							final.Add(string.Empty);
+					}
 				}
 			}
 			return final.ToArray();
