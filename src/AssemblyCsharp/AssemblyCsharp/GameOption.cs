@@ -81,14 +81,17 @@ public class GameOption : MonoBehaviour {
         string strKey = obj.GetComponent<VariableStorage>().StringType;
         if (string.IsNullOrEmpty(strKey)) return;
 
-        OPT_Language = strKey;
-        if (AppConstants.Language != OPT_Language)
+        if (AppConstants.Language != strKey)
         {
             PopupManager.Instance.PushPopupDialog(
                 RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_CHANGE_GAME_LANGUAGE"), 
                 Global.GetPopupTitle("STR_POPUP_TITL_ALERT"), 
                 PopupData.ButtonFlag.BF_OK_CANCEL, 
-                SaveConfigFileAndApplicationQuit, null, -250);
+                () => { OPT_Language = strKey; SaveConfigFileAndApplicationQuit(); }, null, -250);
+        }
+        else
+        {
+            OPT_Language = strKey;
         }
     }
 
