@@ -1513,7 +1513,7 @@ public partial class ResultScene : MonoBehaviour {
 		
 		for (int i=0; i<RedCardIndex.Count; ++i) {
 			if (deck.SlotCards[RedCardIndex[i]] == inCard) {
-				NGUITools.SetActiveSelf(RedPlayerSlotObj[RedCardIndex[i]].transform.Find("CardBase/LevelUp").gameObject, bActive);
+				NGUITools.SetActiveSelf(RedPlayerSlotObj[i].transform.Find("CardBase/LevelUp").gameObject, bActive);
 			}
 		}		
 	}
@@ -1529,9 +1529,9 @@ public partial class ResultScene : MonoBehaviour {
 				}
 			}
 			
-			if (RedPlayerSlotObj[i].GetComponent<UIBattleCardSlot>().GetCardData().GetUniqueID() == gid) {
+			PlayerCard slotCard = RedPlayerSlotObj[i].GetComponent<UIBattleCardSlot>().GetCardData();
+			if (slotCard != null && slotCard.GetUniqueID() == gid) {
 				RedPlayerSlotObj[i].SetActive(false);
-				break;
 			}
 		}
 	}
@@ -1617,9 +1617,12 @@ public partial class ResultScene : MonoBehaviour {
 				continue;
 			}
 			
-			InitCardSlot_Red(j, j, card);
+			InitCardSlot_Red(i, j, card);
 			++i;
 			RedCardIndex.Add(j);
+		}
+		for (; i < 5; ++i) {
+			InitCardSlot_Red(i, i, null);
 		}
 	}
 	
