@@ -18,6 +18,8 @@ public class UIHitNumber : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () 
     {
+        UpdateDamageList();
+        UpdateHealList();
         
 	}
 
@@ -126,7 +128,15 @@ public class UIHitNumber : MonoBehaviour {
 
         if (inGameObject != null)
         {
-        NGUITools.AddChild(inGameObject, gameObject);
+        GameObject clone = NGUITools.AddChild(inGameObject, gameObject);
+        if (type == 0)
+        {
+            DamageList.Add(clone);
+        }
+        else
+        {
+            HealList.Add(clone);
+        }
         }
     }
 
