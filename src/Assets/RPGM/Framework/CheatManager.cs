@@ -318,8 +318,10 @@ public class CheatManager : MonoBehaviour
 						if (ddf.GetMonsterSlot2Count() > 0)
 						{
 							int j2 = 0;
+							int pos2 = cardPos;
 							while (j2 < ddf.GetMonsterSlot2Count())
 							{
+								cardPos = pos2;
 								drm1 = ddf.GetMonsterSlot2(j2);
 								if (drm1 != null)
 								{
@@ -331,8 +333,10 @@ public class CheatManager : MonoBehaviour
 								if (ddf.GetMonsterSlot3Count() > 0)
 								{
 									int j3 = 0;
+									int pos3 = cardPos;
 									while (j3 < ddf.GetMonsterSlot3Count())
 									{
+										cardPos = pos3;
 										drm1 = ddf.GetMonsterSlot3(j3);
 										if (drm1 != null)
 										{
@@ -344,8 +348,10 @@ public class CheatManager : MonoBehaviour
 										if (ddf.GetMonsterSlot4Count() > 0)
 										{
 											int j4 = 0;
+											int pos4 = cardPos;
 											while (j4 < ddf.GetMonsterSlot4Count())
 											{
+												cardPos = pos4;
 												drm1 = ddf.GetMonsterSlot4(j4);
 												if (drm1 != null)
 												{
@@ -357,8 +363,10 @@ public class CheatManager : MonoBehaviour
 												if (ddf.GetMonsterSlot5Count() > 0)
 												{
 													int j5 = 0;
+													int pos5 = cardPos;
 													while (j5 < ddf.GetMonsterSlot5Count())
 													{
+														cardPos = pos5;
 														drm1 = ddf.GetMonsterSlot5(j5);
 														if (drm1 != null)
 														{
