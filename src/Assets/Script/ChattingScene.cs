@@ -96,19 +96,17 @@ public class ChattingScene : MonoBehaviour
 
         ListItemBox.AddCardToGrid(Cardfreb);
         ListItemBox.Reposition();
-
-        uiInput.text = string.Empty;
     }
 
     void OnChannelClick()
     {
         long index = ListItemBox.CardListGrid.transform.childCount;
-        if(-1 == index)
+        List<PlayerCard> list = PlayerPawn.Instance.GetOwnedPlayerList();
+        if(-1 == index || index >= list.Count)
         {
             return;
         }
 
-        List<PlayerCard> list = PlayerPawn.Instance.GetOwnedPlayerList();
         string strCard = string.Format("{0} {1}",Global.GetRaceString((ECARD_RACE)list[(int)index].GetRace()),
             RPGMLocalization.instance.Get(eContentGroup.CARD_MASTER, string.Format("STR_{0}_02",list[(int)index].GetCode())));
 
@@ -117,8 +115,6 @@ public class ChattingScene : MonoBehaviour
 
         ListItemBox.AddCardToGrid(Cardfreb);
         ListItemBox.Reposition();
-
-        uiInput.text = string.Empty;
     }
 
     void OnSendClick()
