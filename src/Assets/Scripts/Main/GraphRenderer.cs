@@ -124,7 +124,7 @@ public class GraphRenderer : MonoBehaviour
 
 		foreach( GraphData graph in graphList )
 		{
-			if( graph.vertices.Count > 1 )
+			if( graph.isEnable && graph.vertices.Count > 1 )
 			{
                 LineRenderer lr = lineObjectList[index].GetComponent<LineRenderer>();
 					int count = 0;
@@ -242,6 +242,8 @@ public class GraphRenderer : MonoBehaviour
 	public void RemoveGraph(int index)
 	{
 		graphList.RemoveAt(index);
+
+		ClearLine();
 	}
 
 	public void ClearGraph()
@@ -258,6 +260,8 @@ public class GraphRenderer : MonoBehaviour
 		if( index < graphList.Count )
 		{
 			graphList[index].isEnable = bEnable;
+
+			ClearLine();
 		}
 	}
 	
