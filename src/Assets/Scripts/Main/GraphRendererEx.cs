@@ -176,6 +176,9 @@ public class GraphRendererEx : MonoBehaviour
 				}
 			}
 		}
+
+		for( int i = index; i < lineObjectList.Count; ++i )
+			lineObjectList[i].GetComponent<LineRenderer>().SetVertexCount(0);
 	}
 	
 	void OnPostRender()	// post render function for directx
@@ -237,7 +240,7 @@ public class GraphRendererEx : MonoBehaviour
         
         for (int i = 0; i < 180; ++i)
         {             
-            if (i == (int)inData[aggroCount].EventTime)
+            if (inData.Count > 0 && i == (int)inData[aggroCount].EventTime)
             {
                 graph.vertices.Add(new Vector2(i, (inData[aggroCount].AggroOrder)));
 
@@ -343,7 +346,7 @@ public class GraphRendererEx : MonoBehaviour
             }
             else
             {
-                graph.vertices.Add(new Vector2(i, (inData[inData.Count - 1])));
+                graph.vertices.Add(new Vector2(i, (inData.Count > 0 ? inData[inData.Count - 1] : 0)));
             }
         }
 
