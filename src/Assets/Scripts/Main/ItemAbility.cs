@@ -244,6 +244,11 @@ public class ItemAbility
         }
 
         DataItem data = DataItem.GetByID(itemIndex);
+        if (data == null)
+        {
+            Debug.Log("Not Found Item : [ITEM ID]" + itemIndex);
+            return null;
+        }
 
         return data.GetImageResource();
     }
