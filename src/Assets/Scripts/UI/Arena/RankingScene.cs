@@ -121,22 +121,22 @@ public class RankingScene : MonoBehaviour
         if (a.win > 0)
             asinceHoodRatio = (float)a.lose / (float)a.win;
         else
-            asinceHoodRatio = 0;
+            asinceHoodRatio = (a.lose > 0) ? float.MaxValue : 0;
 
 		float bsinceHoodRatio = 0.0f;
         if (b.win > 0)         
             bsinceHoodRatio = (float)b.lose / (float)b.win;
         else
-            bsinceHoodRatio = 0;
+            bsinceHoodRatio = (b.lose > 0) ? float.MaxValue : 0;
 
 
         if (asinceHoodRatio < bsinceHoodRatio)
         {
-            return 1;
+            return -1;
         }
         else if (asinceHoodRatio > bsinceHoodRatio)
         {
-            return -1;
+            return 1;
         }
 
 
