@@ -204,15 +204,23 @@ namespace NetworkCoreWS
 			byte[] headerbytes = Encoding.UTF8.GetBytes(header);
 			request.ContentLength += headerbytes.Length + datas.Length;
 
-			byte[] boundarybytes = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}\r\n", boundary));
+			byte[] boundarybytes = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}--\r\n", boundary));
 			request.ContentLength += boundarybytes.Length;
 
-			using (Stream stream = request.GetRequestStream())
+			try
 			{
-				stream.Write(parameterbytes, 0, parameterbytes.Length);
-				stream.Write(headerbytes, 0, headerbytes.Length);
-				stream.Write(datas, 0, datas.Length);
-				stream.Write(boundarybytes, 0, boundarybytes.Length);
+				using (Stream stream = request.GetRequestStream())
+				{
+					stream.Write(parameterbytes, 0, parameterbytes.Length);
+					stream.Write(headerbytes, 0, headerbytes.Length);
+					stream.Write(datas, 0, datas.Length);
+					stream.Write(boundarybytes, 0, boundarybytes.Length);
+				}
+			}
+			catch (WebException exception)
+			{
+				ProcessException(exception);
+				return string.Empty;
 			}
 
 			return GetResponse(request);
@@ -338,7 +346,7 @@ namespace NetworkCoreWS
 			byte[] headerbytes = Encoding.UTF8.GetBytes(header);
 			request.ContentLength += headerbytes.Length + datas.Length;
 
-			byte[] boundarybytes = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}\r\n", boundary));
+			byte[] boundarybytes = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}--\r\n", boundary));
 			request.ContentLength += boundarybytes.Length;
 
 			CurrentAsyncState = new AsyncState(AsyncState.StateType.RequestPending);
