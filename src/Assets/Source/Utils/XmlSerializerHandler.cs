@@ -33,6 +33,7 @@ public class XmlSerializerHandler<T> where T : class
 		}
 		catch 
 		{ 
+			return false;
 		}
 
 		return true;
