@@ -1393,7 +1393,10 @@ public class PlayerPawn : MonoBehaviour
                 }
             }
         }
-        DeckList[DeckIdx].Disposition = DeckOrigin.Disposition;
+        if (SceneManager.Instance.GetGameModeType() == EGameMode_Type.GameMode_LimitedPVE)
+            LimitedModeDeckList[DeckIdx].Disposition = DeckOrigin.Disposition;
+        else
+            DeckList[DeckIdx].Disposition = DeckOrigin.Disposition;
         if (bShowDeckObject)
         {
             SceneManager.Instance.DeckScene.SetAvatarDeckInfo();
@@ -1412,24 +1415,25 @@ public class PlayerPawn : MonoBehaviour
 
         if (SceneManager.Instance.resultScene == null)
             return;
+        stPlayerDeck deck = GetPlayDeck();
 
         for (int i = 0; i < MAX_CARDS_IN_DECK; ++i)
         {
-            if (DeckList[DeckIdx].SlotCards[i] != null)
+            if (deck.SlotCards[i] != null)
             {
-                DeckList[DeckIdx].SlotCards[i].SetUsedinDeck(-1, -1);
+                deck.SlotCards[i].SetUsedinDeck(-1, -1);
             }
         }
 
         for (int i = 0; i < MAX_CARDS_IN_DECK; ++i)
         {
-            DeckList[DeckIdx].SlotCards[i] = DeckOriginResultScene.SlotCards[i];
-            if (DeckList[DeckIdx].SlotCards[i] != null)
+            deck.SlotCards[i] = DeckOriginResultScene.SlotCards[i];
+            if (deck.SlotCards[i] != null)
             {
-                DeckList[DeckIdx].SlotCards[i].SetUsedinDeck(CurrentDeckId, i);
+                deck.SlotCards[i].SetUsedinDeck(CurrentDeckId, i);
             }
         }
-        DeckList[DeckIdx].Disposition = DeckOriginResultScene.Disposition;
+        deck.Disposition = DeckOriginResultScene.Disposition;
         SceneManager.Instance.resultScene.SetDeckModified(false);
     }
 
