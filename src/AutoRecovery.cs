@@ -103,7 +103,8 @@ namespace SimpleMQ
 		{
             if (m_recovering)
             {                
-                m_recorded_publish.Add(new RecordedPublish(exchange, key, body));
+                lock (m_publish_lock)
+                    m_recorded_publish.Add(new RecordedPublish(exchange, key, body));
                 return;
             }
 
@@ -190,13 +191,21 @@ namespace SimpleMQ
                 }
 
                 // Send messages published while recovering
-                var recorded_publish = m_recorded_publish;
-                m_recorded_publish = new List<RecordedPublish>();
+                List<RecordedPublish> recorded_publish;
+                lock (m_publish_lock)
+                {
+                    recorded_publish = m_recorded_publish;
+                    m_recorded_publish = new List<RecordedPublish>();
+                }
                 foreach (var pub in recorded_publish)
                 {
                     Client.Publish(pub.ExchangeName, pub.Key, pub.Body);
                 }
                 recorded_publish.Clear();
+            }
+            catch (Exception)
+            {
+                // Recovery is retried on the next Process call
             }
             finally
             {
@@ -217,6 +226,7 @@ namespace SimpleMQ
 
         private List<RecordedEntity> m_recorded_prop;
         private List<RecordedPublish> m_recorded_publish;
+        private readonly object m_publish_lock = new object();
         private bool IsDisposed;
 
     }
