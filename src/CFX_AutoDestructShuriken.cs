@@ -6,7 +6,7 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
 {
 	public bool OnlyDeactivate;
 
-	private void Start()
+	private void OnEnable()
 	{
 		StartCoroutine("CheckIfAlive");
 	}
