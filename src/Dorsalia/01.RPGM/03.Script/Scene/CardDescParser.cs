@@ -59,7 +59,7 @@ public class CardDescParser
         int start = 0;
         for (int i = 0; i <= expr.Length; i++)
         {
-            if (i == expr.Length || "*/+-!".IndexOf(expr[i]) >= 0)
+            if ((i == expr.Length && start < i) || (i < expr.Length && "*/+-!".IndexOf(expr[i]) >= 0))
             {
                 token.AddChild(expr.Substring(start, i - start).Trim());
                 if (i < expr.Length)
