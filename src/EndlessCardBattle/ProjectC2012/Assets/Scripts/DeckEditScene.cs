@@ -961,8 +961,8 @@ public class DeckEditScene : MonoBehaviour
         bool isStaticOld = CardListPanel.widgetsAreStatic;
         CardListPanel.widgetsAreStatic = false;
 
-        StartCoroutine(SetCardPrefabInfo(inCard, CardPrefab));
-        NGUITools.AddChild(CardListGrid.gameObject, CardPrefab);
+        GameObject go = NGUITools.AddChild(CardListGrid.gameObject, CardPrefab);
+        StartCoroutine(SetCardPrefabInfo(inCard, go));
         CardListPanel.widgetsAreStatic = isStaticOld;
     }
 
