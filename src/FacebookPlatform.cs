@@ -113,7 +113,7 @@ public class FacebookLocalUser : ILocalUser
 				JsonData jsonData = JsonMapper.ToObject(text);
 				if (jsonData != null) {
 					username	= jsonData["name"].ToString();
-					email		= jsonData["email"].ToString();
+					if (((System.Collections.IDictionary)jsonData).Contains("email")) email = jsonData["email"].ToString();
 				}
 			}
 		});
