@@ -54,7 +54,7 @@ namespace Protocol
 		public static ulong GetValueUnsignedInteger(this LitJson.JsonData collection, string name, ulong defaultVal = 0)
 		{
 			if (true == Contains(collection, name) && null != collection[name])
-				return Convert.ToUInt32(collection[name].ToString());
+				return Convert.ToUInt64(collection[name].ToString());
 			return defaultVal;
 		}
 		public static double GetValueDouble(this LitJson.JsonData collection, string name, double defaultVal = 0)
