@@ -39,12 +39,12 @@ public class NetworkManager : MonoBehaviour
 
     public static AuthNetworkInterface AuthInterface
     {
-        get { return instance.mAuthInterface; }
+        get { return Instance.mAuthInterface; }
     }
 
     public static RPGMNetworkInterface RPGMInterface
     {
-        get { return instance.mRPGMInterface; }
+        get { return Instance.mRPGMInterface; }
     }
     #endregion
 
