@@ -40,7 +40,7 @@ public struct stPlayerBattleResult
 		}
 		if(inPhase > DamageToData.Length || (int)inAttr > DamageToData[inPhase - 1].Data.Length)
 		{
-			Debug.LogError(string.Format("AddDamageTo: Out of index! inAttr={0}/{1}, inPhase={2}/{3}", inAttr, DamageToData.Length, inPhase, DamageToData[inPhase - 1].Data.Length));
+			Debug.LogError(string.Format("AddDamageTo: Out of index! inAttr={0}/{1}, inPhase={2}/{3}", inAttr, DamageToData.Length, inPhase, (inPhase > DamageToData.Length ? 0 : DamageToData[inPhase - 1].Data.Length)));
 			return;
 		}	
 		DamageToData[ inPhase - 1 ].Data[ (int)inAttr - 1 ] += inDamage;	
@@ -148,7 +148,7 @@ public struct stPlayerBattleResult
 		}
 		if(inPhase > TakeDamageData.Length || (int)inAttr > TakeDamageData[inPhase - 1].Data.Length)
 		{
-			Debug.LogError(string.Format("AddTakeDamage: Out of index! inAttr={0}/{1}, inPhase={2}/{3}", inAttr, TakeDamageData.Length, inPhase, TakeDamageData[inPhase - 1].Data.Length));
+			Debug.LogError(string.Format("AddTakeDamage: Out of index! inAttr={0}/{1}, inPhase={2}/{3}", inAttr, TakeDamageData.Length, inPhase, (inPhase > TakeDamageData.Length ? 0 : TakeDamageData[inPhase - 1].Data.Length)));
 			return;
 		}	
 		TakeDamageData[ inPhase - 1 ].Data[ (int)inAttr - 1 ] += inHeal;
