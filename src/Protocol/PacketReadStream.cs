@@ -88,6 +88,8 @@ namespace Protocol
 				zos.finish();
 
 				byte[] data = ms.ToArray();
+				if (bytes.Length < cursor + data.Length)
+				{ Array.Resize(ref bytes, cursor + data.Length); }
 				Array.Copy(data, 0, bytes, cursor, data.Length);                                    //압축 해제는 별도로 오픈해야해서 원본을 변경
 			}
 
