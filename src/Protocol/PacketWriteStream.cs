@@ -238,7 +238,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(short);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -254,7 +254,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(int);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -270,7 +270,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(long);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -286,7 +286,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(ushort);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -302,7 +302,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(uint);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -318,7 +318,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(ulong);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
@@ -334,7 +334,7 @@ namespace Protocol
 			if (maxlen < values.Count)
 			{ cnt = (uint)maxlen; }
 
-			int usage = 0;
+			int usage = sizeof(bool);
 			for (int i = 0; i < cnt; ++i)
 			{ usage = Write(values[i]); }
 
