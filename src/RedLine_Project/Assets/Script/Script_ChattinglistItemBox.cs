@@ -38,7 +38,7 @@ public class Script_ChattingListItemBox : MonoBehaviour
 		for (int i = 0; i < listMax; ++i)
 		{
 			if (cardList[i].GetUniqueID() == gid) { continue; }
-			AddCardToGrid(cardList[i]);
+			StartCoroutine(AddCardToGrid(cardList[i]));
 		}
 
 		CardListGrid.Reposition();
