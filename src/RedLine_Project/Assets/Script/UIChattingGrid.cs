@@ -77,7 +77,7 @@ public class UIChattingGrid : MonoBehaviour
 
 				t.localPosition = (arrangement == Arrangement.Horizontal) ?
 						new Vector3(0f, -cellHeight * line - 200f, z) :
-						new Vector3(0 * line, -cellHeight - 200f, z);
+						new Vector3(maxWidth * line, -cellHeight * index - 200f, z);
 				++index;
 
 
@@ -100,7 +100,7 @@ public class UIChattingGrid : MonoBehaviour
 
 				t.localPosition = (arrangement == Arrangement.Horizontal) ?
 						new Vector3(0f, -cellHeight * line - 200f, z) :
-						new Vector3(0 * line, -cellHeight - 200f, z);
+						new Vector3(maxWidth * line, -cellHeight * index - 200f, z);
 				++index;
 
 				UILabel label = t.Find("Label").gameObject.GetComponent<UILabel>();
