@@ -42,6 +42,10 @@ public class WebViewManager : MonoBehaviour
 	
 	public void OpenWeb(string URL, Transform webViewSizerTransform)
 	{
+		if(null != MyWebView)
+		{
+			Destroy(MyWebView.gameObject);
+		}
 		MyWebView = new GameObject("WebViewObject").AddComponent<WebViewObject>();
 		MyWebView.Init(WebViewCallBackJS, false, "Mozilla/5.0 (iPhone; CPU iPhone OS 7_1_2 like Mac OS X) AppleWebKit/537.51.2 (KHTML, like Gecko) Version/7.0 Mobile/11D257 Safari/9537.53", null, true);
 
@@ -93,6 +97,7 @@ public class WebViewManager : MonoBehaviour
 	public void CloseWeb()
 	{
 		MyWebView.SetVisibility(false);
+		Destroy(MyWebView.gameObject);
 		MyWebView = null;
 		NetworkManager.Instance.OnCloseWebView();
 	}
