@@ -122,8 +122,11 @@ public class ChattingBlockList : MonoBehaviour
             temptempString += BlockList[i] + " ";
             if (temptempString.Length > 36)
             {
-                SceneManager.Instance.ChattingSceneObj.GetComponent<ChattingScene>().AddChattingString(null, tString, EChattingType.ECT_SYSTEM_MESSAGE, "[583f81]");
+                if (tString != string.Empty)
+                    SceneManager.Instance.ChattingSceneObj.GetComponent<ChattingScene>().AddChattingString(null, tString, EChattingType.ECT_SYSTEM_MESSAGE, "[583f81]");
                 tString = BlockList[i] + " ";
+                if (i == (BlockList.Count - 1))
+                    SceneManager.Instance.ChattingSceneObj.GetComponent<ChattingScene>().AddChattingString(null, tString, EChattingType.ECT_SYSTEM_MESSAGE, "[583f81]");
             }
             else
             {
