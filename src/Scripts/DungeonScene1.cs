@@ -884,7 +884,7 @@ public class DungeonScene1 : MonoBehaviour {
             transform.Find("Card_Boss/Image_BossRoom").GetComponent<UISprite>().atlas = UITextureManager.Instance.GetBossRushDungeonAtlas(dungeon);
             transform.Find("Card_Boss/Image_BossRoom").GetComponent<UISprite>().spriteName = bossCardCode.Substring(0, 4);
 
-            transform.Find("ActiveBoss").gameObject.SetActive(true);
+            transform.Find("Card_Boss").gameObject.SetActive(true);
         }
         else
         {
@@ -911,7 +911,7 @@ public class DungeonScene1 : MonoBehaviour {
             DataDungeon data = DataDungeon.GetByID(dungeon);
             transform.Find("Card_Event/Image_BossRoom").GetComponent<UISprite>().spriteName = data.GetLimitBG1();
 
-            transform.Find("ActiveEvent").gameObject.SetActive(true);
+            transform.Find("Card_Event").gameObject.SetActive(true);
         }
         else
         {
