@@ -227,7 +227,7 @@ public class ShopManager : MonoBehaviour
             if (nShopItemId == -1)
             {
                 Debug.LogError(string.Format("Package {0} is not in item data", package.GetID()));
-                break;
+                continue;
             }
             data.Id = nShopItemId;
 
