@@ -95,6 +95,7 @@ public class BattleSimulator : MonoBehaviour {
         Time.fixedDeltaTime = 0.1f;
         GeneratedPhase = 1;
         PhaseGenTime = 0.0f;
+        ProcessTick = 0.0f;
         PhaseChangeTime = Global.PhaseGenTime;
 
         SetBattleStatus(EBATTLE_STATUS.EBTLSTATUS_INITIALIZE);
