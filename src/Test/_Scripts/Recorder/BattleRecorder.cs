@@ -190,11 +190,10 @@ public class BattleRecorder : MonoBehaviour {
 			PlayerCard card = BattleSimulator.Instance.GetAvatar( ETEAM_SIDE.ETEAMSIDE_RED ).GetPlayerCard(i);
 			if( card != null ) 
 			{
-				if( card.GetCategory() == 91 )
+				if( card.GetCategory() != 91 )
 				{
-					continue;
+					ParsingRecordData( card.GetUniqueID().ToString() );
 				}
-				ParsingRecordData( card.GetUniqueID().ToString() );
 			}
 			
 			PlayerCard card2 = BattleSimulator.Instance.GetAvatar( ETEAM_SIDE.ETEAMSIDE_BLUE ).GetPlayerCard(i);
