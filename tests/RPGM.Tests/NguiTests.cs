@@ -111,6 +111,10 @@ namespace RPGM.Tests
 			UISprite[] digits = slot.transform.GetChild(0).GetComponentsInChildren<UISprite>(true);
 			Assert.False(digits[4].enabled);
 			Assert.Equal(new[] { "red3", "red0", "red2", "red1" }, new[] { digits[0].spriteName, digits[1].spriteName, digits[2].spriteName, digits[3].spriteName });
+
+			EngineHost.Frame(1f);
+			EngineHost.Frame(1f);		// faded out: gone
+			Assert.Equal(0, slot.transform.childCount);
 		}
 
 		[Fact]

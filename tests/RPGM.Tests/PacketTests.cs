@@ -28,6 +28,12 @@ namespace RPGM.Tests
 			Assert.Equal("Alpha", got.szDeckName);
 			Assert.Equal(new long[] { 11, 12, 13, 0, 0, 0, 0, 0 }, got.nGid);
 			Assert.True(got.bRaceEffect);
+
+			deck.nGid = new List<long>();		// an empty list still takes its 8 places
+			Assert.True(sender.SendPktUpdateCardDeck(77, deck));
+			receiver.Parse(sent, sent.Length);
+			Assert.Equal(new long[8], got.nGid);
+			Assert.True(got.bRaceEffect);
 		}
 
 		[Fact]

@@ -140,6 +140,10 @@ namespace RPGM.Tests
 				"send MainScene/Option SaveOptionData");
 			Until(() => sServer.World.FindNickName("Optioner").Config.nChatting == (int)EINVITE_OPTION.EIOPTION_FRIEND);
 			Assert.Contains("Frame\t1", File.ReadAllText(config));
+			Input("send MainScene/Option OnClickLanguage MainScene/Option/social/Language/Button_ko");		// cancelled: the language stays
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_CHANGE_GAME_LANGUAGE"));
+			Input("send Popup OnClickCancel", "send MainScene/Option SaveOptionData");
+			Assert.Contains("Language\ten", File.ReadAllText(config));
 
 			Input("send MainScene/Option OnClickCoupon", "input Popup/Obj_Coupon/Panel/Input1 rpgm-pack", "send Popup OnClickCouponSubmit");
 			Until(() => Label("Popup/Obj_Ticket_OK/Dialog/Label_Message") == string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_EVENT_BONUS_CARDPACK"), 1));
@@ -233,14 +237,17 @@ namespace RPGM.Tests
 				Thread.Sleep(10);
 				server.Update(10);
 			}
+			status.Check(string.Empty);		// not answered yet: its row keeps the header's columns
 			Assert.True(CSVFile.Create(csv, stats));
 
 			string[] lines = File.ReadAllLines(csv);
 			File.Delete(csv);
 			Assert.Equal("Sequence,Name,CallInfo.Size,CallInfo.ControllerTime,CallInfo.DatabaseTime,StartTick,EndTick,ElapsedTicks", lines[0]);
-			Assert.Equal(3, lines.Length);
+			Assert.Equal(4, lines.Length);
 			Assert.StartsWith("0,status/check,", lines[1]);
 			Assert.StartsWith("1,status/device,", lines[2]);
+			Assert.StartsWith("2,status/check,,,,", lines[3]);
+			Assert.All(lines, (line) => Assert.Equal(8, line.Split(',').Length));
 		}
 
 		[Fact]
