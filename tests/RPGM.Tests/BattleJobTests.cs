@@ -13,7 +13,7 @@ using static RPGM.Tests.StartTests;
 namespace RPGM.Tests
 {
 	// The battle jobs from the start (Player) against the stand-in server, driven with the Player's own input lines:
-	// J7 dungeon, J8 wanted dungeons, J9 challenge mode, J10 PvP league.
+	// the dungeons, the wanted dungeons, the challenge mode and the PvP league.
 	[Collection("Engine")]
 	public class BattleJobTests : IClassFixture<DataFixture>, IDisposable
 	{
@@ -26,7 +26,7 @@ namespace RPGM.Tests
 			EngineHost.Reset();
 		}
 
-		// J7: a floor is fought to a winner; its reward, clear state and tickets come from the server; retry, next floor, abort.
+		// A floor is fought to a winner; its reward, clear state and tickets come from the server; retry, next floor, abort.
 		[Fact]
 		public void ADungeonFloorIsFoughtRewardedRetriedAndTheNextOneAborted()
 		{
@@ -65,7 +65,7 @@ namespace RPGM.Tests
 			Assert.Equal(user.NormalTicket.ToString(), Label("MainScene/TicketLabel"));
 		}
 
-		// J8: the wanted list, a wanted floor fought and won, its clear shown and the dungeon's reward taken.
+		// The wanted list, a wanted floor fought and won, its clear shown and the dungeon's reward taken.
 		[Fact]
 		public void AWantedFloorIsWonAndItsDungeonRewarded()
 		{
@@ -97,7 +97,7 @@ namespace RPGM.Tests
 			Assert.NotNull(GameObject.Find("MainScene/DungeonScene1/Panel_DungeonSelect/UIGrid/WantedSlotPrefab0/Complete/Normal"));
 		}
 
-		// J9: the challenge mode paid with runes, its card packs opened, the sturdiest of its cards dragged into its deck in the deck
+		// The challenge mode paid with runes, its card packs opened, the sturdiest of its cards dragged into its deck in the deck
 		// editor and saved, floors fought until its lives are gone, the reward for the floors won claimed and the mode left.
 		[Fact]
 		public void TheChallengeModeIsPlayedToItsRewardAndLeft()
@@ -152,7 +152,7 @@ namespace RPGM.Tests
 			Assert.Null(user.Limited);
 		}
 
-		// J10: the league opens after Act 1's hard floor 20; a search is cancelled, the next one matched with a rival, the
+		// The league opens after Act 1's hard floor 20; a search is cancelled, the next one matched with a rival, the
 		// connection lost after the first battle comes back to the match, which is played to its result and rating.
 		[Fact]
 		public void TheLeagueMatchIsPlayedToItsRatingAfterActOne()
@@ -160,7 +160,7 @@ namespace RPGM.Tests
 			GameUser user = ShopJobTests.Login("Duelist");
 			lock (StartTests.Server.World)
 			{
-				user.DungeonClears[0] = new int[] { 20, 20, 0, 0, 0 };		// Act 1 cleared (J7 fights its floors)
+				user.DungeonClears[0] = new int[] { 20, 20, 0, 0, 0 };		// Act 1 cleared (the dungeon's test fights its floors)
 				user.Rating += 100;				// above the lowest, where a defeat loses nothing
 			}
 			user.Session.Close();			// the client reconnects and reads its clears again

@@ -9,10 +9,10 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// The card jobs from the start (Player) against the stand-in server, on the deck screens the main menu opens: J6 (deck
-	// edit, save, choice, rename), J5 (sell, trade), J3 (skills, exp x2, level 11, item slots) and J4 (upgrades) on the card
+	// The card jobs from the start (Player) against the stand-in server, on the deck screens the main menu opens: deck
+	// edit, save, choice and rename, selling and trading, and on the card back skills, exp x2, level 11, item slots and upgrades
 	// back. A card back for changes is opened only by the result screen's card slots after a battle: these open it as they
-	// do (SceneManager.OnCardClick), J4's exp up by a battle's result screen itself. What a job needs beyond a new guest's
+	// do (SceneManager.OnCardClick), the exp up by a battle's result screen itself. What a job needs beyond a new guest's
 	// start (a second deck case, jokers, ...) the server's world is given while the game is closed, and the device starts again.
 	[Collection("Engine")]
 	public class CardJobTests : IClassFixture<DataFixture>, IDisposable

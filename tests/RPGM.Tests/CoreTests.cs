@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RPGM.Tests
 {
-	// Issue #7's classes as the program joins them. They drive the engine's one static world and read the shipped
+	// The game's core classes as the program joins them. They drive the engine's one static world and read the shipped
 	// tables: "Engine" collection, tables loaded through the DataFixture.
 	[Collection("Engine")]
 	public class CoreTests : IClassFixture<DataFixture>

@@ -7,7 +7,7 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// J19 from the Player against the stand-in server: the day's attendance reward and the welcome gift on signing in, the
+	// The notices from the Player against the stand-in server: the day's attendance reward and the welcome gift on signing in, the
 	// ticket heartbeat answered from the start, and the operator's notice and ban (its input lines).
 	[Collection("Engine")]
 	public class NoticeJobTests : IClassFixture<DataFixture>, IDisposable

@@ -7,7 +7,7 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// J13 (quests) from the Player against the stand-in server: a purchase completes the daily shopping quest, its popup
+	// The quests from the Player against the stand-in server: a purchase completes the daily shopping quest, its popup
 	// leads to it in the quest book, and the quest's and the book's rewards are taken once.
 	[Collection("Engine")]
 	public class QuestJobTests : IClassFixture<DataFixture>, IDisposable

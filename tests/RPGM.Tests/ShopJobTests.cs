@@ -8,7 +8,7 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// J11 (shop) and J12 (in-app purchase) from the Player against the stand-in server: a new guest past the tutorial
+	// The shop and the in-app purchase from the Player against the stand-in server: a new guest past the tutorial
 	// opens the shop and buys.
 	[Collection("Engine")]
 	public class ShopJobTests : IClassFixture<DataFixture>, IDisposable

@@ -14,8 +14,8 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// J14 friends, J15 chat (over the RabbitMQ broker on 127.0.0.1:5672, vhost rpgm, that .ci/run starts), J16 options,
-	// J17 tutorial, J18 help: each from the Player's start against the stand-in server, driven with its input lines.
+	// Friends, chat (over the RabbitMQ broker on 127.0.0.1:5672, vhost rpgm, that .ci/run starts), options,
+	// tutorial, help: each from the Player's start against the stand-in server, driven with its input lines.
 	[Collection("Engine")]
 	public class SocialJobTests : IClassFixture<DataFixture>, IDisposable
 	{
@@ -74,7 +74,7 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void J14_AFriendIsAddedByNicknameAndAnUnknownNicknameIsRefused()
+		public void AFriendIsAddedByNicknameAndAnUnknownNicknameIsRefused()
 		{
 			NewPlayer("Friendly");
 			Input("click MainScene/MainMenu/08_Friend");
@@ -102,7 +102,7 @@ namespace RPGM.Tests
 
 		// A friend online on the chat (its device answers the state request) is invited to the channel the player is in.
 		[Fact]
-		public void J14_AFriendOnTheChatIsInvitedToThePlayersChannel()
+		public void AFriendOnTheChatIsInvitedToThePlayersChannel()
 		{
 			NewPlayer("Host");
 			Input("send " + CHAT + " OnChannel5");
@@ -129,7 +129,7 @@ namespace RPGM.Tests
 		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown;
 		// the account is bound and logged out.
 		[Fact]
-		public void J16_OptionsPersistAndACouponsRewardIsShown()
+		public void OptionsPersistAndACouponsRewardIsShown()
 		{
 			string config = FileUtility.GetStreamFilePathUserData() + "config.txt";
 			NewPlayer("Optioner");
@@ -170,7 +170,7 @@ namespace RPGM.Tests
 		// A new player's tutorial starts at the server's state (none: the first step); its pack (the card shop's row 2) is
 		// bought for gold; left by its exit button, the tutorial is saved as done and does not come back.
 		[Fact]
-		public void J17_TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
+		public void TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
 		{
 			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
 			NewPlayer("Pupil");
@@ -205,7 +205,7 @@ namespace RPGM.Tests
 
 		// The help button shows the page of the screen on show.
 		[Fact]
-		public void J18_HelpShowsThePageForTheCurrentScreen()
+		public void HelpShowsThePageForTheCurrentScreen()
 		{
 			NewPlayer("Reader");
 			Input("send MainScene OnHelpClick");
@@ -217,9 +217,9 @@ namespace RPGM.Tests
 			Assert.NotNull(GameObject.Find("HelpScene/HelpEditor(Deck1)"));
 		}
 
-		// J20: README's example, against the stand-in server.
+		// The web-API statistics: README's example, against the stand-in server.
 		[Fact]
-		public void J20_TheWebApiCallsMadeAreWrittenAsCsv()
+		public void TheWebApiCallsMadeAreWrittenAsCsv()
 		{
 			string csv = Path.Combine(Path.GetTempPath(), "rpgm-calls-" + Guid.NewGuid() + ".csv");
 			AsyncQueueServer server = new AsyncQueueServer();
@@ -251,7 +251,7 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void J15_AChatMessageComesBackThroughTheBrokerWithItsBadWordFiltered()
+		public void AChatMessageComesBackThroughTheBrokerWithItsBadWordFiltered()
 		{
 			NewPlayer("Chatter");
 			Input("send " + CHAT + " OnChannel3");
@@ -263,7 +263,7 @@ namespace RPGM.Tests
 
 		// The block commands are the strings STR_BLOCK/STR_UNBLOCK without their slash; a blocked player's lines are not shown.
 		[Fact]
-		public void J15_ABlockedPlayersMessagesAreHiddenUntilUnblocked()
+		public void ABlockedPlayersMessagesAreHiddenUntilUnblocked()
 		{
 			NewPlayer("Blocker");
 			Input("send " + CHAT + " OnChannel4");
@@ -283,7 +283,7 @@ namespace RPGM.Tests
 
 		// The stand-in server's operator notice reaches the chat as the admin notice.
 		[Fact]
-		public void J15_TheOperatorsNoticeIsShownInTheChat()
+		public void TheOperatorsNoticeIsShownInTheChat()
 		{
 			NewPlayer("Listener");
 			ChatIsOpen();

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace RPGM.Tests
 {
-	// The start (Player) against the stand-in server, driven with the Player's own input lines: J1 (the intro downloads and
-	// checks, touch to start) and J2 (agreement, guest, nickname, the profile on the main menu).
+	// The start (Player) against the stand-in server, driven with the Player's own input lines: the intro (it downloads and
+	// checks, touch to start) and the login (agreement, guest, nickname, the profile on the main menu).
 	[Collection("Engine")]
 	public class StartTests : IClassFixture<DataFixture>, IDisposable
 	{
