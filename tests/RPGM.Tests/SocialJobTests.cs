@@ -14,8 +14,8 @@ using static RPGM.Tests.StartTests;
 
 namespace RPGM.Tests
 {
-	// J14 friends, J15 chat (over the RabbitMQ broker on 127.0.0.1:5672, vhost rpgm, that .ci/run starts), J16 options,
-	// J17 tutorial, J18 help: each from the Player's start against the stand-in server, driven with its input lines.
+	// Friends, chat (over the RabbitMQ broker on 127.0.0.1:5672, vhost rpgm, that .ci/run starts), options,
+	// tutorial, help: each from the Player's start against the stand-in server, driven with its input lines.
 	[Collection("Engine")]
 	public class SocialJobTests : IClassFixture<DataFixture>, IDisposable
 	{
@@ -74,7 +74,7 @@ namespace RPGM.Tests
 		}
 
 		[Fact]
-		public void J14_AFriendIsAddedByNicknameAndAnUnknownNicknameIsRefused()
+		public void AFriendIsAddedByNicknameAndAnUnknownNicknameIsRefused()
 		{
 			NewPlayer("Friendly");
 			Input("click MainScene/MainMenu/08_Friend");
@@ -102,7 +102,7 @@ namespace RPGM.Tests
 
 		// A friend online on the chat (its device answers the state request) is invited to the channel the player is in.
 		[Fact]
-		public void J14_AFriendOnTheChatIsInvitedToThePlayersChannel()
+		public void AFriendOnTheChatIsInvitedToThePlayersChannel()
 		{
 			NewPlayer("Host");
 			Input("send " + CHAT + " OnChannel5");
@@ -129,7 +129,7 @@ namespace RPGM.Tests
 		// Settings saved go to the server's config and config.txt, and come back on the next start; a coupon's reward is shown;
 		// the account is bound and logged out.
 		[Fact]
-		public void J16_OptionsPersistAndACouponsRewardIsShown()
+		public void OptionsPersistAndACouponsRewardIsShown()
 		{
 			string config = FileUtility.GetStreamFilePathUserData() + "config.txt";
 			NewPlayer("Optioner");
@@ -140,6 +140,10 @@ namespace RPGM.Tests
 				"send MainScene/Option SaveOptionData");
 			Until(() => sServer.World.FindNickName("Optioner").Config.nChatting == (int)EINVITE_OPTION.EIOPTION_FRIEND);
 			Assert.Contains("Frame\t1", File.ReadAllText(config));
+			Input("send MainScene/Option OnClickLanguage MainScene/Option/social/Language/Button_ko");		// cancelled: the language stays
+			Until(() => Label("Popup/Obj_Popup/Dialog/Label_Message") == RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_CHANGE_GAME_LANGUAGE"));
+			Input("send Popup OnClickCancel", "send MainScene/Option SaveOptionData");
+			Assert.Contains("Language\ten", File.ReadAllText(config));
 
 			Input("send MainScene/Option OnClickCoupon", "input Popup/Obj_Coupon/Panel/Input1 rpgm-pack", "send Popup OnClickCouponSubmit");
 			Until(() => Label("Popup/Obj_Ticket_OK/Dialog/Label_Message") == string.Format(RPGMLocalization.instance.Get(0, "STR_POPUP_MSG_EVENT_BONUS_CARDPACK"), 1));
@@ -166,7 +170,7 @@ namespace RPGM.Tests
 		// A new player's tutorial starts at the server's state (none: the first step); its pack (the card shop's row 2) is
 		// bought for gold; left by its exit button, the tutorial is saved as done and does not come back.
 		[Fact]
-		public void J17_TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
+		public void TheTutorialsPackIsBoughtForGoldAndTheTutorialStateIsSavedOnTheServer()
 		{
 			const string STEP = "MainScene/TutorialGuiObj/02_CollisionControll/01_A_MainMenu";
 			NewPlayer("Pupil");
@@ -201,7 +205,7 @@ namespace RPGM.Tests
 
 		// The help button shows the page of the screen on show.
 		[Fact]
-		public void J18_HelpShowsThePageForTheCurrentScreen()
+		public void HelpShowsThePageForTheCurrentScreen()
 		{
 			NewPlayer("Reader");
 			Input("send MainScene OnHelpClick");
@@ -213,9 +217,9 @@ namespace RPGM.Tests
 			Assert.NotNull(GameObject.Find("HelpScene/HelpEditor(Deck1)"));
 		}
 
-		// J20: README's example, against the stand-in server.
+		// The web-API statistics: README's example, against the stand-in server.
 		[Fact]
-		public void J20_TheWebApiCallsMadeAreWrittenAsCsv()
+		public void TheWebApiCallsMadeAreWrittenAsCsv()
 		{
 			string csv = Path.Combine(Path.GetTempPath(), "rpgm-calls-" + Guid.NewGuid() + ".csv");
 			AsyncQueueServer server = new AsyncQueueServer();
@@ -233,18 +237,21 @@ namespace RPGM.Tests
 				Thread.Sleep(10);
 				server.Update(10);
 			}
+			status.Check(string.Empty);		// not answered yet: its row keeps the header's columns
 			Assert.True(CSVFile.Create(csv, stats));
 
 			string[] lines = File.ReadAllLines(csv);
 			File.Delete(csv);
 			Assert.Equal("Sequence,Name,CallInfo.Size,CallInfo.ControllerTime,CallInfo.DatabaseTime,StartTick,EndTick,ElapsedTicks", lines[0]);
-			Assert.Equal(3, lines.Length);
+			Assert.Equal(4, lines.Length);
 			Assert.StartsWith("0,status/check,", lines[1]);
 			Assert.StartsWith("1,status/device,", lines[2]);
+			Assert.StartsWith("2,status/check,,,,", lines[3]);
+			Assert.All(lines, (line) => Assert.Equal(8, line.Split(',').Length));
 		}
 
 		[Fact]
-		public void J15_AChatMessageComesBackThroughTheBrokerWithItsBadWordFiltered()
+		public void AChatMessageComesBackThroughTheBrokerWithItsBadWordFiltered()
 		{
 			NewPlayer("Chatter");
 			Input("send " + CHAT + " OnChannel3");
@@ -256,7 +263,7 @@ namespace RPGM.Tests
 
 		// The block commands are the strings STR_BLOCK/STR_UNBLOCK without their slash; a blocked player's lines are not shown.
 		[Fact]
-		public void J15_ABlockedPlayersMessagesAreHiddenUntilUnblocked()
+		public void ABlockedPlayersMessagesAreHiddenUntilUnblocked()
 		{
 			NewPlayer("Blocker");
 			Input("send " + CHAT + " OnChannel4");
@@ -276,7 +283,7 @@ namespace RPGM.Tests
 
 		// The stand-in server's operator notice reaches the chat as the admin notice.
 		[Fact]
-		public void J15_TheOperatorsNoticeIsShownInTheChat()
+		public void TheOperatorsNoticeIsShownInTheChat()
 		{
 			NewPlayer("Listener");
 			ChatIsOpen();
