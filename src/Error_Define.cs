@@ -43,7 +43,7 @@ namespace Protocol.Define
 
 		public	const	int	Channel_NotFound					= 10600;
 		public	const	int	EnterChannel_Failed					= 10601;
-		public	const	int	LeaveChannel_Failed					= 10601;
+		public	const	int	LeaveChannel_Failed					= 10602;
 
 		public	const	int	SetCurrentDeckId_Failed				= 10700;		//	기본 파티 셋 설정에 실패했습니다.
 		public	const	int	InvestSkillPoint_Failed				= 10701;		//	스킬 포인트 투자에 실패하였습니다.

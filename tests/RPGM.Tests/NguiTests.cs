@@ -154,6 +154,11 @@ namespace RPGM.Tests
 			Assert.Equal("On", button.target.spriteName);
 			button.SendMessage("OnPress", true);
 			Assert.Equal("Off", button.target.spriteName);
+
+			button.SetState(Script_PushedButton.PushedState.Pushed);
+			Assert.Equal("On", button.target.spriteName);
+			button.SetState(Script_PushedButton.PushedState.Normal);
+			Assert.Equal(Script_PushedButton.PushedState.Normal, button.State);
 		}
 	}
 }

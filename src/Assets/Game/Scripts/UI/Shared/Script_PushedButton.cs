@@ -64,13 +64,13 @@ public class Script_PushedButton : MonoBehaviour
 
 	public void SetState(PushedState inState)
 	{
-		if (inState == PushedState.Normal)
+		if (inState == PushedState.Pushed)
 		{
 			State = PushedState.Pushed;
 			target.spriteName = pressedSprite;
 			target.MakePixelPerfect();
 		}
-		else if (inState == PushedState.Pushed)
+		else if (inState == PushedState.Normal)
 		{
 			State = PushedState.Normal;
 			target.spriteName = normalSprite;
